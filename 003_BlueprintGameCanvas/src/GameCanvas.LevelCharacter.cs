@@ -1,0 +1,236 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using BlueprintGame.Business.CanvasServices;
+using BlueprintGame.Entities.MapElements;
+using BlueprintGame.Entities.People;
+using BlueprintGame.ResLib.Constants;
+using BlueprintGame.ResLib.Enums;
+using BlueprintGame.ResLib.Properties;
+using Core.Common;
+
+namespace BlueprintGame.Canvas
+{
+    public static partial class GameCanvas
+    {
+        public static class LevelCharacter
+        {
+            /// <summary>
+            /// Screen layout: portrait top left, skills table to its right, crew below, and the
+            /// explanation of the selected skill bottom right.
+            /// </summary>
+            public static MapRoot GetLevelCharacterScreen(LevelCharacterService newCharacterService)
+            {
+                var mapElements = new[]
+                {
+                    Character(newCharacterService, new Point(50, 120)),
+                    SkillsFrame(newCharacterService, new Point(320, 120)),
+                    Crew(newCharacterService, new Point(50, 580)),
+                    SkillExplanationFrame(newCharacterService, new Point(850, 580))
+                };
+
+                return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(newCharacterService), "Level up your character",
+                    mapElements, newCharacterService.WorldData.Character.Level, newCharacterService.WorldData.Character.Money);
+            }
+
+            private static MapElement Character(LevelCharacterService newCharacterService, Point offset)
+            {
+                var playertitle = new MapLabel(new Size(210, 35), new Point(5, 310), newCharacterService.WorldData.Character.Name,
+                    FontStandard.GillSans13Regular);
+
+                var playermoney = new MapLabel(new Size(210, 35), new Point(5, 345), newCharacterService.WorldData.Character.Money.ToCurrency(),
+                    FontStandard.GillSans13Regular);
+
+                var playerImage = new MapImage(new Point(10, 10), newCharacterService.WorldData.Character.PortraitReal);
+
+                return new MapRectangle(new Size(220, 409), offset, Color.White, RectangleStyle.SingleBorderShadow).Subs(
+                    playertitle, playerImage, playermoney);
+            }
+
+            private static MapElement Crew(LevelCharacterService newCharacterService, Point offset)
+            {
+                var frame = new MapRectangle(new Size(750, 367), offset, Color.White, RectangleStyle.SingleBorderShadow).Subs(GetNpcs(newCharacterService).ToArray());
+                // Scaled down so the three 235 px crew slots fit beside the explanation frame,
+                // which starts at x 850.
+                frame.Scale = 0.9f;
+
+                return frame;
+            }
+
+            private static MapElement[] GetNavigationBar(LevelCharacterService newCharacterService)
+            {
+                var doNext = new MapImage(new Point(850, 20), Resources.buttonDoJob64, newCharacterService.GoToOffice);
+
+                return new[]
+                {
+                    doNext
+                };
+            }
+
+            private static IEnumerable<MapElement> GetNpcs(LevelCharacterService newCharacterService)
+            {
+                yield return new MapLabel(new Size(250, 30), new Point(250, 10), "Your crew levels up",
+                    FontStandard.GillSans19Regular);
+
+                // Only Npc crew members are listed, so the player is excluded here even if they
+                // are in the crew.
+                var jobCrew = newCharacterService.WorldData.ActiveJob.Crew.OfType<Npc>().ToArray();
+                // There are always three slots; missing crew members are filled with empty
+                // silhouettes, and any crew beyond three is not shown.
+                for (var i = 0; i < 3; i++)
+                {
+                    yield return GetSingleNpc(i < jobCrew.Length ? jobCrew[i] : null, new Point(25 + i * 235, 40));
+                }
+            }
+
+            /// <summary>
+            /// Tooltip lines look like "abbr: value% (+bonus%)". A player shows every skill, while
+            /// others only show skills above 10.
+            /// </summary>
+            private static string GetNpcTooltip(Person npc)
+            {
+                var skillsWithBonus = npc.Skills.Where(x => npc is Entities.People.Player || x.Value > 10)
+                    .Select(x =>
+                    {
+                        // Only the highest-level owned item for this skill counts toward the
+                        // bonus; if no item matches, itemBonus is null and the bonus part is left
+                        // out.
+                        var itemBonus = npc.OwnedItems.Where(i => i.Skill == x.Key).OrderBy(i => i.Level)
+                            .Select(i => $" (+{i.SkillBonus}%)").LastOrDefault();
+                        var skillName = StringConstants.Skillabr[x.Key];
+                        var skilllValue = $"{x.Value}%{itemBonus}";
+                        var combined = new[]
+                        {
+                            skillName, skilllValue,
+                        }.Where(e => e != null);
+
+                        return string.Join(": ", combined);
+                    });
+
+                return string.Join(System.Environment.NewLine, skillsWithBonus);
+
+            }
+
+            private static MapElement GetSingleNpc(Entities.People.Person npc, Point offset)
+            {
+                if (npc == null)
+                {
+                    return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.InvisibleTransparent)
+                        .Subs(new MapImage(new Point(6, 6), Resources.silhuett_man));
+                }
+
+                // The portrait is resized to 180×270, so the name frame at y 246 overlaps its
+                // lower edge.
+                var photo = new MapImage(new Point(10, 0), npc.PortraitReal.ResizeImage(180, 270));
+                var nameframe = new MapRectangle(new Size(200, 30), new Point(0, 246), Color.White, RectangleStyle.InvisibleTransparent).Subs(
+                    new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.GillSans10Regular));
+                var plusIcon = new MapImage(new Point(150, 230), Resources.green_plus_30x30)
+                {
+                    Tooltip = GetNpcTooltip(npc),
+                };
+                return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.InvisibleTransparent).Subs(
+                    photo, nameframe, plusIcon);
+            }
+
+            private static MapElement SingleSkillRow(Skill skill, LevelCharacterService newCharacterService)
+            {
+                var character = newCharacterService.WorldData.Character;
+                // xp is the number of points already put into this skill on the level-up screen.
+                var xp = character.AddedSkillsPoint[skill];
+                var bonus = character.BackgroundSkills.ValueIfExistsNullable(skill, 0);
+                var currentTotal = character.Skills[skill];
+                // The price rises by one point for every 20 already spent: 0–19 costs 1, 20–39
+                // costs 2, and 45 costs 3.
+                var cost = xp / 20 + 1;
+                var enoughMoney = character.SkillPoints >= cost;
+                // Minus is only enabled above the locked amount, so points committed earlier
+                // cannot be taken back here.
+                var enoughXp = xp > character.LockedSkillsPoint[skill];
+                var isSelected = newCharacterService.SelectedSkill == skill;
+
+                // Rows are placed by the enum's numeric value, so Skill values are expected to be
+                // 0..n with no gaps; row 0 sits at y 50, just below the header at y 15.
+                var position = new Point(25, 50 + (int) skill * 30);
+                var style = isSelected ? RectangleStyle.SingleBorderShadowGold : RectangleStyle.InvisibleTransparent;
+                // These images only change how the buttons look; the click handlers are still
+                // attached, so the service must enforce the same limits.
+                var minus = enoughXp ? Resources.minus_sign_20x20 : Resources.minus_sign_disabled_20x20;
+                var plus = enoughMoney ? Resources.plus_sign_20x20 : Resources.plus_sign_disable_20x20;
+
+                var row = new MapRectangle(new Size(700, 30), position, Color.WhiteSmoke, style);
+                row.Subs(
+                    new MapLabel(new Size(100, 30), new Point(5, 5), skill.ToString(),
+                        FontStandard.GillSans10Excelsior),
+                    new MapLabel(new Size(60, 30), new Point(155, 5), "10%",
+                        FontStandard.GillSans10Excelsior),
+                    new MapLabel(new Size(60, 30), new Point(275, 5), bonus.HasValue ? $"+{bonus.Value}%" : "",
+                        FontStandard.GillSans10Excelsior),
+                    new MapImage(new Point(455, 5), minus, () => newCharacterService.DecreaseSkill(skill)),
+                    new MapLabel(new Size(60, 30), new Point(490, 5), $"+{xp}%",
+                        FontStandard.GillSans10Excelsior),
+                    new MapImage(new Point(540, 5), plus, () => newCharacterService.IncreaseSkill(skill)),
+                    new MapLabel(new Size(60, 30), new Point(605, 5), $"{currentTotal}%",
+                        FontStandard.GillSans10Excelsior)
+                );
+                // Clicking anywhere on the row selects the skill, which changes what the
+                // explanation frame shows.
+                row.Action = () => newCharacterService.SelectSkill(skill);
+                return row;
+            }
+
+            private static MapElement SkillExplanationFrame(LevelCharacterService newCharacterService,
+                Point offset)
+            {
+                // SelectedSkill must have an entry in both ImageBank.SkillImages and
+                // StringConstants.SkillDescriptions, or the dictionary lookup fails.
+                var image = new MapImage(new Point(100, 120), ImageBank.SkillImages[newCharacterService.SelectedSkill]);
+                var title = new MapLabel(new Size(200, 30), new Point(0, 5),
+                    newCharacterService.SelectedSkill.ToString(), FontStandard.GillSans13Regular);
+                var frame = new MapRectangle(new Size(200, 30), new Point(100, 10), Color.Black,
+                        RectangleStyle.DoubleBorder)
+                    .Subs(title);
+
+                var status = new MapLabel(new Size(380, 330), new Point(10, 50),
+                    StringConstants.SkillDescriptions[newCharacterService.SelectedSkill],
+                    FontStandard.GillSans10Excelsior);
+
+                return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.SingleBorderShadow)
+                    .Subs(frame, status, image);
+            }
+
+            private static MapElement SkillsFrame(LevelCharacterService newCharacterService, Point offset)
+            {
+                // One row is built per enum value, so adding a Skill also adds a row and needs
+                // matching lookup entries and room above the skill points label at y 300.
+                var skillRows = ((Skill[]) System.Enum.GetValues(typeof(Skill))).Select(s =>
+                    SingleSkillRow(s, newCharacterService));
+                var headers = new MapRectangle(new Size(700, 30), new Point(25, 15), Color.Black,
+                    RectangleStyle.DoubleBorder).Subs(
+                    new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.GillSans10Bold),
+                    new MapLabel(new Size(150, 20), new Point(155, 5), "Base", FontStandard.GillSans10Bold),
+                    new MapLabel(new Size(150, 20), new Point(275, 5), "Profession", FontStandard.GillSans10Bold),
+                    new MapLabel(new Size(150, 20), new Point(455, 5), "Experience", FontStandard.GillSans10Bold),
+                    new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.GillSans10Bold)
+                );
+
+                var skillPointsText = $"[ Skillpoints left: {newCharacterService.WorldData.Character.SkillPoints} ]";
+                var skillPoints = new MapLabel(new Size(700, 30), new Point(25, 300), skillPointsText,
+                    FontStandard.GillSans13Regular);
+
+                var frame = new MapRectangle(new Size(750, 330), offset, Color.White, RectangleStyle.SingleBorderShadow)
+                    .Subs(new[] { headers, skillPoints }.Concat(skillRows).ToArray());
+
+                // The frame is enlarged so it fills the space between the portrait and the right
+                // edge.
+                frame.Scale = 1.24f;
+                return frame;
+            }
+
+            private static MapElement Title(Point offset)
+            {
+                return new MapLabel(new Size(1000, 60), offset, "Level up your character",
+                    FontStandard.GillSans42Excelsior);
+            }
+        }
+    }
+}

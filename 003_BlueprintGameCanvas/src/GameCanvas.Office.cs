@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using BlueprintGame.Business.CanvasServices;
+using BlueprintGame.Entities.Buildings;
+using BlueprintGame.Entities.MapElements;
+using BlueprintGame.ResLib.Enums;
+using BlueprintGame.ResLib.Properties;
+using Core.Common;
+
+namespace BlueprintGame.Canvas
+{
+    public static partial class GameCanvas
+    {
+        public static partial class Office
+        {
+            /// <summary>
+            /// Builds the case folder for the active job's current building; with no current
+            /// building the folder is left empty and nothing is drawn.
+            /// </summary>
+            public static IEnumerable<MapElement> GetInfoFolderArea(OfficeService officeService)
+            {
+                var job = officeService.WorldData.ActiveJob;
+                if (job.CurrentBuilding == null)
+                    yield break;
+                var infoPage = job.SelectedInfoPage;
+                // Maps each folder page to the info type it lists. The overview has no info type,
+                // so it maps to null; a page missing from this table throws KeyNotFoundException
+                // before anything is yielded.
+                var infoType = new Dictionary<FolderInfoPage, JobInfoType?>()
+                {
+                    { FolderInfoPage.ArchiveOverview, null},
+                    { FolderInfoPage.Building, JobInfoType.Building},
+                    { FolderInfoPage.BuildingThreath, JobInfoType.BuildingThreat},
+                    { FolderInfoPage.FloorDetails, JobInfoType.FloorDetail}
+                }[infoPage];
+                switch (infoPage)
+                {
+                    // The overview shows the building's name, picture and the descriptive text
+                    // stored for this page.
+                    case FolderInfoPage.ArchiveOverview:
+                        yield return new MapRectangle(new Size(400, 50), new Point(125, 10), Color.Black, RectangleStyle.Default)
+                            .Subs(new MapLabel(new Size(400, 40), new Point(0, 10), job.CurrentBuilding.Name, FontStandard.DefaultTitle));
+                        yield return new MapImage(new Point(25, 100), job.CurrentBuilding.ItemImage.ResizeImage(.8f));
+                        // DescriptiveText must hold an entry for the overview page, or the indexer
+                        // throws while the folder is being enumerated.
+                        yield return new MapLabel(new Size(360, 325), new Point(260, 100), job.CurrentBuilding.DescriptiveText[infoPage],FontStandard.DefaultLabel);
+                        break;
+                    case FolderInfoPage.Building:
+                    case FolderInfoPage.BuildingThreath:
+                    // The info pages always have a non-null info type in the table above, so
+                    // infoType.Value cannot throw here.
+                    case FolderInfoPage.FloorDetails:
+                        yield return new MapMultiLabel(new Size(600, 300), new Point(30, 30), FontStandard.DefaultLabel,
+                            BoughtInfoImages());
+                        foreach (var mapElement in InfoButTitles(infoType.Value))
+                            yield return mapElement;
+                        break;
+                    default:
+                        // Only reached if a page is added to the table above but not handled in
+                        // this switch.
+                        throw new ArgumentOutOfRangeException();
+                }
+                // Local function, so it captures job and infoType from the enclosing iterator
+                // rather than taking them as parameters.
+                MapElement[] BoughtInfoImages()
+                {
+                    // Top-level info plus every child node, with Distinct so a node reachable from
+                    // more than one parent is drawn once. Only bought items of the page's type are
+                    // kept. Each image is placed by node level, e.g. level 3 sits at y = 75.
+                    return job.CurrentBuilding.ProvidedInfo.Values
+                        .Concat(job.CurrentBuilding.ProvidedInfo.Values.SelectMany(i => i.InfoNodes).Distinct())
+                        .Where(info => info.InfoType == infoType && info.IsBought)
+                        .Select(bought => new MapImage(new Point(25, 25 * (int) bought.NodeLevel), bought.Image.ResizeImage(.8f))).ToArray();
+                }
+
+                // Yields the buy button only while another clue of this type can be bought; with
+                // no next cost, nothing is yielded.
+                IEnumerable<MapElement> InfoButTitles(JobInfoType jobInfoType)
+                {
+                    var nextCost = officeService.GetNextInfoCost(jobInfoType);
+                    if (nextCost.HasValue)
+                    {
+                        var priceString = nextCost.Value.ToCurrency() ?? "";
+                        // Prices above 999 get a smaller font so the longer currency string fits
+                        // the 50-wide label.
+                        var priceFontStandard = nextCost.Value > 999 ? FontStandard.SmallerLabel : FontStandard.SmallLabel;
+
+                        yield return new MapImage(new Point(480, 300), Resources.magnifyng_glass128x128, () => officeService.BuyInfo(jobInfoType))
+                            .Subs(new MapLabel(new Size(50, 40), new Point(15, 30), priceString, priceFontStandard));
+                    }
+                }
+            }
+
+            /// <summary>
+            /// One tab per floor, spaced 150 apart from x = 10, e.g. floor 2 starts at x = 310. The
+            /// selected floor's tab gets a null action, so clicking it does nothing.
+            /// </summary>
+            public static MapElement GetFloorSelectArea(OfficeService officeService)
+            {
+                var job = officeService.WorldData.ActiveJob;
+                var buildingData = job.CurrentBuilding;
+                var currentFloor = buildingData.SelectedFloorNumber;
+
+                return new MapElement().Subs(Enumerable.Range(0, buildingData.Floors.Count)
+                    .SelectMany(floor => new MapElement[]
+                    {
+                        new MapRectangle(
+                                new Size(120, 30), 
+                                new Point(10 + floor * 150, 2), 
+                                Color.Black, 
+                                RectangleStyle.Default, 
+                                currentFloor == floor 
+                                    ? (Action)null 
+                                    : () => officeService.SelectFloor(floor))
+                            .SetTooltip($"Which floor for {officeService.WorldData.ActiveJob.CurrentBuilding.Name}")
+                            .Subs(new MapLabel(new Size(120, 30), new Point(10, 5),
+                                buildingData.Floors[floor].FloorNumbering, FontStandard.TabLabel))
+
+                    }));
+            }
+
+
+            /// <summary>
+            /// The crew menu lists the character, a hire entry, and then one entry per crew member,
+            /// each 60 below the last from y = 180. The sub-menu is attached only when the button
+            /// reports itself enabled.
+            /// </summary>
+            public static MapElement GetCrewArea(OfficeService officeService)
+            {
+                var button = new MapImage(new Size(60,60), new Point(650, 25), Resources.detective);
+
+                return button.IsEnabled
+                    ? button.Subs(new MapElement().Subs( 
+                        new MapImage(Resources.character_sheet)
+                            .Subs($"Character ({officeService.WorldData.Character.Name})", () => officeService.OpenCharacterSheet(officeService.WorldData.Character),
+                                new Point(-50, 60)),
+                        new MapImage(Resources.character_sheet)
+                            .Subs("Move in crew", () => officeService.Hirecrew(officeService.WorldData.Character),
+                                new Point(-50, 120))).Subs(
+                        officeService.WorldData.Player.Crew.Select((crew, i) =>
+                            new MapImage(Resources.character_sheet)
+                                .Subs($"Character ({crew.Name})", () => officeService.OpenCharacterSheet(crew),
+                                    new Point(-50, 180 + 60 * i)))))
+                    : button;
+
+            }
+        }
+    }
+}

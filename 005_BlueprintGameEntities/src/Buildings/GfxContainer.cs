@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using BlueprintGame.Entities.MapElements;
+using BlueprintGame.ResLib.Enums;
+
+namespace BlueprintGame.Entities.Buildings
+{
+    public class GfxContainer : GfxBox
+    {
+        public ContainerLocation ContainerLocation { get; set; }
+
+        public MapImage ToMapImage()
+        {
+            var i = new MapImage
+            {
+                Size = new Size(128, 128),
+                Image = Image,
+                Offset = new Point(0, 0),
+                Action = null,
+                Tooltip = null
+            };
+            // Child images follow the order of Actions, so later actions draw over earlier ones
+            // where offsets overlap.
+            i.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
+            return i;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using BlueprintGame.Entities.MapElements;
+using BlueprintGame.ResLib.Enums;
+using MapImage = BlueprintGame.Entities.MapElements.MapImage;
+
+namespace BlueprintGame.Entities.Buildings
+{
+    public class GfxPortal : GfxBox
+    {
+        public Direction Direction { get; set; }
+
+        public MapImage ToMapImage()
+        {
+            var i = new MapImage
+            {
+                Size = new Size(128, 128),
+                Image = Image,
+                Offset = new Point(0, 0),
+                Action = null,
+                Tooltip = null
+            };
+
+            // Each action becomes a 60x60 child image placed by its location, so actions draw on
+            // top of this 128x128 portal tile.
+            i.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
+            return i;
+        }
+    }
+}
