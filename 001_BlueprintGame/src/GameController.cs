@@ -83,7 +83,7 @@ namespace BlueprintGame
         public void LoadCharacter()
         {
             WorldData = new WorldData();
-            CurrentScreen = ScreenCanvas.Game;
+            CurrentScreen = ScreenCanvas.SavedGames;
             SwitchForms(ScreenType.Main, ScreenType.GameCanvas);
         }
 
@@ -191,7 +191,7 @@ namespace BlueprintGame
         public void ShowNewCharacter()
         {
             WorldData = new WorldData() { Character = new Player() };
-            _characterService.UpdateBasedOnBackground(WorldData.Character, BackgroundType.ConvenienceStore, Gender.Male);
+            _characterService.UpdateBasedOnBackground(WorldData.Character, BackgroundType.Craftsman, Gender.Male);
 
             var buildings = _populateTables.GetBuildings(_roomService.CreateBuilding).ToList();
             buildings.ForEach(_roomService.ConnectDoorsAndRooms);
@@ -201,7 +201,7 @@ namespace BlueprintGame
             WorldData.Npcs = _populateTables.GetAllNpc().ToList();
             WorldData.AllItems = _populateTables.GetAllItems().ToList();
 
-            CurrentScreen = ScreenCanvas.Room;
+            CurrentScreen = ScreenCanvas.Safe;
             SwitchForms(ScreenType.Main, ScreenType.GameCanvas);
         }
 
@@ -237,7 +237,7 @@ namespace BlueprintGame
         {
             if (!File.Exists(SettingsConstants.OptionsFileName))
             {
-                GameOptions = new GameOptions { Resolution = Resolution.FullScreen };
+                GameOptions = new GameOptions { Resolution = Resolution.High };
             }
             else
             {

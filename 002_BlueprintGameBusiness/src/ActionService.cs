@@ -36,8 +36,8 @@ namespace BlueprintGame.Business
 
             switch (portal.Door.DoorType)
             {
-                case DoorType.Entrance:
-                case DoorType.Window:
+                case DoorType.Door:
+                case DoorType.MainDoor:
                     if (portal.Door.Obstruction != null)
                     {
                         // Is Door locked?
@@ -50,7 +50,7 @@ namespace BlueprintGame.Business
                             return new AvailableAction
                             {
                                 Name = "Unlock door",
-                                ActionChoice = ActionChoice.UnlockDoor,
+                                ActionChoice = ActionChoice.Locksmith,
                                 ResultText = $"Tries to unlock the door to the {portal.Direction}",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -112,7 +112,7 @@ namespace BlueprintGame.Business
                             return timeTaken;
                         }
                     };
-                case DoorType.Vault:
+                case DoorType.VaultDoor:
                     if (portal.Door.Obstruction != null)
                     {
                         // Vault door
@@ -122,7 +122,7 @@ namespace BlueprintGame.Business
                             return new AvailableAction
                             {
                                 Name = "Break into vault door",
-                                ActionChoice = ActionChoice.Crack,
+                                ActionChoice = ActionChoice.Safecrack,
                                 ResultText = $"Tries to unlock the vault door to the {portal.Direction}",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -316,19 +316,19 @@ namespace BlueprintGame.Business
         {
             switch (container.ContainerType)
             {
-                case ContainerType.DesktopVideo:
+                case ContainerType.VideoBox:
                     // A video system with no obstruction, or none removable by force, offers no
                     // action at all.
                     if (container.Obstruction != null)
                     {
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Force);
+                            FirstOrDefault(x => x.Skill == Skill.Thug);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Smash video system",
-                                ActionChoice = ActionChoice.Smash,
+                                ActionChoice = ActionChoice.Thug,
                                 ResultText = "Tries to destroy the video",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -350,18 +350,18 @@ namespace BlueprintGame.Business
                     // more is offered.
                     return null; 
                 
-                case ContainerType.DisplayCase:
+                case ContainerType.Case:
                     if (container.Obstruction != null)
                     {
                         // Is case locked?
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Finesse);
+                            FirstOrDefault(x => x.Skill == Skill.Locksmith);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Unlock case",
-                                ActionChoice = ActionChoice.UnlockDoor,
+                                ActionChoice = ActionChoice.Locksmith,
                                 ResultText = "Tries to unlock the glass case",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -385,7 +385,7 @@ namespace BlueprintGame.Business
                         return new AvailableAction
                         {
                             Name = "Steal swag",
-                            ActionChoice = ActionChoice.StealSwag,
+                            ActionChoice = ActionChoice.Grab,
                             ResultText = "Steals the swag from the glass case",
                             Result = () => StealSwag(player, container)
                         };
@@ -398,7 +398,7 @@ namespace BlueprintGame.Business
                     return new AvailableAction
                     {
                         Name = "Use Elevator",
-                        ActionChoice = ActionChoice.ELevator,
+                        ActionChoice = ActionChoice.Elevator,
                         ResultText = "Moved to another floor",
                         Result = () =>
                         {
@@ -421,17 +421,17 @@ namespace BlueprintGame.Business
                         }
                     };
 
-                case ContainerType.FilingCabinet:
+                case ContainerType.Desk:
                     if (container.Obstruction != null)
                     {
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Finesse);
+                            FirstOrDefault(x => x.Skill == Skill.Locksmith);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Unlock",
-                                ActionChoice = ActionChoice.UnlockDoor,
+                                ActionChoice = ActionChoice.Locksmith,
                                 ResultText = "Tries to unlock the desk",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -455,7 +455,7 @@ namespace BlueprintGame.Business
                         return new AvailableAction
                         {
                             Name = "Steal swag",
-                            ActionChoice = ActionChoice.StealSwag,
+                            ActionChoice = ActionChoice.Grab,
                             ResultText = "Steals the swag from the desk",
                             Result = () => StealSwag(player, container)
                         };
@@ -466,13 +466,13 @@ namespace BlueprintGame.Business
                     if (container.Obstruction != null)
                     {
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Safecracking);
+                            FirstOrDefault(x => x.Skill == Skill.Safecracker);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Unlock",
-                                ActionChoice = ActionChoice.Crack,
+                                ActionChoice = ActionChoice.Safecrack,
                                 ResultText = "Tries to unlocks the safe",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -496,7 +496,7 @@ namespace BlueprintGame.Business
                         return new AvailableAction
                         {
                             Name = "Steal swag",
-                            ActionChoice = ActionChoice.StealSwag,
+                            ActionChoice = ActionChoice.Grab,
                             ResultText = "Steals the swag from the safe",
                             Result = () => StealSwag(player, container)
                         };
@@ -510,7 +510,7 @@ namespace BlueprintGame.Business
                         return new AvailableAction
                         {
                             Name = "Steal swag",
-                            ActionChoice = ActionChoice.StealSwag,
+                            ActionChoice = ActionChoice.Grab,
                             ResultText = "Steals the painting",
                             Result = () => StealSwag(player, container)
                         };
@@ -520,18 +520,18 @@ namespace BlueprintGame.Business
 
                 // An obstruction stops the disarm option; the cabinet must be unlocked before the
                 // alarm can be worked on.
-                case ContainerType.SurveillanceSystem:
+                case ContainerType.AlarmCabinet:
                     // The case is locked
                     if (container.Obstruction != null)
                     {
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Finesse);
+                            FirstOrDefault(x => x.Skill == Skill.Locksmith);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Unlock",
-                                ActionChoice = ActionChoice.UnlockDoor,
+                                ActionChoice = ActionChoice.Locksmith,
                                 ResultText = "Tries to unlock the alarm cabinet",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -549,16 +549,16 @@ namespace BlueprintGame.Business
 
                         // The camera has been disabled but the unit is still recording
                         var smash = container.Obstruction?.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Force);
+                            FirstOrDefault(x => x.Skill == Skill.Thug);
                         // Smash is offered only for an internal obstruction with no Finesse
                         // removal. A successful smash keeps the obstruction, so the action stays
                         // on offer, and it triggers the alarm.
-                        if (smash != null && container.Obstruction.ObstructionType == ObstructionType.Internal)
+                        if (smash != null && container.Obstruction.ObstructionType == ObstructionType.SurveillanceCenter)
                         {
                             return new AvailableAction
                             {
                                 Name = "Smash surveillance",
-                                ActionChoice = ActionChoice.Smash,
+                                ActionChoice = ActionChoice.Thug,
                                 ResultText = "Tries to destroy video evidence for the building",
                                 ActiveSkillRating = GetActiveSkillRating(smash, player),
                                 BaseSeconds = smash.Seconds,
@@ -582,13 +582,13 @@ namespace BlueprintGame.Business
 
                     // Is the alarm on or off
                     var disarm = container.Alarm?.ObstructionRemovals.
-                        FirstOrDefault(x => x.Skill == Skill.Technical);
+                        FirstOrDefault(x => x.Skill == Skill.Electronics);
                     if (disarm != null)
                     {
                         return new AvailableAction
                         {
                             Name = "Disarm alarm",
-                            ActionChoice = ActionChoice.Disarm,
+                            ActionChoice = ActionChoice.Electronics,
                             ResultText = "Tries to disarm the alarm for the building",
                             ActiveSkillRating = GetActiveSkillRating(disarm, player),
                             BaseSeconds = disarm.Seconds,
@@ -610,13 +610,13 @@ namespace BlueprintGame.Business
                     if (container.Obstruction != null)
                     {
                         var unlock = container.Obstruction.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Finesse);
+                            FirstOrDefault(x => x.Skill == Skill.Locksmith);
                         if (unlock != null)
                         {
                             return new AvailableAction
                             {
                                 Name = "Unlock",
-                                ActionChoice = ActionChoice.UnlockDoor,
+                                ActionChoice = ActionChoice.Locksmith,
                                 ResultText = "Tries to unlock the till",
                                 ActiveSkillRating = GetActiveSkillRating(unlock, player),
                                 BaseSeconds = unlock.Seconds,
@@ -638,7 +638,7 @@ namespace BlueprintGame.Business
                         return new AvailableAction
                         {
                             Name = "Steal swag",
-                            ActionChoice = ActionChoice.StealSwag,
+                            ActionChoice = ActionChoice.Grab,
                             ResultText = "Steals the swag from the till",
                             Result = () => StealSwag(player, container)
                         };
@@ -657,15 +657,15 @@ namespace BlueprintGame.Business
         {
             switch (container.ContainerType)
             {
-                case ContainerType.DisplayCase:
+                case ContainerType.Case:
                     var unlockCase = container.Obstruction?.ObstructionRemovals.
-                        FirstOrDefault(x => x.Skill == Skill.Force);
+                        FirstOrDefault(x => x.Skill == Skill.Thug);
                     if (unlockCase != null)
                     {
                         return new AvailableAction
                         {
                             Name = "Smash",
-                            ActionChoice = ActionChoice.Smash,
+                            ActionChoice = ActionChoice.Thug,
                             ResultText = "Tries to smash the glass case",
                             ActiveSkillRating = GetActiveSkillRating(unlockCase, player),
                             BaseSeconds = unlockCase.Seconds,
@@ -683,13 +683,13 @@ namespace BlueprintGame.Business
                     return null;
                 case ContainerType.Till:
                     var unlockTill = container.Obstruction?.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Force);
+                            FirstOrDefault(x => x.Skill == Skill.Thug);
                     if (unlockTill != null)
                     {
                         return new AvailableAction
                         {
                             Name = "Break open",
-                            ActionChoice = ActionChoice.Smash,
+                            ActionChoice = ActionChoice.Thug,
                             ResultText = "Tries to break open the till",
                             ActiveSkillRating = GetActiveSkillRating(unlockTill, player),
                             BaseSeconds = unlockTill.Seconds,
@@ -705,15 +705,15 @@ namespace BlueprintGame.Business
                         };
                     }
                     return null;
-                case ContainerType.FilingCabinet:
+                case ContainerType.Desk:
                     var unlockDesk = container.Obstruction?.ObstructionRemovals.
-                            FirstOrDefault(x => x.Skill == Skill.Force);
+                            FirstOrDefault(x => x.Skill == Skill.Thug);
                     if (unlockDesk != null)
                     {
                         return new AvailableAction
                         {
                             Name = "Break open",
-                            ActionChoice = ActionChoice.Smash,
+                            ActionChoice = ActionChoice.Thug,
                             ResultText = "Tries to break open the desk",
                             ActiveSkillRating = GetActiveSkillRating(unlockDesk, player),
                             BaseSeconds = unlockDesk.Seconds,

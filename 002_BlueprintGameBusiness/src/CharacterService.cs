@@ -32,17 +32,17 @@ namespace BlueprintGame.Business
                     player.SkillPoints += 20;
                     player.Level += 1;
                     break;
-                case Npc npc when npc.Level == Level.Novice:
+                case Npc npc when npc.Level == Level.Lvl1:
                     Enum.GetValues(typeof(Skill)).OfType<Skill>().Where(x => npc.Skills[x] > 10).ForEach(x => npc.Skills[x] += 20);
                     npc.Level += 1;
                     break;
-                case Npc npc when npc.Level == Level.Apprentice || npc.Level == Level.Journeyman:
+                case Npc npc when npc.Level == Level.Lvl2 || npc.Level == Level.Lvl3:
                     Enum.GetValues(typeof(Skill)).OfType<Skill>().Where(x => npc.Skills[x] > 10).ForEach(x => npc.Skills[x] += 15);
                     npc.Level += 1;
                     break;
                 // Master is the top NPC level, so leveling leaves it unchanged instead of stepping
                 // past it.
-                case Npc npc when npc.Level == Level.Master:
+                case Npc npc when npc.Level == Level.Lvl4:
                     break;
                 // Any other NPC level has no defined rule and is rejected.
                 case Npc _:

@@ -41,7 +41,7 @@ namespace BlueprintGame.Business
             var status = _actionService.GetStatus(person, container);
             var newBox = new GfxContainer
             {
-                ContainerLocation = container.Location ?? ContainerLocation.Any,
+                ContainerLocation = container.Location ?? ContainerLocation.NorthWest,
                 Status = GetBoxStatus(person, container.BusyPeriods),
                 Image = GetContainerImage(status)
             };
@@ -195,12 +195,12 @@ namespace BlueprintGame.Business
                     ActionLocation = GfxConstants.PortalActionLocationIsEnter[true][portal.Direction],
                     ClickAction = enterAction,
                     TooltipInfo = () => enterAction.Name + (enterAction.BaseSeconds != null ? $" (~{enterAction.BaseSeconds.Value}s)" : ""),
-                    Image = enterAction.ActionChoice == ActionChoice.Never ? skillImage.CombineWith(ImageBank.ActionChoices[enterAction.ActionChoice]) : skillImage.CombineWith(GfxConstants.PortalEnterImages[portal.Direction])
+                    Image = enterAction.ActionChoice == ActionChoice.Drive ? skillImage.CombineWith(ImageBank.ActionChoices[enterAction.ActionChoice]) : skillImage.CombineWith(GfxConstants.PortalEnterImages[portal.Direction])
                 };
             }
             var doorAction = _actionService.GetDoorAction(portal, person);
             // Door actions are shown only for door types that can be opened or forced.
-            if (doorAction != null && new[] { DoorType.Locked, DoorType.Closed, DoorType.Reinforced }.Contains(portal.Door.DoorType))
+            if (doorAction != null && new[] { DoorType.MainDoor, DoorType.Door, DoorType.VaultDoor }.Contains(portal.Door.DoorType))
             {
                 var actionColor = GetActionColor(doorAction.ActiveSkillRating);
                 var skillImage = CreateEllipse60x60(actionColor);
@@ -237,17 +237,17 @@ namespace BlueprintGame.Business
         {
             var portal = room.Portals.FirstOrDefault(x => x.Direction == direction);
             // No portal or an open door leaves no wall on that side, indoors or out.
-            if (portal is null || portal.Door.DoorType == DoorType.Open)
+            if (portal is null || portal.Door.DoorType == DoorType.Car)
             {
-                return room.IsOutside ? WallType.Outside : WallType.Empty;
+                return room.IsOutside ? WallType.Outside : WallType.Blocking;
             }
-            if (portal.Door.DoorType == DoorType.Barred)
+            if (portal.Door.DoorType == DoorType.Opening)
             {
-                return WallType.Barred;
+                return WallType.Opening;
             }
             // Any remaining door type, such as closed, locked or reinforced, is drawn as a wooden
             // wall.
-            return WallType.Wood;
+            return WallType.Door;
         }
         #endregion
     }

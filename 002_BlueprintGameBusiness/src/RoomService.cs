@@ -162,7 +162,7 @@ namespace BlueprintGame.Business
                 throw new Exception("Startrommet må ha en bil sørover");
             }
 
-            var mainDoor = originRoom.Portals.Count(x => x.Direction != Direction.South && x.Door.DoorType == DoorType.StairsDown);
+            var mainDoor = originRoom.Portals.Count(x => x.Direction != Direction.South && x.Door.DoorType == DoorType.MainDoor);
 
             if (mainDoor != 1)
             {

@@ -44,13 +44,13 @@ namespace BlueprintGame.Canvas
             {
                 // Each frame is 20 pixels larger than its image, which sits at (10, 10): 146x314
                 // around a 126x294 picture.
-                yield return new MapRectangle(new Size(146, 314), new Point(100, 80), Color.White, RectangleStyle.BorderAndHighlight)
+                yield return new MapRectangle(new Size(146, 314), new Point(100, 80), Color.White, RectangleStyle.FillBorder)
                     .Subs(new MapImage(new Point(10, 10), Resources.father1));
-                yield return new MapRectangle(new Size(240, 213), new Point(964, 260), Color.White, RectangleStyle.BorderAndHighlight)
+                yield return new MapRectangle(new Size(240, 213), new Point(964, 260), Color.White, RectangleStyle.FillBorder)
                     .Subs(new MapImage(new Point(10, 10), Resources.donatello220x201));
-                yield return new MapRectangle(new Size(146, 314), new Point(100, 510), Color.White, RectangleStyle.BorderAndHighlight)
+                yield return new MapRectangle(new Size(146, 314), new Point(100, 510), Color.White, RectangleStyle.FillBorder)
                     .Subs(new MapImage(new Point(10, 10), Resources.father3));
-                yield return new MapRectangle(new Size(229, 214), new Point(964, 660), Color.White, RectangleStyle.BorderAndHighlight)
+                yield return new MapRectangle(new Size(229, 214), new Point(964, 660), Color.White, RectangleStyle.FillBorder)
                     .Subs(new MapImage(new Point(10, 10), Resources.somefriends));
             }
             /// <summary>
@@ -59,18 +59,18 @@ namespace BlueprintGame.Canvas
             /// </summary>
             private static IEnumerable<MapElement> GetTextFrames()
             {
-                yield return new MapRectangle(new Size(610, 150), new Point(240, 130), Color.White, RectangleStyle.BothColors)
-                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory1, FontStandard.TitleTextBlack));            
-                yield return new MapRectangle(new Size(610, 180), new Point(360, 330), Color.White, RectangleStyle.BothColors)
-                    .Subs(new MapLabel(new Size(600, 170), new Point(5, 5), StringConstants.BackgroundStory2, FontStandard.TitleTextBlack));
-                yield return new MapRectangle(new Size(610, 150), new Point(240, 560), Color.White, RectangleStyle.BothColors)
-                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory3, FontStandard.TitleTextBlack));
-                yield return new MapRectangle(new Size(610, 150), new Point(360, 760), Color.White, RectangleStyle.BothColors)
-                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory4, FontStandard.TitleTextBlack));
+                yield return new MapRectangle(new Size(610, 150), new Point(240, 130), Color.White, RectangleStyle.FillBorder)
+                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory1, FontStandard.Buxton17));            
+                yield return new MapRectangle(new Size(610, 180), new Point(360, 330), Color.White, RectangleStyle.FillBorder)
+                    .Subs(new MapLabel(new Size(600, 170), new Point(5, 5), StringConstants.BackgroundStory2, FontStandard.Buxton17));
+                yield return new MapRectangle(new Size(610, 150), new Point(240, 560), Color.White, RectangleStyle.FillBorder)
+                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory3, FontStandard.Buxton17));
+                yield return new MapRectangle(new Size(610, 150), new Point(360, 760), Color.White, RectangleStyle.FillBorder)
+                    .Subs(new MapLabel(new Size(600, 140), new Point(5, 5), StringConstants.BackgroundStory4, FontStandard.Buxton17));
             }
             private static MapLabel GetTitle(Point offset)
             {
-                return new MapLabel(new Size(700, 60), offset, "Present day", FontStandard.TitleTextWhite);
+                return new MapLabel(new Size(700, 60), offset, "Present day", FontStandard.Sketch29_Center);
             }
         }
     }

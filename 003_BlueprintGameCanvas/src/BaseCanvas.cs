@@ -24,20 +24,20 @@ namespace BlueprintGame.Canvas
                 // stay black behind the banners. The blue border sits 5 pixels inside it, so
                 // content coordinates are relative to that inner 1300x1000 area.
                 var black_box = new MapRectangle(new Size(1310, 1060), new Point(0, 0), Color.Black, ResLib.Enums.RectangleStyle.Fill)
-                .Subs(new MapRectangle(new Size(1310, 1010), new Point(0, 37), Color.SaddleBrown, ResLib.Enums.RectangleStyle.BothColors)
+                .Subs(new MapRectangle(new Size(1310, 1010), new Point(0, 37), Color.SaddleBrown, ResLib.Enums.RectangleStyle.FillBorder)
                 .Subs(new MapRectangle(new Size(1300, 1000), new Point(5, 5), Color.SkyBlue, ResLib.Enums.RectangleStyle.Border)
                     .Subs(mainContent)), new MapImage(new Point(155, 960), Resources.navigationbar_1000x106_v4)
                     .Subs(navigationButtons),
                     characterLevel.HasValue ?
                         new MapImage(new Point(120, 10), Resources.navigationbar_top_490x50)
-                            .Subs(new MapLabel(new Size(185, 30), new Point(0, 10), "Level: " + ((int)characterLevel.Value + 1), FontStandard.ButtonText, Color.White)) :
+                            .Subs(new MapLabel(new Size(185, 30), new Point(0, 10), "Level: " + ((int)characterLevel.Value + 1), FontStandard.Sketch20_Center, Color.White)) :
                         null,
                     money.HasValue ?
                         new MapImage(new Point(700, 10), Resources.navigationbar_top_490x50)
-                            .Subs(new MapLabel(new Size(185, 30), new Point(300, 10), money.Value.ToCurrency(), FontStandard.ButtonText, Color.White)) :
+                            .Subs(new MapLabel(new Size(185, 30), new Point(300, 10), money.Value.ToCurrency(), FontStandard.Sketch20_Center, Color.White)) :
                         null,
                     new MapImage(new Point(305, 0), Resources.navigationbar_top_700x71)
-                        .Subs(new MapLabel(new Size(700, 60), new Point(0, 10), screenTitle, FontStandard.TitleTextWhite)));
+                        .Subs(new MapLabel(new Size(700, 60), new Point(0, 10), screenTitle, FontStandard.Sketch29_Center)));
 
                 // The background image passed in is drawn behind the whole frame.
                 return new MapRoot(backgroundImage, black_box);

@@ -25,7 +25,7 @@ namespace BlueprintGame.Canvas
             {
                 var text = "Blueprint was made by";
 
-                return new MapLabel(new Size(1300, 100), new Point(0, 300), text, FontStandard.TitleTextWhite);    
+                return new MapLabel(new Size(1300, 100), new Point(0, 300), text, FontStandard.Sketch29_Center);    
             }
             private static MapElement NameText()
             {
@@ -33,7 +33,7 @@ namespace BlueprintGame.Canvas
                 // height.
                 var text = "Jane Example\r\nand\r\nJohn Sample";
 
-                return new MapLabel(new Size(1300, 100), new Point(0, 400), text, FontStandard.ButtonText);
+                return new MapLabel(new Size(1300, 100), new Point(0, 400), text, FontStandard.Sketch20_Center);
             }
             private static MapElement[] GetNavigationBar(CreditsService creditsService)
             {

@@ -22,13 +22,13 @@ namespace BlueprintGame.Canvas
                 // The amount owed is shown only when there are pending items; otherwise the footer
                 // rectangle gets a null child and is drawn empty.
                 var pendingItemsLabel = equipmentService.PendingItems ?
-                    new MapLabel(new Size(1210, 40), new Point(0, 20), "Money to pay: " + equipmentService.MoneyOwedToStore.ToCurrency(), FontStandard.SubtitleTextWhite) :
+                    new MapLabel(new Size(1210, 40), new Point(0, 20), "Money to pay: " + equipmentService.MoneyOwedToStore.ToCurrency(), FontStandard.Sketch20_Center) :
                     null;
 
                 var allElements = new[] {
                     BuyEquipment(equipmentService, new Point(45, 80)),
                     CharacterSkills(equipmentService, new Point(45, 560)),
-                    new MapRectangle(new Size(1210, 70), new Point(45, 820), Color.White, RectangleStyle.BorderAndHighlight)
+                    new MapRectangle(new Size(1210, 70), new Point(45, 820), Color.White, RectangleStyle.FillBorder)
                         .Subs(pendingItemsLabel)
                 };
 

@@ -18,7 +18,7 @@ namespace BlueprintGame.Canvas
         {
             private static MapElement BuyEquipment(EquipmentService equipmentService, Point offset)
             {
-                return new MapRectangle(new Size(1210, 460), offset, Color.White, RectangleStyle.Outline3DRaised)
+                return new MapRectangle(new Size(1210, 460), offset, Color.White, RectangleStyle.Border)
                     .Subs(
                         GetBuyEquipment(equipmentService, new Point(10, 10)),
                         CurrentItems(equipmentService, new Point(390, 10))
@@ -30,7 +30,7 @@ namespace BlueprintGame.Canvas
                 IEnumerable<MapElement> portraits = Portraits(equipmentService, new Point(240, 0));
                 MapElement[] skillLabels = SkillLabels(equipmentService, new Point(30, 60));
 
-                return new MapRectangle(new Size(1210, 240), offset, Color.White, RectangleStyle.Outline3DRaised)
+                return new MapRectangle(new Size(1210, 240), offset, Color.White, RectangleStyle.Border)
                     .Subs(
                         skillLabels.Concat(portraits).ToArray()
                     );
@@ -64,12 +64,12 @@ namespace BlueprintGame.Canvas
                     () => equipmentService.SelectPerson(person));
 
                 MapLabel personLabel = new MapLabel(new Size(390, 30), new Point(0, 180),
-                        person.Name, FontStandard.GeorgiaBold13, null)
+                        person.Name, FontStandard.Buxton17_BoldCenter, null)
                     { Action = () => equipmentService.SelectPerson(person) };
 
                 RectangleStyle style = isSelected == false
-                    ? RectangleStyle.Outline3DRaiseRose
-                    : RectangleStyle.Outline3DDepressed;
+                    ? RectangleStyle.Border
+                    : RectangleStyle.Border;
 
                 // Crew cards sit two per row, 400 apart horizontally and 225 apart vertically, so
                 // the fourth member (index 3) goes at (400, 225).
@@ -85,20 +85,20 @@ namespace BlueprintGame.Canvas
             {
                 // Clicking an equipped item sells it back from this person. With a null item the
                 // frame is drawn with a null sub-element and no click action.
-                yield return new MapRectangle(new Size(70, 70), offset, Color.DarkSlateGray, RectangleStyle.Outline3DDepressed)
+                yield return new MapRectangle(new Size(70, 70), offset, Color.DarkSlateGray, RectangleStyle.Border)
                     .Subs(item == null ? null : new MapImage(new Point(3, 3), item.ItemImage, () => equipmentService.SellItem(item, person))
                     {Tooltip = item.Name + " (" + item.Tooltip  + ")" }
                     );
                 // The sell price label sits just under the 70-pixel frame. When the slot is empty,
                 // item?.Sell yields null and the label text comes from ToCurrency on a null value.
-                yield return new MapLabel(new Size(70, 17), offset.Add(new Point(0, 68)), item?.Sell.ToCurrency(), FontStandard.CalibriBold12, null);
+                yield return new MapLabel(new Size(70, 17), offset.Add(new Point(0, 68)), item?.Sell.ToCurrency(), FontStandard.Buxton11, null);
             }
 
             static MapElement CurrentItems(EquipmentService equipmentService, Point offset)
             {
                 MapElement[] crewItems = equipmentService.CurrentCrew.Select((x, i) => CrewItems(equipmentService, x, i)).ToArray();
 
-                return new MapRectangle(new Size(800, 440), offset, Color.Black, RectangleStyle.SolidRaised)
+                return new MapRectangle(new Size(800, 440), offset, Color.Black, RectangleStyle.FilledGradient)
                     .Subs(crewItems);
             }
 
@@ -114,9 +114,9 @@ namespace BlueprintGame.Canvas
                 MapElement CreateItemFrame(Item item, int rowNumber)
                 {
                     MapLabel itemLabel = new MapLabel(new Size(250, 40), new Point(0, 0), item.Name ?? "",
-                        FontStandard.GeorgiaBoldItalic12, null);
+                        FontStandard.Buxton14, null);
 
-                    MapRectangle result = new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.SolidRaised,
+                    MapRectangle result = new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.FilledGradient,
                             () => equipmentService.BuyItem(item))
                             .SetTooltip(item.Tooltip)
                             .Subs(itemLabel);
@@ -135,7 +135,7 @@ namespace BlueprintGame.Canvas
                 Image menuImage = ImageBank.EquipmentSelectors[(characterLevel, selectedEquipmentPage)];
                 // The header shows the first value of the ItemCosts entry for the selected page.
                 MapLabel menuLabel = new MapLabel(new Size(250, 40), new Point(0, 10), $"Buy items ({GameConstants.ItemCosts[selectedEquipmentPage].Item1.ToCurrency()})",
-                    FontStandard.GeorgiaBoldItalicSkewed16, null);
+                    FontStandard.Buxton20_Italic, null);
 
                 // Elements are concatenated in this order: folders, background, menu, then items.
                 // Later elements presumably draw over earlier ones, so changing the order may hide
@@ -148,7 +148,7 @@ namespace BlueprintGame.Canvas
                     .Concat(new MapElement[]
                     {
                         // store menu
-                        new MapRectangle(new Size(250, 50), new Point(60, 40), Color.White, RectangleStyle.Outline3DRaised)
+                        new MapRectangle(new Size(250, 50), new Point(60, 40), Color.White, RectangleStyle.Border)
                             .Subs(new MapElement[]
                                 {
                                     menuLabel
@@ -169,32 +169,32 @@ namespace BlueprintGame.Canvas
                 Image star = Resources.small_star26x26___.ResizeImage(0.8f);
 
                 // bronze
-                yield return new MapRectangle(new Size(21, 55), offset, Color.Black, RectangleStyle.SolidRaised,
-                        () => equipmentService.SelectEquipmentPage(Level.Bronze));
+                yield return new MapRectangle(new Size(21, 55), offset, Color.Black, RectangleStyle.FilledGradient,
+                        () => equipmentService.SelectEquipmentPage(Level.Lvl1));
 
                 Level characterLevel = equipmentService.WorldData.Character.Level;
 
                 // silver
-                if (characterLevel > Level.Bronze)
-                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 63)), Color.Black, RectangleStyle.SolidRaised,
-                            () => equipmentService.SelectEquipmentPage(Level.Silver))
+                if (characterLevel > Level.Lvl1)
+                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 63)), Color.Black, RectangleStyle.FilledGradient,
+                            () => equipmentService.SelectEquipmentPage(Level.Lvl2))
                             .Subs(
                                 new MapImage(new Point(0, 20), star)
                                 );
 
                 // gold
-                if (characterLevel > Level.Silver)
-                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 132)), Color.Black, RectangleStyle.SolidRaised,
-                            () => equipmentService.SelectEquipmentPage(Level.Gold))
+                if (characterLevel > Level.Lvl2)
+                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 132)), Color.Black, RectangleStyle.FilledGradient,
+                            () => equipmentService.SelectEquipmentPage(Level.Lvl3))
                             .Subs(
                                 new MapImage(new Point(0, 10), star),
                                 new MapImage(new Point(0, 26), star)
                                 );
 
                 // platinum
-                if (characterLevel > Level.Gold)
-                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 200)), Color.Black, RectangleStyle.SolidRaised,
-                            () => equipmentService.SelectEquipmentPage(Level.Platinum))
+                if (characterLevel > Level.Lvl3)
+                    yield return new MapRectangle(new Size(21, 55), offset.Add(new Point(0, 200)), Color.Black, RectangleStyle.FilledGradient,
+                            () => equipmentService.SelectEquipmentPage(Level.Lvl4))
                             .Subs(
                                 new MapImage(new Point(0, 5), star),
                                 new MapImage(new Point(0, 21), star),
@@ -218,19 +218,19 @@ namespace BlueprintGame.Canvas
             static MapElement GetSinglePortrait(Point offset, int personNumber, Person person, EquipmentService equipmentService)
             {
                 MapLabel nameLabel = new MapLabel(new Size(150, 28), new Point(0, 10), person.Name,
-                    FontStandard.CalibriBold12, null);
+                    FontStandard.Buxton11, null);
 
                 // Skill rows follow StrongEnum.AllValues<Skill> order at a 24-pixel pitch.
                 // SkillLabels uses the same order and pitch, so each value stays level with its
                 // label.
                 IEnumerable<MapElement> skills = StrongEnum.AllValues<Skill>().Select((x, i) =>
                     new MapLabel(new Size(150, 28), new Point(40, i * 24 + 60), person.SkillText(x),
-                        FontStandard.CalibriNormal12, null)).Cast<MapElement>()
+                        FontStandard.Buxton11, null)).Cast<MapElement>()
                     ;
 
                 // Portrait columns are 180 apart and shifted 100 right of the offset. Given the
                 // offset of 240 passed in, the first column sits at x=340.
-                return new MapRectangle(new Size(160, 300), offset.Add(new Point(personNumber * 180 + 100, 0)), Color.Black, RectangleStyle.SolidRaised)
+                return new MapRectangle(new Size(160, 300), offset.Add(new Point(personNumber * 180 + 100, 0)), Color.Black, RectangleStyle.FilledGradient)
                     .Subs(
                             new[] {nameLabel}.Concat(skills).ToArray()
                         );
@@ -247,7 +247,7 @@ namespace BlueprintGame.Canvas
                 // pitch or the order here without changing GetSinglePortrait misaligns the rows.
                 var result = StrongEnum.AllValues<Skill>().Select((x, i) =>
                         new MapLabel(new Size(150, 28), offset.Add(new Point(0, i * 24)),
-                            x.ToString(), FontStandard.CalibriNormal12, null)
+                            x.ToString(), FontStandard.Buxton11, null)
                     ).Cast<MapElement>()
                     .ToArray();
                 return result;

@@ -65,12 +65,12 @@ namespace BlueprintGame.Canvas
                     : null;
 
                 MapElement level = isPromotion == false
-                    ? new MapLabel(new Size(200, 50), new Point(40, 300), GetSkillsString(npc), FontStandard.CalibriBold16, null)
+                    ? new MapLabel(new Size(200, 50), new Point(40, 300), GetSkillsString(npc), FontStandard.Buxton17, null)
                         .Subs(GetNpcItem(npc, new Point(160, 0)))
                     : null;
 
                 // Any of level, button or natoImage may be null, depending on the flags above.
-                return new MapRectangle(new Size(280, 450), offset, Color.White, RectangleStyle.SolidRaised)
+                return new MapRectangle(new Size(280, 450), offset, Color.White, RectangleStyle.FilledGradient)
                     .Subs(new[]
                     {
                         nameFrame,

@@ -33,22 +33,22 @@ namespace BlueprintGame.Canvas
                     .Select((_, i) => GetLootItem(valuables[i], i)).ToArray();
 
                 var background = new MapRectangle(new Size(650, 680), new Point(0, 0), Color.Black,
-                    RectangleStyle.InvisibleTransparent).Subs(valueframes);
+                    RectangleStyle.None).Subs(valueframes);
 
                 var valueTitle = new MapLabel(new Size(70, 25), new Point(0, 3), "Cash",
-                    FontStandard.GillSans10Regular);
+                    FontStandard.Buxton14_Center);
 
                 // With no cash this sum is zero, but the label is only drawn through valueImage,
                 // which is null in that case.
                 var valueLabel = new MapLabel(new Size(90, 25), new Point(0, 3), cash.Sum(x => x.Value).ToCurrency(),
-                    FontStandard.GillSans10Regular);
+                    FontStandard.Buxton14_Center);
 
                 var cashFrame = new MapRectangle(new Size(70, 25), new Point(30, 30), Color.AntiqueWhite,
-                        RectangleStyle.SingleBorder)
+                        RectangleStyle.Border)
                     .Subs(valueTitle);
 
                 var valueFrame = new MapRectangle(new Size(90, 25), new Point(20, 60), Color.AntiqueWhite,
-                        RectangleStyle.SingleBorder)
+                        RectangleStyle.Border)
                     .Subs(valueLabel);
 
                 // A null image is passed to Subs when there is no cash, so the cash icon and its
@@ -56,7 +56,7 @@ namespace BlueprintGame.Canvas
                 var valueImage = cash.Any() ? new MapImage(new Point(520, 680), ImageBank.ValuableImages[ValuableType.Cash])
                     .Subs(cashFrame, valueFrame) : null;
 
-                return new MapRectangle(new Size(650, 800), offset, Color.AntiqueWhite, RectangleStyle.SingleBorderShadow)
+                return new MapRectangle(new Size(650, 800), offset, Color.AntiqueWhite, RectangleStyle.FillBorder)
                     .Subs(background, valueImage);
             }
 
@@ -70,13 +70,13 @@ namespace BlueprintGame.Canvas
                         ImageBank.ValuableImages[valuable.ValuableType]);
 
                 var title = new MapLabel(new Size(128, 40), new Point(0, 125), valuable.ValuableType.ToString(),
-                    FontStandard.GillSans10Regular);
+                    FontStandard.Buxton14_Center);
 
                 var value = new MapLabel(new Size(128, 40), new Point(0, 145), valuable.Value.ToCurrency(),
-                    FontStandard.GillSans10Regular);
+                    FontStandard.Buxton14_Center);
 
                 return new MapRectangle(new Size(128, 168), position, Color.Black,
-                    RectangleStyle.InvisibleTransparent).Subs(
+                    RectangleStyle.None).Subs(
                     image, title, value);
             }
 

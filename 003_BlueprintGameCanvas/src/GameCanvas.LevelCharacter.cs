@@ -36,20 +36,20 @@ namespace BlueprintGame.Canvas
             private static MapElement Character(LevelCharacterService newCharacterService, Point offset)
             {
                 var playertitle = new MapLabel(new Size(210, 35), new Point(5, 310), newCharacterService.WorldData.Character.Name,
-                    FontStandard.GillSans13Regular);
+                    FontStandard.Sketch20_Center);
 
                 var playermoney = new MapLabel(new Size(210, 35), new Point(5, 345), newCharacterService.WorldData.Character.Money.ToCurrency(),
-                    FontStandard.GillSans13Regular);
+                    FontStandard.Sketch20_Center);
 
                 var playerImage = new MapImage(new Point(10, 10), newCharacterService.WorldData.Character.PortraitReal);
 
-                return new MapRectangle(new Size(220, 409), offset, Color.White, RectangleStyle.SingleBorderShadow).Subs(
+                return new MapRectangle(new Size(220, 409), offset, Color.White, RectangleStyle.FillBorder).Subs(
                     playertitle, playerImage, playermoney);
             }
 
             private static MapElement Crew(LevelCharacterService newCharacterService, Point offset)
             {
-                var frame = new MapRectangle(new Size(750, 367), offset, Color.White, RectangleStyle.SingleBorderShadow).Subs(GetNpcs(newCharacterService).ToArray());
+                var frame = new MapRectangle(new Size(750, 367), offset, Color.White, RectangleStyle.FillBorder).Subs(GetNpcs(newCharacterService).ToArray());
                 // Scaled down so the three 235 px crew slots fit beside the explanation frame,
                 // which starts at x 850.
                 frame.Scale = 0.9f;
@@ -70,7 +70,7 @@ namespace BlueprintGame.Canvas
             private static IEnumerable<MapElement> GetNpcs(LevelCharacterService newCharacterService)
             {
                 yield return new MapLabel(new Size(250, 30), new Point(250, 10), "Your crew levels up",
-                    FontStandard.GillSans19Regular);
+                    FontStandard.Buxton20_BoldCenter);
 
                 // Only Npc crew members are listed, so the player is excluded here even if they
                 // are in the crew.
@@ -115,20 +115,20 @@ namespace BlueprintGame.Canvas
             {
                 if (npc == null)
                 {
-                    return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.InvisibleTransparent)
+                    return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.None)
                         .Subs(new MapImage(new Point(6, 6), Resources.silhuett_man));
                 }
 
                 // The portrait is resized to 180×270, so the name frame at y 246 overlaps its
                 // lower edge.
                 var photo = new MapImage(new Point(10, 0), npc.PortraitReal.ResizeImage(180, 270));
-                var nameframe = new MapRectangle(new Size(200, 30), new Point(0, 246), Color.White, RectangleStyle.InvisibleTransparent).Subs(
-                    new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.GillSans10Regular));
+                var nameframe = new MapRectangle(new Size(200, 30), new Point(0, 246), Color.White, RectangleStyle.None).Subs(
+                    new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.Buxton14_Center));
                 var plusIcon = new MapImage(new Point(150, 230), Resources.green_plus_30x30)
                 {
                     Tooltip = GetNpcTooltip(npc),
                 };
-                return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.InvisibleTransparent).Subs(
+                return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.None).Subs(
                     photo, nameframe, plusIcon);
             }
 
@@ -151,7 +151,7 @@ namespace BlueprintGame.Canvas
                 // Rows are placed by the enum's numeric value, so Skill values are expected to be
                 // 0..n with no gaps; row 0 sits at y 50, just below the header at y 15.
                 var position = new Point(25, 50 + (int) skill * 30);
-                var style = isSelected ? RectangleStyle.SingleBorderShadowGold : RectangleStyle.InvisibleTransparent;
+                var style = isSelected ? RectangleStyle.Fill : RectangleStyle.None;
                 // These images only change how the buttons look; the click handlers are still
                 // attached, so the service must enforce the same limits.
                 var minus = enoughXp ? Resources.minus_sign_20x20 : Resources.minus_sign_disabled_20x20;
@@ -160,17 +160,17 @@ namespace BlueprintGame.Canvas
                 var row = new MapRectangle(new Size(700, 30), position, Color.WhiteSmoke, style);
                 row.Subs(
                     new MapLabel(new Size(100, 30), new Point(5, 5), skill.ToString(),
-                        FontStandard.GillSans10Excelsior),
+                        FontStandard.Buxton14),
                     new MapLabel(new Size(60, 30), new Point(155, 5), "10%",
-                        FontStandard.GillSans10Excelsior),
+                        FontStandard.Buxton14),
                     new MapLabel(new Size(60, 30), new Point(275, 5), bonus.HasValue ? $"+{bonus.Value}%" : "",
-                        FontStandard.GillSans10Excelsior),
+                        FontStandard.Buxton14),
                     new MapImage(new Point(455, 5), minus, () => newCharacterService.DecreaseSkill(skill)),
                     new MapLabel(new Size(60, 30), new Point(490, 5), $"+{xp}%",
-                        FontStandard.GillSans10Excelsior),
+                        FontStandard.Buxton14),
                     new MapImage(new Point(540, 5), plus, () => newCharacterService.IncreaseSkill(skill)),
                     new MapLabel(new Size(60, 30), new Point(605, 5), $"{currentTotal}%",
-                        FontStandard.GillSans10Excelsior)
+                        FontStandard.Buxton14)
                 );
                 // Clicking anywhere on the row selects the skill, which changes what the
                 // explanation frame shows.
@@ -185,16 +185,16 @@ namespace BlueprintGame.Canvas
                 // StringConstants.SkillDescriptions, or the dictionary lookup fails.
                 var image = new MapImage(new Point(100, 120), ImageBank.SkillImages[newCharacterService.SelectedSkill]);
                 var title = new MapLabel(new Size(200, 30), new Point(0, 5),
-                    newCharacterService.SelectedSkill.ToString(), FontStandard.GillSans13Regular);
+                    newCharacterService.SelectedSkill.ToString(), FontStandard.Sketch20_Center);
                 var frame = new MapRectangle(new Size(200, 30), new Point(100, 10), Color.Black,
-                        RectangleStyle.DoubleBorder)
+                        RectangleStyle.Border)
                     .Subs(title);
 
                 var status = new MapLabel(new Size(380, 330), new Point(10, 50),
                     StringConstants.SkillDescriptions[newCharacterService.SelectedSkill],
-                    FontStandard.GillSans10Excelsior);
+                    FontStandard.Buxton14);
 
-                return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.SingleBorderShadow)
+                return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(frame, status, image);
             }
 
@@ -205,19 +205,19 @@ namespace BlueprintGame.Canvas
                 var skillRows = ((Skill[]) System.Enum.GetValues(typeof(Skill))).Select(s =>
                     SingleSkillRow(s, newCharacterService));
                 var headers = new MapRectangle(new Size(700, 30), new Point(25, 15), Color.Black,
-                    RectangleStyle.DoubleBorder).Subs(
-                    new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.GillSans10Bold),
-                    new MapLabel(new Size(150, 20), new Point(155, 5), "Base", FontStandard.GillSans10Bold),
-                    new MapLabel(new Size(150, 20), new Point(275, 5), "Profession", FontStandard.GillSans10Bold),
-                    new MapLabel(new Size(150, 20), new Point(455, 5), "Experience", FontStandard.GillSans10Bold),
-                    new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.GillSans10Bold)
+                    RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.Sketch14),
+                    new MapLabel(new Size(150, 20), new Point(155, 5), "Base", FontStandard.Sketch14),
+                    new MapLabel(new Size(150, 20), new Point(275, 5), "Profession", FontStandard.Sketch14),
+                    new MapLabel(new Size(150, 20), new Point(455, 5), "Experience", FontStandard.Sketch14),
+                    new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.Sketch14)
                 );
 
                 var skillPointsText = $"[ Skillpoints left: {newCharacterService.WorldData.Character.SkillPoints} ]";
                 var skillPoints = new MapLabel(new Size(700, 30), new Point(25, 300), skillPointsText,
-                    FontStandard.GillSans13Regular);
+                    FontStandard.Sketch20_Center);
 
-                var frame = new MapRectangle(new Size(750, 330), offset, Color.White, RectangleStyle.SingleBorderShadow)
+                var frame = new MapRectangle(new Size(750, 330), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(new[] { headers, skillPoints }.Concat(skillRows).ToArray());
 
                 // The frame is enlarged so it fills the space between the portrait and the right
@@ -229,7 +229,7 @@ namespace BlueprintGame.Canvas
             private static MapElement Title(Point offset)
             {
                 return new MapLabel(new Size(1000, 60), offset, "Level up your character",
-                    FontStandard.GillSans42Excelsior);
+                    FontStandard.Sketch29_Center);
             }
         }
     }

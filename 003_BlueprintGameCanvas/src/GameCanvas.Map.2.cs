@@ -36,21 +36,21 @@ namespace BlueprintGame.Canvas
                 // "not available" image.
                 if (characterTooLow)
                 {
-                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.Hidden)
+                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.None)
                         .Subs(OpenBuilding(new Point(0, 340)), PolaroidWithStars(new Point(26, 0)), LabelSingleLine(new Point(60, 250)), MultiLineSticker(new Point(10, 350)), HideImage(new Point(25, 55)));
                 }
                 else if (characterTooHigh)
                 {
-                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.Hidden)
+                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.None)
                         .Subs(BackgroundImageWithStars(new Point(0, 30)), ImageWithStars(new Point(10, 70)), LabelSingleLineBackground(new Point(10, 30)), BreakdownImage(new Point(66, 120)), MultiLineLabel(new Point(10, 310)));
                 }
                 else if (characterIsAlreadyHere)
                 {
-                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.Hidden)
+                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.None)
                         .Subs(BackgroundImageWithStars(new Point(0, 30)), ImageWithStars(new Point(10, 70)), LabelSingleLineBackground(new Point(10, 30)), MultiLineLabel(new Point(10, 310)));
                 }
                 else
-                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.Hidden)
+                    return new MapRectangle(new Size(260, 900), offset, Color.Black, RectangleStyle.None)
                     .Subs(OpenBuilding(new Point(0, 340)), PolaroidWithStars(new Point(26, 0)), LabelSingleLine(new Point(60, 250)), MultiLineSticker(new Point(10, 350)), BreakDown(new Point(80, 490)));
 
                 // Stacks one small star per building level, 25 pixels apart vertically. Level 3 at
@@ -61,13 +61,13 @@ namespace BlueprintGame.Canvas
                         .Cast<MapElement>().ToArray();
                 }
 
-                MapLabel LabelSingleLine(Point point) => new MapLabel(new Size(220, 50), point, building.Name, FontStandard.LabelBlackOnWhiteLarge, Color.Black);
+                MapLabel LabelSingleLine(Point point) => new MapLabel(new Size(220, 50), point, building.Name, FontStandard.PencilPete20, Color.Black);
 
-                MapLabel LabelSingleLineBackground(Point point) => new MapLabel(new Size(220, 50), point, building.Name, FontStandard.LabelWhiteOnBlackBigBold, Color.Black);
+                MapLabel LabelSingleLineBackground(Point point) => new MapLabel(new Size(220, 50), point, building.Name, FontStandard.Buxton20_BoldCenter, Color.Black);
 
-                MapLabel MultiLineLabel(Point point) => new MapLabel(new Size(240, 400), point, building.MapDescription, FontStandard.StickerLabel);
+                MapLabel MultiLineLabel(Point point) => new MapLabel(new Size(240, 400), point, building.MapDescription, FontStandard.PencilPete14);
 
-                MapLabel MultiLineSticker(Point point) => new MapLabel(new Size(240, 200), point, building.MapDescription, FontStandard.LabelBlackOnWhiteMedium);
+                MapLabel MultiLineSticker(Point point) => new MapLabel(new Size(240, 200), point, building.MapDescription, FontStandard.Buxton14);
 
                 MapElement PolaroidWithStars(Point point) => new MapImage(point, building.PolaroidImage)
                     .Subs(StarsValues(new Point(15, 50)));
@@ -89,7 +89,7 @@ namespace BlueprintGame.Canvas
 
             private static MapImage BreakdownImage(Point point) => new MapImage(point, ResLibrary.brokenglass64.ResizeImage(2f));
 
-            private static MapRectangle OpenBuilding(Point point) => new MapRectangle(new Size(260, 200), point, Color.AliceBlue, RectangleStyle.Underlined);
+            private static MapRectangle OpenBuilding(Point point) => new MapRectangle(new Size(260, 200), point, Color.AliceBlue, RectangleStyle.FillBorder);
             #endregion
         }
 

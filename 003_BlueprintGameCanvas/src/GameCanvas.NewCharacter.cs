@@ -34,7 +34,7 @@ namespace BlueprintGame.Canvas
 
             static MapElement GetTitle(Point offset)
             {
-                return new MapLabel(new Size(700, 60), offset, "Who are you", FontStandard.TitleText);
+                return new MapLabel(new Size(700, 60), offset, "Who are you", FontStandard.Sketch29_Center);
             }
 
             /// <summary>
@@ -46,13 +46,13 @@ namespace BlueprintGame.Canvas
                  MapElement[] backgroudRows = BackgroundConstants.NameAndBackgrounds.Keys.Select(s => SingleCharacterSelectionRow(s, newCharacterService))
                         .ToArray();
 
-                MapLabel title = new MapLabel(new Size(505, 60), new Point(0, 10), "Select your character", FontStandard.LabelBlackOnWhiteBigBold);
-                MapLabel nameLabel = new MapLabel(new Size(300, 30), new Point(30, 70), "Character", FontStandard.HeadingText);
-                MapLabel backgroundLabel = new MapLabel(new Size(150, 30), new Point(330, 70), "Profession", FontStandard.HeadingText);
+                MapLabel title = new MapLabel(new Size(505, 60), new Point(0, 10), "Select your character", FontStandard.Sketch23_BoldCenter);
+                MapLabel nameLabel = new MapLabel(new Size(300, 30), new Point(30, 70), "Character", FontStandard.Sketch14);
+                MapLabel backgroundLabel = new MapLabel(new Size(150, 30), new Point(330, 70), "Profession", FontStandard.Sketch14);
 
                 MapElement[] footSteps = new MapElement[]{title,nameLabel, backgroundLabel}.Concat(backgroudRows).ToArray();
 
-                return new MapRectangle(new Size(505, 450), offset, Color.White, RectangleStyle.Underlined)
+                return new MapRectangle(new Size(505, 450), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(footSteps);
             }
 
@@ -79,32 +79,32 @@ namespace BlueprintGame.Canvas
             {
                 Player character = newCharacterService.WorldData.Character;
                 
-                MapElement titleWithBorders = new MapRectangle(new Size(605, 50), new Point(20, 20), Color.Black, RectangleStyle.Rounded).Subs(
-                    new MapLabel(new Size(605, 40), new Point(0, 10), character.Name, FontStandard.LabelWhiteOnBlackBigBold)
+                MapElement titleWithBorders = new MapRectangle(new Size(605, 50), new Point(20, 20), Color.Black, RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(605, 40), new Point(0, 10), character.Name, FontStandard.Buxton20_BoldCenter)
                 );
                 MapImage portrait = new MapImage(new Size(200, 300), new Point(20, 90), character.PortraitReal);
 
-                MapLabel professionText = new MapLabel(new Size(120, 30), new Point(250, 90), "Profession:", FontStandard.HeadingText);
-                MapElement professionValue = new MapRectangle(new Size(255, 30), new Point(370, 85), Color.Gray, RectangleStyle.Rounded).Subs(
-                    new MapLabel(new Size(245, 30), new Point(5, 5), character.Background.ToString(), FontStandard.LabelBlackOnWhiteMedium)
+                MapLabel professionText = new MapLabel(new Size(120, 30), new Point(250, 90), "Profession:", FontStandard.Sketch14);
+                MapElement professionValue = new MapRectangle(new Size(255, 30), new Point(370, 85), Color.Gray, RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(245, 30), new Point(5, 5), character.Background.ToString(), FontStandard.Buxton14)
                 );
 
-                MapLabel skillText = new MapLabel(new Size(120, 30), new Point(250, 130), "Skills: ", FontStandard.HeadingText);
+                MapLabel skillText = new MapLabel(new Size(120, 30), new Point(250, 130), "Skills: ", FontStandard.Sketch14);
                 // Profession skill bonuses are listed one per line as "Skill +N%".
-                MapElement skillValue = new MapRectangle(new Size(255, 80), new Point(370, 125), Color.Gray, RectangleStyle.Rounded).Subs(
-                    new MapLabel(new Size(245, 70), new Point(5,5), string.Join(Environment.NewLine, character.BackgroundSkills.Select(x=> $"{x.Key} +{x.Value}%")), FontStandard.LabelBlackOnWhiteMedium)
+                MapElement skillValue = new MapRectangle(new Size(255, 80), new Point(370, 125), Color.Gray, RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(245, 70), new Point(5,5), string.Join(Environment.NewLine, character.BackgroundSkills.Select(x=> $"{x.Key} +{x.Value}%")), FontStandard.Buxton14)
                 );
 
-                MapLabel moneyText = new MapLabel(new Size(120, 30), new Point(250, 220), "Cash: ", FontStandard.HeadingText);
-                MapElement moneyValue = new MapRectangle(new Size(255, 30), new Point(370, 215), Color.Gray, RectangleStyle.Rounded).Subs(
-                    new MapLabel(new Size(245, 30), new Point(5, 5), character.Money.ToCurrency(), FontStandard.LabelBlackOnWhiteMedium)
+                MapLabel moneyText = new MapLabel(new Size(120, 30), new Point(250, 220), "Cash: ", FontStandard.Sketch14);
+                MapElement moneyValue = new MapRectangle(new Size(255, 30), new Point(370, 215), Color.Gray, RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(245, 30), new Point(5, 5), character.Money.ToCurrency(), FontStandard.Buxton14)
                 );
-                MapLabel storyText = new MapLabel(new Size(120,30), new Point(250,260), "Story: ", FontStandard.HeadingText);
-                MapElement storyValue = new MapRectangle(new Size(255, 160), new Point(370, 255), Color.Gray, RectangleStyle.Rounded).Subs(
-                    new MapLabel(new Size(245, 150), new Point(5, 5), character.History, FontStandard.LabelBlackOnWhiteMedium)
+                MapLabel storyText = new MapLabel(new Size(120,30), new Point(250,260), "Story: ", FontStandard.Sketch14);
+                MapElement storyValue = new MapRectangle(new Size(255, 160), new Point(370, 255), Color.Gray, RectangleStyle.Border).Subs(
+                    new MapLabel(new Size(245, 150), new Point(5, 5), character.History, FontStandard.Buxton14)
                 );
 
-                return new MapRectangle(new Size(645, 450), offset, Color.White, RectangleStyle.Underlined).Subs(
+                return new MapRectangle(new Size(645, 450), offset, Color.White, RectangleStyle.FillBorder).Subs(
                 professionText, professionValue, 
                 titleWithBorders, 
                 storyText, storyValue, 
@@ -120,7 +120,7 @@ namespace BlueprintGame.Canvas
             static MapElement SingleCharacterSelectionRow((BackgroundType, Gender) selectedRow, NewCharacterService newCharacterService)
             {
                 RectangleStyle rowStyle = selectedRow.Item1 == newCharacterService.WorldData.Character.Background && selectedRow.Item2 == newCharacterService.WorldData.Character.Gender
-                    ? RectangleStyle.RoundedFilled : default(RectangleStyle);
+                    ? RectangleStyle.Fill : default(RectangleStyle);
 
                 // The vertical position comes from the row number the service assigns to this
                 // pair, at 30 pixels per row starting at 100. Row 2 sits at y = 160.
@@ -128,8 +128,8 @@ namespace BlueprintGame.Canvas
 
                 MapRectangle rect = new MapRectangle(new Size(455, 30), offset, Color.WhiteSmoke, rowStyle);
                 rect.Subs(
-                    new MapLabel(new Size(300, 25), new Point(5, 5), BackgroundConstants.NameAndBackgrounds[selectedRow].Item1, FontStandard.LabelBlackOnWhiteMedium),
-                    new MapLabel(new Size(150, 25), new Point(305, 5), selectedRow.Item1.ToString(), FontStandard.LabelBlackOnWhiteMedium)
+                    new MapLabel(new Size(300, 25), new Point(5, 5), BackgroundConstants.NameAndBackgrounds[selectedRow].Item1, FontStandard.Buxton14),
+                    new MapLabel(new Size(150, 25), new Point(305, 5), selectedRow.Item1.ToString(), FontStandard.Buxton14)
                 );
                 // Clicking anywhere on the row selects this profession and gender pair.
                 rect.Action = () => newCharacterService.SelectBackground(selectedRow);
@@ -160,7 +160,7 @@ namespace BlueprintGame.Canvas
                 // The row position uses the skill's underlying enum value, so enum values are
                 // expected to run 0, 1, 2 and so on. Value 3 puts the row at y = 140.
                 Point offset = new Point(25, 50 + ((int)skill * 30));
-                RectangleStyle rowStyle = isIncreaseable ? RectangleStyle.RoundedFilled : default(RectangleStyle);
+                RectangleStyle rowStyle = isIncreaseable ? RectangleStyle.Fill : default(RectangleStyle);
 
                 Bitmap decrease = isDecreaseable
                     ? ResLibrary.minus_sign_20x20
@@ -174,16 +174,16 @@ namespace BlueprintGame.Canvas
 
                 MapRectangle rect = new MapRectangle(new Size(700, 30), offset, Color.WhiteSmoke, rowStyle);
                 rect.Subs(
-                        new MapLabel(new Size(100, 30), new Point(5, 5), skill.ToString(), FontStandard.LabelBlackOnWhiteMedium),
+                        new MapLabel(new Size(100, 30), new Point(5, 5), skill.ToString(), FontStandard.Buxton14),
 
-                        new MapLabel(new Size(60, 30), new Point(155, 5), "10%", FontStandard.LabelBlackOnWhiteMedium),
-                        new MapLabel(new Size(60, 30), new Point(275, 5), backgroundSkill.HasValue ? $"+{backgroundSkill.Value}%" : "", FontStandard.LabelBlackOnWhiteMedium),
+                        new MapLabel(new Size(60, 30), new Point(155, 5), "10%", FontStandard.Buxton14),
+                        new MapLabel(new Size(60, 30), new Point(275, 5), backgroundSkill.HasValue ? $"+{backgroundSkill.Value}%" : "", FontStandard.Buxton14),
 
                         new MapImage(new Point(455, 5), decrease, () => newCharacterService.DecreaseSkill(skill)),
-                        new MapLabel(new Size(60, 30), new Point(490, 5), $"+{addedSkill}%", FontStandard.LabelBlackOnWhiteMedium),
+                        new MapLabel(new Size(60, 30), new Point(490, 5), $"+{addedSkill}%", FontStandard.Buxton14),
                         new MapImage(new Point(540, 5), increse, () => newCharacterService.IncreaseSkill(skill)),
 
-                        new MapLabel(new Size(60, 30), new Point(605, 5), $"{finalSkill}%", FontStandard.LabelBlackOnWhiteMedium));
+                        new MapLabel(new Size(60, 30), new Point(605, 5), $"{finalSkill}%", FontStandard.Buxton14));
                 // Clicking the row selects the skill, which drives the highlight and the
                 // explanation frame.
                 rect.Action = () => newCharacterService.SelectSkill(skill);
@@ -197,11 +197,11 @@ namespace BlueprintGame.Canvas
             static MapElement SkillExplanationFrame(NewCharacterService newCharacterService, Point offset)
             {
                 MapImage picture = new MapImage(new Point(100, 120), ImageBank.SkillImages[newCharacterService.SelectedSkill]);
-                MapLabel label = new MapLabel(new Size(200, 30), new Point(0,5), newCharacterService.SelectedSkill.ToString(), FontStandard.BigHeadingText);
-                MapElement title = new MapRectangle(new Size(200, 30), new Point(100, 10), Color.Black, RectangleStyle.Rounded).Subs(label);
-                MapLabel body = new MapLabel(new Size(380, 330), new Point(10, 50), StringConstants.SkillDescriptions[newCharacterService.SelectedSkill], FontStandard.LabelBlackOnWhiteMedium);
+                MapLabel label = new MapLabel(new Size(200, 30), new Point(0,5), newCharacterService.SelectedSkill.ToString(), FontStandard.Sketch20_Center);
+                MapElement title = new MapRectangle(new Size(200, 30), new Point(100, 10), Color.Black, RectangleStyle.Border).Subs(label);
+                MapLabel body = new MapLabel(new Size(380, 330), new Point(10, 50), StringConstants.SkillDescriptions[newCharacterService.SelectedSkill], FontStandard.Buxton14);
 
-                return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.Underlined).Subs(title, body, picture);
+                return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.FillBorder).Subs(title, body, picture);
             }
 
             static MapElement SkillsFrame(NewCharacterService newCharacterService, Point offset)
@@ -211,26 +211,26 @@ namespace BlueprintGame.Canvas
                 MapElement[] skillRows = Enum.GetValues(typeof(Skill))
                     .OfType<Skill>().Select(s => SingleSkillRow(s, newCharacterService)).ToArray();
 
-                MapElement title = new MapRectangle(new Size(700, 30), new Point(25, 15), Color.Black, RectangleStyle.Rounded).Subs(new[]
+                MapElement title = new MapRectangle(new Size(700, 30), new Point(25, 15), Color.Black, RectangleStyle.Border).Subs(new[]
                     {
-                        new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.HeadingText),
-                        new MapLabel(new Size(150, 20), new Point(155, 5), "Base", FontStandard.HeadingText),
-                        new MapLabel(new Size(150, 20), new Point(275, 5), "Profession", FontStandard.HeadingText),
-                        new MapLabel(new Size(150, 20), new Point(455, 5), "Experience", FontStandard.HeadingText),
-                        new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.HeadingText),
+                        new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.Sketch14),
+                        new MapLabel(new Size(150, 20), new Point(155, 5), "Base", FontStandard.Sketch14),
+                        new MapLabel(new Size(150, 20), new Point(275, 5), "Profession", FontStandard.Sketch14),
+                        new MapLabel(new Size(150, 20), new Point(455, 5), "Experience", FontStandard.Sketch14),
+                        new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.Sketch14),
                     });
                 // The remaining-points line is placed at y = 300, below the rows, inside the
                 // 330-high frame.
                 string pointLabel = $"[ Skillpoints left: {newCharacterService.WorldData.Character.SkillPoints} ]";
-                MapLabel label = new MapLabel(new Size(700, 30), new Point(25, 300), pointLabel, FontStandard.BigHeadingText);
+                MapLabel label = new MapLabel(new Size(700, 30), new Point(25, 300), pointLabel, FontStandard.Sketch20_Center);
 
-                return new MapRectangle(new Size(750, 330), offset, Color.White, RectangleStyle.Underlined)
+                return new MapRectangle(new Size(750, 330), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs((new[] { title, label }).Concat(skillRows).ToArray());
             }
 
             static MapElement Title(Point offset)
             {
-                return new MapLabel(new Size(1000, 60), offset, "Who are you?", FontStandard.TitleText);
+                return new MapLabel(new Size(1000, 60), offset, "Who are you?", FontStandard.Sketch29_Center);
             }
         }
     }

@@ -30,29 +30,29 @@ namespace BlueprintGame.Canvas
                 // before anything is yielded.
                 var infoType = new Dictionary<FolderInfoPage, JobInfoType?>()
                 {
-                    { FolderInfoPage.ArchiveOverview, null},
-                    { FolderInfoPage.Building, JobInfoType.Building},
-                    { FolderInfoPage.BuildingThreath, JobInfoType.BuildingThreat},
-                    { FolderInfoPage.FloorDetails, JobInfoType.FloorDetail}
+                    { FolderInfoPage.Building, null},
+                    { FolderInfoPage.Valuables, JobInfoType.Valuables},
+                    { FolderInfoPage.Obstacles, JobInfoType.Obstacles},
+                    { FolderInfoPage.Security, JobInfoType.Security}
                 }[infoPage];
                 switch (infoPage)
                 {
                     // The overview shows the building's name, picture and the descriptive text
                     // stored for this page.
-                    case FolderInfoPage.ArchiveOverview:
-                        yield return new MapRectangle(new Size(400, 50), new Point(125, 10), Color.Black, RectangleStyle.Default)
-                            .Subs(new MapLabel(new Size(400, 40), new Point(0, 10), job.CurrentBuilding.Name, FontStandard.DefaultTitle));
+                    case FolderInfoPage.Building:
+                        yield return new MapRectangle(new Size(400, 50), new Point(125, 10), Color.Black, RectangleStyle.None)
+                            .Subs(new MapLabel(new Size(400, 40), new Point(0, 10), job.CurrentBuilding.Name, FontStandard.Sketch20_Center));
                         yield return new MapImage(new Point(25, 100), job.CurrentBuilding.ItemImage.ResizeImage(.8f));
                         // DescriptiveText must hold an entry for the overview page, or the indexer
                         // throws while the folder is being enumerated.
-                        yield return new MapLabel(new Size(360, 325), new Point(260, 100), job.CurrentBuilding.DescriptiveText[infoPage],FontStandard.DefaultLabel);
+                        yield return new MapLabel(new Size(360, 325), new Point(260, 100), job.CurrentBuilding.DescriptiveText[infoPage],FontStandard.Buxton14);
                         break;
-                    case FolderInfoPage.Building:
-                    case FolderInfoPage.BuildingThreath:
+                    case FolderInfoPage.Valuables:
+                    case FolderInfoPage.Obstacles:
                     // The info pages always have a non-null info type in the table above, so
                     // infoType.Value cannot throw here.
-                    case FolderInfoPage.FloorDetails:
-                        yield return new MapMultiLabel(new Size(600, 300), new Point(30, 30), FontStandard.DefaultLabel,
+                    case FolderInfoPage.Security:
+                        yield return new MapMultiLabel(new Size(600, 300), new Point(30, 30), FontStandard.Buxton14,
                             BoughtInfoImages());
                         foreach (var mapElement in InfoButTitles(infoType.Value))
                             yield return mapElement;
@@ -85,7 +85,7 @@ namespace BlueprintGame.Canvas
                         var priceString = nextCost.Value.ToCurrency() ?? "";
                         // Prices above 999 get a smaller font so the longer currency string fits
                         // the 50-wide label.
-                        var priceFontStandard = nextCost.Value > 999 ? FontStandard.SmallerLabel : FontStandard.SmallLabel;
+                        var priceFontStandard = nextCost.Value > 999 ? FontStandard.Buxton11 : FontStandard.Buxton14;
 
                         yield return new MapImage(new Point(480, 300), Resources.magnifyng_glass128x128, () => officeService.BuyInfo(jobInfoType))
                             .Subs(new MapLabel(new Size(50, 40), new Point(15, 30), priceString, priceFontStandard));
@@ -110,13 +110,13 @@ namespace BlueprintGame.Canvas
                                 new Size(120, 30), 
                                 new Point(10 + floor * 150, 2), 
                                 Color.Black, 
-                                RectangleStyle.Default, 
+                                RectangleStyle.None, 
                                 currentFloor == floor 
                                     ? (Action)null 
                                     : () => officeService.SelectFloor(floor))
                             .SetTooltip($"Which floor for {officeService.WorldData.ActiveJob.CurrentBuilding.Name}")
                             .Subs(new MapLabel(new Size(120, 30), new Point(10, 5),
-                                buildingData.Floors[floor].FloorNumbering, FontStandard.TabLabel))
+                                buildingData.Floors[floor].FloorNumbering, FontStandard.Buxton14))
 
                     }));
             }

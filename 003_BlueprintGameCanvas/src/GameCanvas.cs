@@ -49,13 +49,13 @@ namespace BlueprintGame.Canvas
                     // The outer invisible rectangle is 1060 high, so the bottom bar at y=960
                     // overlaps the 1010-high brown border by 50 pixels.
                     return new MapRoot(Resources.background_hq,  
-                        new MapRectangle(new Size(1310, 1060), new Point(0, 0), Color.Black, RectangleStyle.Invisible)
+                        new MapRectangle(new Size(1310, 1060), new Point(0, 0), Color.Black, RectangleStyle.Fill)
                             .Subs(new MapElement[]
                             {
-                                new MapRectangle(new Size(1310, 1010), new Point(0, 0), Color.SaddleBrown, RectangleStyle.BackgroundBorderFlat)
+                                new MapRectangle(new Size(1310, 1010), new Point(0, 0), Color.SaddleBrown, RectangleStyle.FillBorder)
                                     .Subs(new MapElement[]
                                     {
-                                        new MapRectangle(new Size(1300, 1000), new Point(5, 5), Color.SkyBlue, RectangleStyle.SwedishFade)
+                                        new MapRectangle(new Size(1300, 1000), new Point(5, 5), Color.SkyBlue, RectangleStyle.Border)
                                             .Subs(new MapElement[]
                                             {
                                                 GetTitle(new Point(150, 20)),
@@ -86,7 +86,7 @@ namespace BlueprintGame.Canvas
 
             private static MapElement GetNpcFrame(OfficeService officeService, Point offset)
             {
-                return new MapRectangle(new Size(750, 350), offset, Color.White, RectangleStyle.WhiteBorder)
+                return new MapRectangle(new Size(750, 350), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(GetNpcs(officeService).ToArray());
             }
 
@@ -110,7 +110,7 @@ namespace BlueprintGame.Canvas
 
             private static IEnumerable<MapElement> GetNpcs(OfficeService officeService)
             {
-                yield return new MapLabel(new Size(250, 30), new Point(250, 10), "Your Crew", FontStandard.Default | FontStandard.Heading | FontStandard.Large | FontStandard.Bold);
+                yield return new MapLabel(new Size(250, 30), new Point(250, 10), "Your Crew", FontStandard.Buxton20_BoldCenter);
                 // Only Npc members are shown, so any other Person in the crew is skipped without
                 // taking a slot.
                 var jobCrew = officeService.WorldData.ActiveJob.Crew.OfType<Npc>().ToArray();
@@ -132,19 +132,19 @@ namespace BlueprintGame.Canvas
                 var skillText1 =
                     new MapLabel(new Size(160, 300),
                         new Point(220, 20),
-                        GetSkillsString(officeService.WorldData.Character, ShowSkillFlag.ShowZeroRanks), FontStandard.Default | FontStandard.Body | FontStandard.Medium | FontStandard.Regular);
+                        GetSkillsString(officeService.WorldData.Character, ShowSkillFlag.Abbreviation), FontStandard.Buxton17);
                 var skillText2 = 
                     new MapLabel(new Size(160, 300),
                         new Point(280, 20),
-                        GetSkillsString(officeService.WorldData.Character, ShowSkillFlag.ShowExpert),
-                        FontStandard.Default | FontStandard.Body | FontStandard.Medium | FontStandard.Regular);
+                        GetSkillsString(officeService.WorldData.Character, ShowSkillFlag.Value),
+                        FontStandard.Buxton17);
                 var nameText = 
                     new MapLabel(new Size(390, 35), 
                         new Point(5, 300),
                         officeService.WorldData.Character.Name, 
-                        FontStandard.Default | FontStandard.Heading | FontStandard.Large | FontStandard.Centered | FontStandard.Regular);
+                        FontStandard.Sketch20_Center);
 
-                return new MapRectangle(new Size(400, 350), offset, Color.White, RectangleStyle.WhiteBorder)
+                return new MapRectangle(new Size(400, 350), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(new MapElement[] { nameText, portrait, skillText1, skillText2 });
             }
 
@@ -152,7 +152,7 @@ namespace BlueprintGame.Canvas
             {
                 if (npc == null)
                 {
-                    return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.Invisible)
+                    return new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.None)
                         .Subs(new MapElement[] { new MapImage(new Point(6, 6), Resources.silhuett_man) });
                 }
                 else
@@ -169,8 +169,8 @@ namespace BlueprintGame.Canvas
                         .Subs(stars);
 
                     // The name strip at y=246 is drawn over the bottom of the 270-high portrait.
-                    var nameText = new MapRectangle(new Size(200, 30), new Point(0, 246), Color.White, RectangleStyle.Invisible)
-                        .Subs(new MapElement[] { new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.Default | FontStandard.Heading | FontStandard.Medium | FontStandard.Centered | FontStandard.Regular) });
+                    var nameText = new MapRectangle(new Size(200, 30), new Point(0, 246), Color.White, RectangleStyle.None)
+                        .Subs(new MapElement[] { new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.Buxton14_Center) });
 
                     var item = GetNpcItem(npc, new Point(160, 280));
 
@@ -178,16 +178,16 @@ namespace BlueprintGame.Canvas
                     // best item image sits on the same row at x=160.
                     var skillText1 =
                         new MapLabel(new Size(200, 50), new Point(0, 280),
-                            GetSkillsString(npc, ShowSkillFlag.ShowZeroRanks),
-                            FontStandard.Default | FontStandard.Body | FontStandard.Tiny | FontStandard.Regular);
+                            GetSkillsString(npc, ShowSkillFlag.Abbreviation),
+                            FontStandard.Buxton11);
 
                     var skillText2 =
                         new MapLabel(new Size(200, 50), new Point(40, 280),
-                            GetSkillsString(npc, ShowSkillFlag.ShowExpert),
-                            FontStandard.Default | FontStandard.Body | FontStandard.Tiny | FontStandard.Regular);
+                            GetSkillsString(npc, ShowSkillFlag.Value),
+                            FontStandard.Buxton11);
 
                     return
-                        new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.Invisible)
+                        new MapRectangle(new Size(220, 370), offset, Color.White, RectangleStyle.None)
                             .Subs(new MapElement[] { portrait, nameText, skillText1, skillText2, item });
                 }
             }
@@ -204,7 +204,7 @@ namespace BlueprintGame.Canvas
             private static MapElement GetTitle(Point offset)
             {
                 var mapElement = new MapLabel(new Size(700, 60), offset, "Headquarters",
-                    FontStandard.Default | FontStandard.Heading | FontStandard.Huge | FontStandard.Bold);
+                    FontStandard.Sketch29_Center);
                 return mapElement;
             }
 
@@ -232,15 +232,15 @@ namespace BlueprintGame.Canvas
                 // The outer box is 480 high while the coloured folder starts at y=30 and is 445
                 // high; the top 30 pixels hold the tab image.
                 return 
-                    new MapRectangle(new Size(494, 480), offset, Color.Black, RectangleStyle.Invisible)
+                    new MapRectangle(new Size(494, 480), offset, Color.Black, RectangleStyle.None)
                         .Subs(new MapElement[]
                         {
-                            new MapRectangle(new Size(494, 445), new Point(0, 30), floorColor, RectangleStyle.BorderRected)
+                            new MapRectangle(new Size(494, 445), new Point(0, 30), floorColor, RectangleStyle.FillBorder)
                                 .Subs(new MapElement[]{new MapImage(new Point(10, 10), officeService.GetCurrentSketch())}),
                             new MapImage(new Point(15, 0), floorSelector)
                                 .Subs(MissionMapSelectors(officeService).ToArray()),
                             new MapLabel(new Size(450, 30), new Point(10, 400), floorSelectorsHelp, 
-                                FontStandard.Default | FontStandard.Body | FontStandard.Small | FontStandard.Italic)
+                                FontStandard.Buxton14)
                         });
             }
 
@@ -258,26 +258,26 @@ namespace BlueprintGame.Canvas
                 var floorSelector = ImageBank.FolderInfoSelectors[infoPage];
 
                 return 
-                    new MapRectangle(new Size(670, 480), offset, Color.Black, RectangleStyle.Invisible)
+                    new MapRectangle(new Size(670, 480), offset, Color.Black, RectangleStyle.None)
                         .Subs(new MapElement[]
                         {
-                            new MapRectangle(new Size(670, 445), new Point(0, 30), floorColor, RectangleStyle.BorderRected)
+                            new MapRectangle(new Size(670, 445), new Point(0, 30), floorColor, RectangleStyle.FillBorder)
                                 .Subs(new MapElement[] { new MapImage(new Point(10, 10), Resources.Background_650x425).Subs(GetInfoPage(officeService).ToArray()) }),
                             new MapImage(new Point(30, 0), floorSelector)
                                 .Subs(new MapElement[]
                                 {
-                                    new MapRectangle(new Size(120, 30), new Point(15, 2), Color.Black, RectangleStyle.Invisible, BackColor(FolderInfoPage.Building))
+                                    new MapRectangle(new Size(120, 30), new Point(15, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Building))
                                         .SetTooltip("Info about the building for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
-                                        .Subs(new MapElement[] { new MapLabel(new Size(120, 30), new Point(20, 5), "Building", FontStandard.Default | FontStandard.Body | FontStandard.Small | FontStandard.Regular) }),
-                                    new MapRectangle(new Size(140, 30), new Point(140, 2), Color.Black, RectangleStyle.Invisible, BackColor(FolderInfoPage.Valuables))
+                                        .Subs(new MapElement[] { new MapLabel(new Size(120, 30), new Point(20, 5), "Building", FontStandard.Buxton14) }),
+                                    new MapRectangle(new Size(140, 30), new Point(140, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Valuables))
                                         .SetTooltip("Info on valuables for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
-                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Valuables", FontStandard.Default | FontStandard.Body | FontStandard.Small | FontStandard.Regular) }),
-                                    new MapRectangle(new Size(140, 30), new Point(285, 2), Color.Black, RectangleStyle.Invisible, BackColor(FolderInfoPage.Obstacles))
+                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Valuables", FontStandard.Buxton14) }),
+                                    new MapRectangle(new Size(140, 30), new Point(285, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Obstacles))
                                         .SetTooltip("Info on obstacles for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
-                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Obstacles", FontStandard.Default | FontStandard.Body | FontStandard.Small | FontStandard.Regular) }),
-                                    new MapRectangle(new Size(150, 30), new Point(430, 2), Color.Black, RectangleStyle.Invisible, BackColor(FolderInfoPage.Security))
+                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Obstacles", FontStandard.Buxton14) }),
+                                    new MapRectangle(new Size(150, 30), new Point(430, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Security))
                                         .SetTooltip("Info on security for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
-                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Security", FontStandard.Default | FontStandard.Body | FontStandard.Small | FontStandard.Regular) }),
+                                        .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Security", FontStandard.Buxton14) }),
                                 })
                         });
             }

@@ -32,15 +32,15 @@ namespace BlueprintGame.Canvas
 				// gets the snapshot with a plain label.
 				return isHired
 					? new MapImage(new Point(40, 0), npc.PortraitReal).Subs(new MapElement[] {
-					new MapRectangle(new Size(200, 30), new Point(0, 270), Color.White, RectangleStyle.Decorate21).Subs(new MapElement[] {
-					new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.Verdana10) }) })
-					: new MapImage(new Point(36, 0), npc.PortraitSnapshot).Subs(new MapElement[] { new MapLabel(new Size(200, 30), new Point(10, 260), npc.Name, FontStandard.Verdana102) });
+					new MapRectangle(new Size(200, 30), new Point(0, 270), Color.White, RectangleStyle.FillBorder).Subs(new MapElement[] {
+					new MapLabel(new Size(200, 30), new Point(0, 5), npc.Name, FontStandard.Buxton14) }) })
+					: new MapImage(new Point(36, 0), npc.PortraitSnapshot).Subs(new MapElement[] { new MapLabel(new Size(200, 30), new Point(10, 260), npc.Name, FontStandard.Buxton14) });
 			}
 
 			private static string GetSkillsString(Person npc)
 			{
 				// Only skills above 10 are listed. A recruit with none gives an empty string.
-				var strings = npc.Skills.Where(x => x.Value > 10).Select(x => npc.SkillText(x.Key, ShowSkillFlag.OnlyTotal));
+				var strings = npc.Skills.Where(x => x.Value > 10).Select(x => npc.SkillText(x.Key, (ShowSkillFlag.Label | ShowSkillFlag.Value)));
 				return string.Join(Environment.NewLine, strings);
 			}
 		}

@@ -36,11 +36,11 @@ namespace BlueprintGame.Canvas
 			private static MapElement GetCharacter(JobService jobService, Point offset)
 			{
 				var person = jobService.WorldData.CurrentPerson;
-				var label = new MapLabel(new Size(340, 30), new Point(10, 5), person.Name, FontStandard.Verdana10, null);
-				var skills = new MapRectangle(new Size(180, 220), new Point(10, 40), Color.AliceBlue, RectangleStyle.Decorate).Subs(GetJobSkills(person));
-				var items = new MapRectangle(new Size(150, 220), new Point(200, 40), Color.AliceBlue, RectangleStyle.Decorate).Subs(GetJobItems(person));
-				var loot = new MapRectangle(new Size(390, 260), new Point(360, 5), Color.AliceBlue, RectangleStyle.Decorate).Subs(GetValuables(person));
-				return new MapRectangle(new Size(760, 270), offset, Color.AliceBlue, RectangleStyle.Shade).Subs(new MapElement[] { label, skills, items, loot });
+				var label = new MapLabel(new Size(340, 30), new Point(10, 5), person.Name, FontStandard.Buxton14, null);
+				var skills = new MapRectangle(new Size(180, 220), new Point(10, 40), Color.AliceBlue, RectangleStyle.FillBorder).Subs(GetJobSkills(person));
+				var items = new MapRectangle(new Size(150, 220), new Point(200, 40), Color.AliceBlue, RectangleStyle.FillBorder).Subs(GetJobItems(person));
+				var loot = new MapRectangle(new Size(390, 260), new Point(360, 5), Color.AliceBlue, RectangleStyle.FillBorder).Subs(GetValuables(person));
+				return new MapRectangle(new Size(760, 270), offset, Color.AliceBlue, RectangleStyle.FilledGradient).Subs(new MapElement[] { label, skills, items, loot });
 			}
 
 			/// <summary>
@@ -54,13 +54,13 @@ namespace BlueprintGame.Canvas
 				{
 					// A "+" marks a skill that at least one owned item is tied to.
 					var hasItem = currentPerson.OwnedItems.Any(x => x.Skill == s.Key) ? "+" : "";
-					var lblName = new MapLabel(new Size(100, 25), new Point(5, 5), StringConstants.Skillabr[s.Key], FontStandard.BoldArial10);
-					var lblValue = new MapLabel(new Size(40, 25), new Point(92, 5), $"{s.Value}%", FontStandard.BoldMonochrome);
-					var lblWeapon = new MapLabel(new Size(25, 25), new Point(132, 5), hasItem, FontStandard.Arial20, ControlPaint.Dark(Color.DarkGreen));
+					var lblName = new MapLabel(new Size(100, 25), new Point(5, 5), StringConstants.Skillabr[s.Key], FontStandard.Buxton11);
+					var lblValue = new MapLabel(new Size(40, 25), new Point(92, 5), $"{s.Value}%", FontStandard.Buxton11);
+					var lblWeapon = new MapLabel(new Size(25, 25), new Point(132, 5), hasItem, FontStandard.Hamillton20, ControlPaint.Dark(Color.DarkGreen));
 					// The row position comes from the skill's enum value, not from its place in
 					// the sequence. A skill of value 2 sits at y = 15 + 54 = 69, so the enum
 					// values need to stay small and close together to fit the 220-high box.
-					var skillRow = new MapRectangle(new Size(170, 30), new Point(10, 15 + (int)s.Key * 27), Color.WhiteSmoke, RectangleStyle.Decorate).Subs(new MapElement[] { lblName, lblValue, lblWeapon });
+					var skillRow = new MapRectangle(new Size(170, 30), new Point(10, 15 + (int)s.Key * 27), Color.WhiteSmoke, RectangleStyle.FillBorder).Subs(new MapElement[] { lblName, lblValue, lblWeapon });
 					skillRow.Tooltip = StringConstants.SkillDescriptions[s.Key];
 					return skillRow;
 				}).ToArray();
@@ -68,9 +68,9 @@ namespace BlueprintGame.Canvas
 
 			private static MapElement GetLog(JobService jobService, Point offset)
 			{
-				return new MapRectangle(new Size(230, 460), offset, Color.Azure, RectangleStyle.Shade).Subs(new MapElement[]
+				return new MapRectangle(new Size(230, 460), offset, Color.Azure, RectangleStyle.FilledGradient).Subs(new MapElement[]
 				{
-					new MapLabel(new Size(200, 400), new Point(0, 0), jobService.WorldData.ActiveJob.ActionLog, FontStandard.SansSerif9)
+					new MapLabel(new Size(200, 400), new Point(0, 0), jobService.WorldData.ActiveJob.ActionLog, FontStandard.Buxton11)
 				});
 			}
 
@@ -110,11 +110,11 @@ namespace BlueprintGame.Canvas
 				var graphics = jobService.WorldData.ActiveJob.GraphicsStatus;
 				// PoliceLevel is used directly as the marker's y offset inside the 200-high track
 				// image.
-				var policeTrack = new MapImage(new Point(20, 50), Resources.police_hotness60x200).Subs(new MapElement[] { new MapRectangle(new Size(60, 14), new Point(0, graphics.PoliceLevel), graphics.AlarmColor, RectangleStyle.Roundrect) });
+				var policeTrack = new MapImage(new Point(20, 50), Resources.police_hotness60x200).Subs(new MapElement[] { new MapRectangle(new Size(60, 14), new Point(0, graphics.PoliceLevel), graphics.AlarmColor, RectangleStyle.Fill) });
 				var policeSiren = new MapImage(new Point(32, 20), graphics.SirenImage);
 				// The security icon is shown only while the alarm is off.
 				var securityIcon = jobService.AlarmIsOff() ? new MapImage(new Point(0, 0), Resources.jobinfoicon32_security) : null;
-				return new MapRectangle(new Size(100, 250), offset, Color.Aquamarine, RectangleStyle.Decorate).Subs(new MapElement[] { policeTrack, policeSiren, securityIcon });
+				return new MapRectangle(new Size(100, 250), offset, Color.Aquamarine, RectangleStyle.FillBorder).Subs(new MapElement[] { policeTrack, policeSiren, securityIcon });
 			}
 
 			private static MapElement GetPortraits(JobService jobService, Point offset)
@@ -129,7 +129,7 @@ namespace BlueprintGame.Canvas
 				{
 					portraits[i] = jobService.GetPortraitElement(new Point(10, 10 + i * 190), playerCar[i], ImageBank.AvatarColors[i]);
 				}
-				return new MapRectangle(new Size(120, 800), offset, Color.Azure, RectangleStyle.Decorate).Subs(portraits);
+				return new MapRectangle(new Size(120, 800), offset, Color.Azure, RectangleStyle.FillBorder).Subs(portraits);
 			}
 
 			private static MapElement GetTitle(JobService jobService, Point offset)
@@ -137,8 +137,8 @@ namespace BlueprintGame.Canvas
 				var canvasSize = new Size(910, 60);
 				var size = new Size(500, 45);
 				// The title is centred in its bar and then pushed down 5 px.
-				var lblBuildingTitle = new MapLabel(size, size.FindOffsetIn(canvasSize).Add(new Point(0, 5)), jobService.WorldData.ActiveJob.CurrentBuilding.Name, FontStandard.Tahoma12);
-				return new MapRectangle(canvasSize, offset, Color.Azure, RectangleStyle.Roundrect).Subs(new MapElement[] { lblBuildingTitle });
+				var lblBuildingTitle = new MapLabel(size, size.FindOffsetIn(canvasSize).Add(new Point(0, 5)), jobService.WorldData.ActiveJob.CurrentBuilding.Name, FontStandard.Buxton14);
+				return new MapRectangle(canvasSize, offset, Color.Azure, RectangleStyle.Fill).Subs(new MapElement[] { lblBuildingTitle });
 			}
 
 			private static MapElement[] GetValuables(Person currentPerson)

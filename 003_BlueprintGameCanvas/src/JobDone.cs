@@ -21,23 +21,23 @@ namespace BlueprintGame.Canvas
 			public static MapRoot GetJobCaughtByCameraScreen(PostJobService postJobService)
 			{
 				var picture = new MapImage(new Point(600, 80), Resources.cctv512x512);
-				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneCaughtByCamera, FontStandard.TimesNewRoman20);
-				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.CaughtOnCamera), "Caught on camera!", new MapElement[] { picture, lblDetails });
+				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneCaughtByCamera, FontStandard.Buxton20_Italic);
+				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.CaughtByCamera), "Caught on camera!", new MapElement[] { picture, lblDetails });
 			}
 
 			public static MapRoot GetJobCaughtScreen(PostJobService postJobService)
 			{
 				var image = new MapImage(new Point(10, 10), Resources.Handcuffed500x333);
-				var picture = new MapRectangle(new Size(520, 353), new Point(600, 80), Color.DarkBlue, RectangleStyle.Roundrect).Subs(new MapElement[] { image });
-				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneCaught, FontStandard.TimesNewRoman20);
-				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.GotCaught), "Caught by the police!", new MapElement[] { lblDetails, picture });
+				var picture = new MapRectangle(new Size(520, 353), new Point(600, 80), Color.DarkBlue, RectangleStyle.Fill).Subs(new MapElement[] { image });
+				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneCaught, FontStandard.Buxton20_Italic);
+				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.CaughtByPolice), "Caught by the police!", new MapElement[] { lblDetails, picture });
 			}
 
 			public static MapRoot GetJobDoneNotEnoughScreen(PostJobService postJobService)
 			{
-				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneNotEnough, FontStandard.TimesNewRoman20);
+				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneNotEnough, FontStandard.Buxton20_Italic);
 				// This screen's navigation uses the Fail result, the same as the finished screen.
-				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Fail), "Job done, but is it enough?", new MapElement[] { lblDetails });
+				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.NotEnoughLoot), "Job done, but is it enough?", new MapElement[] { lblDetails });
 			}
 
 			public static MapRoot GetJobDoneScreen(PostJobService postJobService)
@@ -45,9 +45,9 @@ namespace BlueprintGame.Canvas
 				// The loot total adds up every valuable carried by every crew member, not just the
 				// current person's.
 				var valuablesGrabbed = postJobService.WorldData.ActiveJob.Crew.SelectMany(x => x.Valuables).ToArray();
-				var title = new MapLabel(new Size(500, 800), new Point(750, 80), StringConstants.JobDoneSuccess, FontStandard.TimesNewRoman20);
+				var title = new MapLabel(new Size(500, 800), new Point(750, 80), StringConstants.JobDoneSuccess, FontStandard.Buxton20_Italic);
 				var lootFrame = GetLootFrame(postJobService, new Point(50, 80));
-				var lootValue = new MapLabel(new Size(600, 50), new Point(700, 800), "Total value of Loot: " + StringExtensions.ToCurrency(valuablesGrabbed.Sum(x => x.Value)), FontStandard.Tahoma12);
+				var lootValue = new MapLabel(new Size(600, 50), new Point(700, 800), "Total value of Loot: " + StringExtensions.ToCurrency(valuablesGrabbed.Sum(x => x.Value)), FontStandard.Buxton14);
 				// The level comes from casting Character to Person, so Character must be a Person
 				// or this throws InvalidCastException.
 				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Success), "Job well done!", new MapElement[] { title, lootFrame, lootValue },
@@ -56,11 +56,11 @@ namespace BlueprintGame.Canvas
 
 			public static MapRoot GetJobDoneFinished(PostJobService postJobService)
 			{
-				var customText = new MapLabel(new Size(1000, 800), new Point(150, 80), StringConstants.JobDoneFinished, FontStandard.TimesNewRoman20);
+				var customText = new MapLabel(new Size(1000, 800), new Point(150, 80), StringConstants.JobDoneFinished, FontStandard.Buxton20_Italic);
 				// This passes a MapLabel[] where other calls pass a MapElement[]. It is accepted
 				// through array covariance, so writing any element that is not a MapLabel into it
 				// would throw.
-				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Fail), "You pay off you dad's debts!", new MapLabel[] { customText },
+				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.NotEnoughLoot), "You pay off you dad's debts!", new MapLabel[] { customText },
 					((Person)postJobService.WorldData.Character).Level, postJobService.WorldData.Character.Money);
 			}
 		}

@@ -21,7 +21,7 @@ namespace BlueprintGame.Canvas
                 // Unlike BaseFrame, the brown frame here starts at y 0 and there are no level or
                 // money banners.
                 var black_box = new MapRectangle(new Size(1310, 1060), new Point(0, 0), Color.Black, RectangleStyle.Fill)
-                    .Subs(new MapRectangle(new Size(1310, 1010), new Point(0, 0), Color.SaddleBrown, RectangleStyle.BothColors)
+                    .Subs(new MapRectangle(new Size(1310, 1010), new Point(0, 0), Color.SaddleBrown, RectangleStyle.FillBorder)
                         .Subs(new MapRectangle(new Size(1300, 1000), new Point(5, 5), Color.SkyBlue, RectangleStyle.Border)
                         .Subs(
                             Enumerable.Concat(GetSaveFrames(), new[] { 
@@ -51,17 +51,17 @@ namespace BlueprintGame.Canvas
 
                         // Each slot is 500x300, with columns 600 apart and rows 400 apart; for
                         // x=1, y=1 it sits at (700, 500).
-                        yield return new MapRectangle(new Size(500, 300), new Point(x * 600 + 100, y * 400 + 100), Color.AliceBlue, RectangleStyle.BothColors, () => { })
+                        yield return new MapRectangle(new Size(500, 300), new Point(x * 600 + 100, y * 400 + 100), Color.AliceBlue, RectangleStyle.FillBorder, () => { })
                             .Subs(GetSaveSlotInfo(saveSlot));
                     }
             }
             private static MapElement GetSaveSlotInfo(int saveSlot)
             {
-                return new MapLabel(new Size(500, 100), new Point(0, 0), saveSlot.ToString(), FontStandard.SaveSlotText);
+                return new MapLabel(new Size(500, 100), new Point(0, 0), saveSlot.ToString(), FontStandard.Sketch20_Center);
             }
             private static MapLabel GetTitle()
             {
-                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.SubtitleTextWhite);
+                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.Sketch20_Center);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace BlueprintGame.Canvas
 
                         // The lambda captures saveSlot, which is declared inside the loop body, so
                         // each rectangle loads its own slot.
-                        yield return new MapRectangle(new Size(500, 300), new Point(x * 600 + 100, y * 400 + 100), Color.White, RectangleStyle.BorderAndHighlight, () => savedGamesService.LoadSave(saveSlot))
+                        yield return new MapRectangle(new Size(500, 300), new Point(x * 600 + 100, y * 400 + 100), Color.White, RectangleStyle.FillBorder, () => savedGamesService.LoadSave(saveSlot))
                             .Subs(GetSaveSlotInfo(savedGamesService, saveSlot));
                     }
             }
@@ -55,7 +55,7 @@ namespace BlueprintGame.Canvas
                 var saveInfo = savedGamesService.SaveSlotName(saveSlot);
 
                 // The name label is made only when a name exists; otherwise it stays null.
-                var saveSlotInfo = saveInfo?.Item1 is null ? null : new MapLabel(new Size(500, 100), new Point(0, 0), saveInfo?.Item1, FontStandard.SaveSlotText);
+                var saveSlotInfo = saveInfo?.Item1 is null ? null : new MapLabel(new Size(500, 100), new Point(0, 0), saveInfo?.Item1, FontStandard.Sketch20_Center);
                 // With no picture the label alone is returned, and that may be null for a fully
                 // empty slot. With a picture, it is resized to fill the 500x300 slot and the label
                 // is drawn on top.
@@ -66,7 +66,7 @@ namespace BlueprintGame.Canvas
             }
             private static MapLabel GetTitle()
             {
-                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.SubtitleTextWhite);
+                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.Sketch20_Center);
             }
         }
     }

@@ -18,14 +18,14 @@ namespace BlueprintGame.Data
     {
 
         /// <summary>
-        /// The bank is the only two-floor building. Level.D is passed to the constructor and also
+        /// The bank is the only two-floor building. Level.Lvl4 is passed to the constructor and also
         /// set again as Level, so both must change together.
         /// </summary>
         public PreBuilding GetAmericanBuilding()
         {
             // Floor order matters: the ground floor, which holds the outside start room, comes
             // first and the basement second.
-            var model = new PreBuilding(Level.D)
+            var model = new PreBuilding(Level.Lvl4)
             {
                 Name = "American Bank",
                 BuildingType = BuildingType.Bank,
@@ -41,15 +41,15 @@ namespace BlueprintGame.Data
                         "The central bank of the city's aim is price stability and financial stability, and to generate added value through investment management."
                     },
                     {
-                        FolderInfoPage.Building2,
+                        FolderInfoPage.Valuables,
                         "During the night, all the service desks are emptied, and the cash reserve is placed in a safe behind a locked door."
                     },
                     {
-                        FolderInfoPage.Building3,
+                        FolderInfoPage.Obstacles,
                         "The real valuables are placed behind three heavy vault doors in the basement."
                     },
                     {
-                        FolderInfoPage.Risk,
+                        FolderInfoPage.Security,
                         "The cops circle the block every 20 minutes or so. The security in the bank is almost impossible to surpass."
                     }
                 },
@@ -65,7 +65,7 @@ namespace BlueprintGame.Data
                         ID = new Guid("F5657CF6-E639-4266-BC56-C5E4140BED38")
                     }
                 },
-                Level=Level.D
+                Level=Level.Lvl4
             };
             return model;
         }
@@ -76,7 +76,7 @@ namespace BlueprintGame.Data
         /// </summary>
         private PreFloor GetAmericanPreFloor1()
         {
-            var floor = new PreFloor(Level.D)
+            var floor = new PreFloor(Level.Lvl4)
             {
                 FloorNumbering = "Ground floor"
             };
@@ -95,7 +95,7 @@ namespace BlueprintGame.Data
         /// </summary>
         private PreFloor GetAmericanPreFloor2()
         {
-            var floor = new PreFloor(Level.D)
+            var floor = new PreFloor(Level.Lvl4)
             {
                 FloorNumbering = "Basement"
             };
@@ -116,9 +116,9 @@ namespace BlueprintGame.Data
             // Each vault door is its own instance. Reusing one Door object in two grid cells would
             // make the two cells share their state.
             Door vault1, vault2, vault3;
-            vault1 = floor.CreateVaultDoor().SetVaultLock(Quality.D);
-            vault2 = floor.CreateVaultDoor().SetVaultLock(Quality.D);
-            vault3 = floor.CreateVaultDoor().SetVaultLock(Quality.D);
+            vault1 = floor.CreateVaultDoor().SetVaultLock(Quality.ThreeStars);
+            vault2 = floor.CreateVaultDoor().SetVaultLock(Quality.ThreeStars);
+            vault3 = floor.CreateVaultDoor().SetVaultLock(Quality.ThreeStars);
 
             // The first and last rows are all null. Row 0 has no side connections, and row 4 is
             // the outside row, which only connects upward.
@@ -143,12 +143,12 @@ namespace BlueprintGame.Data
             // to another.
             Door m, n, o, p, q, r, s;
             m = floor.CreateDoor();
-            n = floor.CreateDoor().SetLock(Quality.C);
+            n = floor.CreateDoor().SetLock(Quality.TwoStars);
             o = floor.CreateDoor();
-            p = floor.CreateDoor().SetLock(Quality.B);
+            p = floor.CreateDoor().SetLock(Quality.OneStar);
             q = floor.CreateDoor();
-            r = floor.CreateDoor().SetLock(Quality.E);
-            s = floor.CreateDoor().SetLock(Quality.C);
+            r = floor.CreateDoor().SetLock(Quality.FourStars);
+            s = floor.CreateDoor().SetLock(Quality.TwoStars);
 
             // Row 4 must stay all null because the only neighbour of the outside start room is
             // reached through the vertical door a1.
@@ -169,9 +169,9 @@ namespace BlueprintGame.Data
         private static Door[][] GetAmericanVerticalDoors2(PreFloor floor)
         {
             Door a1, a2, a3;
-            a1 = floor.CreateVaultDoor().SetVaultLock(Quality.C);
-            a2 = floor.CreateVaultDoor().SetVaultLock(Quality.C);
-            a3 = floor.CreateVaultDoor().SetVaultLock(Quality.C);
+            a1 = floor.CreateVaultDoor().SetVaultLock(Quality.TwoStars);
+            a2 = floor.CreateVaultDoor().SetVaultLock(Quality.TwoStars);
+            a3 = floor.CreateVaultDoor().SetVaultLock(Quality.TwoStars);
 
             // The last row sits between the bottom building row and the basement's outside row. It
             // is all null, so the basement's outside cell connects to nothing.
@@ -191,11 +191,11 @@ namespace BlueprintGame.Data
         private static Door[][] GetAmericanVerticalDoors(PreFloor floor)
         {
             Door a1, a2, a6;
-            a1 = floor.CreateOutsideDoor().SetLock(Quality.E);
+            a1 = floor.CreateOutsideDoor().SetLock(Quality.FourStars);
             a2 = floor.CreateDoor();
-            // This alarm uses AlarmGroup.A. The cabinet for that group is r14 (Security), so the
+            // This alarm uses AlarmGroup.Alpha. The cabinet for that group is r14 (Security), so the
             // door and the cabinet are paired by group.
-            a6 = floor.CreateDoor().SetLock(Quality.C).SetAlarm(AlarmGroup.A, (SecretLevel.AlmostInvisible, PencilColor.B));
+            a6 = floor.CreateDoor().SetLock(Quality.TwoStars).SetAlarm(AlarmGroup.Alpha, (SecretLevel.Second, PencilColor.Blue));
 
             // Column 0 is all null, so the Toilet, the Junior Offices and Security connect only
             // sideways.
@@ -216,40 +216,40 @@ namespace BlueprintGame.Data
         private static PreRoom[][] GetAmericanRooms(PreFloor floor)
         {
             var r1 = floor.CreateRoom("Toilet");
-            var r2 = floor.CreateRoom("Hallway").AddPainting(Quality.C)
-                .SetLocation(ContainerLocation.NW);
-            // The Guid must match the FloorPortal ID and the basement's elevator. AlarmGroup.B
-            // ties this elevator to the Quality.E alarm cabinet in r14.
+            var r2 = floor.CreateRoom("Hallway").AddPainting(Quality.TwoStars)
+                .SetLocation(ContainerLocation.NorthWest);
+            // The Guid must match the FloorPortal ID and the basement's elevator. AlarmGroup.Beta
+            // ties this elevator to the Quality.FourStars alarm cabinet in r14.
             var r3 = floor.CreateRoom("Stairwell")
-                .AddElevator(new Guid("F5657CF6-E639-4266-BC56-C5E4140BED38"), AlarmGroup.B, null, (SecretLevel.Invisible, PencilColor.D))
-                .AddVideoSurveillance().SetLocation(ContainerLocation.Center).SecretContainer(SecretLevel.Hidden, PencilColor.A);
-            var r4 = floor.CreateRoom("Dining Room").AddPainting(Quality.A).SetLocation(ContainerLocation.NW)
-                .AddPainting(Quality.A).SetLocation(ContainerLocation.SE);
+                .AddElevator(new Guid("F5657CF6-E639-4266-BC56-C5E4140BED38"), AlarmGroup.Beta, null, (SecretLevel.Third, PencilColor.Orange))
+                .AddVideoSurveillance().SetLocation(ContainerLocation.EastEast).SecretContainer(SecretLevel.First, PencilColor.Pink);
+            var r4 = floor.CreateRoom("Dining Room").AddPainting(Quality.NoStars).SetLocation(ContainerLocation.NorthWest)
+                .AddPainting(Quality.NoStars).SetLocation(ContainerLocation.SouthEast);
 
-            var r5 = floor.CreateRoom("Junior Office").AddEmptyDesk(Quality.B)
-                .SetLocation(ContainerLocation.N);
+            var r5 = floor.CreateRoom("Junior Office").AddEmptyDesk(Quality.OneStar)
+                .SetLocation(ContainerLocation.WestWest);
             var r6 = floor.CreateRoom("Hallway");
             var r7 = floor.CreateRoom("Senior Office")
-                .AddJeweleryInDesk(Quality.D).SetLocation(ContainerLocation.NE);
+                .AddJeweleryInDesk(Quality.ThreeStars).SetLocation(ContainerLocation.NorthEast);
 
             var r8 = floor.CreateRoom("Storage")
-                .AddCashInSafe(Quality.D).SetLocation(ContainerLocation.SW).SecretValuables(SecretLevel.Hidden, PencilColor.C);
-            var r9 = floor.CreateRoom("Junior Office").AddEmptyDesk(Quality.B)
-                .SetLocation(ContainerLocation.N);
+                .AddCashInSafe(Quality.ThreeStars).SetLocation(ContainerLocation.SouthWest).SecretValuables(SecretLevel.First, PencilColor.Green);
+            var r9 = floor.CreateRoom("Junior Office").AddEmptyDesk(Quality.OneStar)
+                .SetLocation(ContainerLocation.WestWest);
             var r11 = floor.CreateRoom("Hallway");
-            var r12 = floor.CreateRoom("Tills").AddCashInDesk(Quality.B)
-                .SetLocation(ContainerLocation.NW).AddCashInDesk(Quality.B)
-                .SetLocation(ContainerLocation.Center);
+            var r12 = floor.CreateRoom("Tills").AddCashInDesk(Quality.OneStar)
+                .SetLocation(ContainerLocation.NorthWest).AddCashInDesk(Quality.OneStar)
+                .SetLocation(ContainerLocation.EastEast);
             var r13 = floor.CreateRoom("Tills")
-                .AddCashInDesk(Quality.B).SetLocation(ContainerLocation.NW).AddCashInDesk(Quality.B)
-                .SetLocation(ContainerLocation.Center).AddCashInDesk(Quality.B).SetLocation(ContainerLocation.SE);
+                .AddCashInDesk(Quality.OneStar).SetLocation(ContainerLocation.NorthWest).AddCashInDesk(Quality.OneStar)
+                .SetLocation(ContainerLocation.EastEast).AddCashInDesk(Quality.OneStar).SetLocation(ContainerLocation.SouthEast);
             var r14 = floor.CreateRoom("Security")
-                .AddSurveillanceCenter(Quality.B).SetLocation(ContainerLocation.SW).SecretContainer(SecretLevel.Invisible, PencilColor.C)
-                .AddAlarmCabinet(Quality.D,AlarmGroup.A).SetLocation(ContainerLocation.NE).SecretContainer(SecretLevel.AlmostInvisible,PencilColor.B).AddAlarmCabinet(Quality.E, AlarmGroup.B).SetLocation(ContainerLocation.Center).SecretContainer(SecretLevel.Invisible, PencilColor.D);
-            var r15 = floor.CreateRoom("Hallway").AddVideoSurveillance().SetLocation(ContainerLocation.N);
-            var r16 = floor.CreateRoom("Tills").AddVideoSurveillance().SetLocation(ContainerLocation.NE);
+                .AddSurveillanceCenter(Quality.OneStar).SetLocation(ContainerLocation.SouthWest).SecretContainer(SecretLevel.Third, PencilColor.Green)
+                .AddAlarmCabinet(Quality.ThreeStars,AlarmGroup.Alpha).SetLocation(ContainerLocation.NorthEast).SecretContainer(SecretLevel.Second,PencilColor.Blue).AddAlarmCabinet(Quality.FourStars, AlarmGroup.Beta).SetLocation(ContainerLocation.EastEast).SecretContainer(SecretLevel.Third, PencilColor.Orange);
+            var r15 = floor.CreateRoom("Hallway").AddVideoSurveillance().SetLocation(ContainerLocation.WestWest);
+            var r16 = floor.CreateRoom("Tills").AddVideoSurveillance().SetLocation(ContainerLocation.NorthEast);
             var r17 = floor.CreateRoom("Tills")
-                .AddCashInDesk(Quality.B).SetLocation(ContainerLocation.SE);
+                .AddCashInDesk(Quality.OneStar).SetLocation(ContainerLocation.SouthEast);
 
             // This start room must stay at [4][2], directly below r16, because the outside door a1
             // occupies vertical door slot [3][2].
@@ -274,33 +274,33 @@ namespace BlueprintGame.Data
         /// </summary>
         private static PreRoom[][] GetAmericanRooms2(PreFloor floor)
         {
-            var r1 = floor.CreateRoom("Inner Archive").AddCashInSafe(Quality.E).SetLocation(ContainerLocation.NW).SecretValuables(SecretLevel.Invisible,PencilColor.A)
-                .AddEmptyDesk(Quality.C).SetLocation(ContainerLocation.SW);
-            var r2 = floor.CreateRoom("Archive").AddEmptyDesk(Quality.C).SetLocation(ContainerLocation.SW).AddEmptyDesk(Quality.B).SetLocation(ContainerLocation.SE);
+            var r1 = floor.CreateRoom("Inner Archive").AddCashInSafe(Quality.FourStars).SetLocation(ContainerLocation.NorthWest).SecretValuables(SecretLevel.Third,PencilColor.Pink)
+                .AddEmptyDesk(Quality.TwoStars).SetLocation(ContainerLocation.SouthWest);
+            var r2 = floor.CreateRoom("Archive").AddEmptyDesk(Quality.TwoStars).SetLocation(ContainerLocation.SouthWest).AddEmptyDesk(Quality.OneStar).SetLocation(ContainerLocation.SouthEast);
             var r3 = floor.CreateRoom("Elevator")
                 .AddElevator(new Guid("F5657CF6-E639-4266-BC56-C5E4140BED38"))
-                .SetLocation(ContainerLocation.NW);
-            var r4 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.NW).SecretValuables(SecretLevel.Invisible, PencilColor.A)
-                .AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.SW).SecretValuables(SecretLevel.Invisible, PencilColor.A)
-                .AddCashInSafe(Quality.E).SetLocation(ContainerLocation.SE).SecretValuables(SecretLevel.Invisible, PencilColor.A);
+                .SetLocation(ContainerLocation.NorthWest);
+            var r4 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.NorthWest).SecretValuables(SecretLevel.Third, PencilColor.Pink)
+                .AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.SouthWest).SecretValuables(SecretLevel.Third, PencilColor.Pink)
+                .AddCashInSafe(Quality.FourStars).SetLocation(ContainerLocation.SouthEast).SecretValuables(SecretLevel.Third, PencilColor.Pink);
             var r5 = floor.CreateRoom("Hallway");
             var r7 = floor.CreateRoom("Hallway");
             var r8 = floor.CreateRoom("Hallway");
-            var r9 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.SE).SecretValuables(SecretLevel.Invisible, PencilColor.A)
-                .AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.NE).SecretValuables(SecretLevel.Invisible, PencilColor.A);
-            var r10 = floor.CreateRoom("Main Vault").AddCashInDesk(Quality.B).SetLocation(ContainerLocation.SW);
-            var r11 = floor.CreateRoom("Main Vault").AddCashInDesk(Quality.C).SetLocation(ContainerLocation.SE);
+            var r9 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.SouthEast).SecretValuables(SecretLevel.Third, PencilColor.Pink)
+                .AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.NorthEast).SecretValuables(SecretLevel.Third, PencilColor.Pink);
+            var r10 = floor.CreateRoom("Main Vault").AddCashInDesk(Quality.OneStar).SetLocation(ContainerLocation.SouthWest);
+            var r11 = floor.CreateRoom("Main Vault").AddCashInDesk(Quality.TwoStars).SetLocation(ContainerLocation.SouthEast);
             var r12 = floor.CreateRoom("Hallway");
-            var r13 = floor.CreateRoom("Vault").AddPainting(Quality.D).SetLocation(ContainerLocation.NW).SecretValuables(SecretLevel.AlmostInvisible,PencilColor.D)
-                .AddPainting(Quality.D).SetLocation(ContainerLocation.Center).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D)
-                .AddPainting(Quality.D).SetLocation(ContainerLocation.SE).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D)
-                .AddPainting(Quality.D).SetLocation(ContainerLocation.NE).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D)
-                .AddPainting(Quality.D).SetLocation(ContainerLocation.N).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D);
-            var r14 = floor.CreateRoom("Main Vault").AddCashInSafe(Quality.C).SetLocation(ContainerLocation.NE).AddCashInSafe(Quality.D).SetLocation(ContainerLocation.N).SecretValuables(SecretLevel.AlmostInvisible,PencilColor.D);
-            var r15 = floor.CreateRoom("Main Vault").AddCashInSafe(Quality.C).SetLocation(ContainerLocation.NE).AddCashInSafe(Quality.D).SetLocation(ContainerLocation.N).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D);
+            var r13 = floor.CreateRoom("Vault").AddPainting(Quality.ThreeStars).SetLocation(ContainerLocation.NorthWest).SecretValuables(SecretLevel.Second,PencilColor.Orange)
+                .AddPainting(Quality.ThreeStars).SetLocation(ContainerLocation.EastEast).SecretValuables(SecretLevel.Second, PencilColor.Orange)
+                .AddPainting(Quality.ThreeStars).SetLocation(ContainerLocation.SouthEast).SecretValuables(SecretLevel.Second, PencilColor.Orange)
+                .AddPainting(Quality.ThreeStars).SetLocation(ContainerLocation.NorthEast).SecretValuables(SecretLevel.Second, PencilColor.Orange)
+                .AddPainting(Quality.ThreeStars).SetLocation(ContainerLocation.WestWest).SecretValuables(SecretLevel.Second, PencilColor.Orange);
+            var r14 = floor.CreateRoom("Main Vault").AddCashInSafe(Quality.TwoStars).SetLocation(ContainerLocation.NorthEast).AddCashInSafe(Quality.ThreeStars).SetLocation(ContainerLocation.WestWest).SecretValuables(SecretLevel.Second,PencilColor.Orange);
+            var r15 = floor.CreateRoom("Main Vault").AddCashInSafe(Quality.TwoStars).SetLocation(ContainerLocation.NorthEast).AddCashInSafe(Quality.ThreeStars).SetLocation(ContainerLocation.WestWest).SecretValuables(SecretLevel.Second, PencilColor.Orange);
             var r16 = floor.CreateRoom("Hallway");
-            var r17 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.SE).SecretValuables(SecretLevel.Invisible, PencilColor.A)
-                .AddCashInSafe(Quality.E).SetLocation(ContainerLocation.NW).SecretValuables(SecretLevel.Invisible, PencilColor.A);
+            var r17 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.SouthEast).SecretValuables(SecretLevel.Third, PencilColor.Pink)
+                .AddCashInSafe(Quality.FourStars).SetLocation(ContainerLocation.NorthWest).SecretValuables(SecretLevel.Third, PencilColor.Pink);
 
             // Bottom-row start room. Both grids around it hold null here, so it has no door into
             // the basement.
@@ -320,15 +320,15 @@ namespace BlueprintGame.Data
         #region Bonanza
 
         /// <summary>
-        /// The Bonanza coin shop is a single-floor Level.A building. The constructor argument and
+        /// The Bonanza coin shop is a single-floor Level.Lvl1 building. The constructor argument and
         /// the Level property are kept equal.
         /// </summary>
         public PreBuilding GetBonanzaBuilding()
         {
-            var model = new PreBuilding(Level.A)
+            var model = new PreBuilding(Level.Lvl1)
             {
                 Name = "Bonanza Coins",
-                BuildingType = BuildingType.CoinShop,
+                BuildingType = BuildingType.CoinDealer,
                 ItemImage = Resources.Bonanza240x210,
                 PolaroidImage = Resources.bonanza_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(180, 60, 60),
@@ -341,19 +341,19 @@ namespace BlueprintGame.Data
                         "Bonanza Coins is located in a small town neighbourhood of Manchester. It is run by a stingy old man, who is paranoid about his antique coins. Most of the coins are on display in the front room, in glass cases."
                     },
                     {
-                        FolderInfoPage.Building2,
+                        FolderInfoPage.Valuables,
                         "It can be hard to figure out which coins are the most valuable - as there are a lot of them on display."
                     },
                     {
-                        FolderInfoPage.Building3,
+                        FolderInfoPage.Obstacles,
                         "The outer door is always locked at night. Each individual case inside will also be locked. The owner is rumoured to hide his most precious coins in a safe in his office."
                     },
                     {
-                        FolderInfoPage.Risk,
+                        FolderInfoPage.Security,
                         "The cops circle the block every 5 minutes or so. If they see something is off, they will investigate."
                     }
                 },
-                Level=Level.A
+                Level=Level.Lvl1
             };
 
 
@@ -382,10 +382,10 @@ namespace BlueprintGame.Data
         /// </summary>
         private static Door[][] GetBonanzaDoors_Vertical(PreFloor floor)
         {
-            var a = floor.CreateOutsideDoor().SetLock(Quality.B);
-            // b, the lock with Quality.A, sits at [0][1] between the Office and the Hallway below
+            var a = floor.CreateOutsideDoor().SetLock(Quality.OneStar);
+            // b, the lock with Quality.NoStars, sits at [0][1] between the Office and the Hallway below
             // it.
-            var b = floor.CreateDoor().SetLock(Quality.A);
+            var b = floor.CreateDoor().SetLock(Quality.NoStars);
 
             return new[]
             {
@@ -397,7 +397,7 @@ namespace BlueprintGame.Data
 
         private static PreFloor GetBonanzaPreBuilding()
         {
-            var floor = new PreFloor(Level.A)
+            var floor = new PreFloor(Level.Lvl1)
             {
                 FloorNumbering = "Ground floor"
             };
@@ -418,21 +418,21 @@ namespace BlueprintGame.Data
 
             // This chain adds a desk, an alarm cabinet, a safe and an extra coins valuable. The
             // last SetLocation applies to the most recently added item.
-            var r2_1 = floor.CreateRoom("Office").AddCashInDesk(Quality.B).SetOpen().SetLocation(ContainerLocation.N).AddAlarmCabinet(Quality.B, AlarmGroup.A).SetLocation(ContainerLocation.Center).SecretContainer(SecretLevel.Invisible, PencilColor.C)
-                .AddCoinsInSafe(Quality.D).SecretValuables(SecretLevel.Invisible,PencilColor.D).AddValuable(ValuableType.Coins, Quality.B).SetLocation(ContainerLocation.NW);
-            var r2_2 = floor.CreateRoom("Bathroom and broom closet").AddPainting(Quality.A);
+            var r2_1 = floor.CreateRoom("Office").AddCashInDesk(Quality.OneStar).SetOpen().SetLocation(ContainerLocation.WestWest).AddAlarmCabinet(Quality.OneStar, AlarmGroup.Alpha).SetLocation(ContainerLocation.EastEast).SecretContainer(SecretLevel.Third, PencilColor.Green)
+                .AddCoinsInSafe(Quality.ThreeStars).SecretValuables(SecretLevel.Third,PencilColor.Orange).AddValuable(ValuableType.Coins, Quality.OneStar).SetLocation(ContainerLocation.NorthWest);
+            var r2_2 = floor.CreateRoom("Bathroom and broom closet").AddPainting(Quality.NoStars);
             var r2_3 = floor.CreateRoom("Hallway");
-            var r2_4 = floor.CreateRoom("Cashier desk").AddCashInDesk(Quality.B).SetLocation(ContainerLocation.NW);
+            var r2_4 = floor.CreateRoom("Cashier desk").AddCashInDesk(Quality.OneStar).SetLocation(ContainerLocation.NorthWest);
 
-            var r3_2 = floor.CreateRoom("Inner exhibition").AddCoinsInCase(Quality.C).SetLocation(ContainerLocation.SE).SecretValuables(SecretLevel.AlmostInvisible,PencilColor.A);
-            var r3_4 = floor.CreateRoom("Inner window exhibition").AddCoinsInCase(Quality.B, quality2: Quality.C)
-                .SetLocation(ContainerLocation.NW).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.B).AddCoinsInCase(Quality.D, quality2: Quality.C)
-                .SetLocation(ContainerLocation.N).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.D);
-            var r4_1 = floor.CreateRoom("Window exhibition").AddCoinsInCase(Quality.B, quality2: Quality.C)
-                .SetLocation(ContainerLocation.NW).AddCoinsInCase(Quality.C).SetLocation(ContainerLocation.N).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.A);
-            // AlarmGroup.A links this case to the Office's alarm cabinet.
-            var r4_4 = floor.CreateRoom("Showcase area by the main door").AddCoinsInCase(Quality.D, AlarmGroup.A, quality2:Quality.C)
-                .SetLocation(ContainerLocation.SE).SecretAlarm(SecretLevel.Hidden,PencilColor.C);
+            var r3_2 = floor.CreateRoom("Inner exhibition").AddCoinsInCase(Quality.TwoStars).SetLocation(ContainerLocation.SouthEast).SecretValuables(SecretLevel.Second,PencilColor.Pink);
+            var r3_4 = floor.CreateRoom("Inner window exhibition").AddCoinsInCase(Quality.OneStar, obstructionQuality: Quality.TwoStars)
+                .SetLocation(ContainerLocation.NorthWest).SecretValuables(SecretLevel.Second, PencilColor.Blue).AddCoinsInCase(Quality.ThreeStars, obstructionQuality: Quality.TwoStars)
+                .SetLocation(ContainerLocation.WestWest).SecretValuables(SecretLevel.Second, PencilColor.Orange);
+            var r4_1 = floor.CreateRoom("Window exhibition").AddCoinsInCase(Quality.OneStar, obstructionQuality: Quality.TwoStars)
+                .SetLocation(ContainerLocation.NorthWest).AddCoinsInCase(Quality.TwoStars).SetLocation(ContainerLocation.WestWest).SecretValuables(SecretLevel.Second, PencilColor.Pink);
+            // AlarmGroup.Alpha links this case to the Office's alarm cabinet.
+            var r4_4 = floor.CreateRoom("Showcase area by the main door").AddCoinsInCase(Quality.ThreeStars, AlarmGroup.Alpha, obstructionQuality:Quality.TwoStars)
+                .SetLocation(ContainerLocation.SouthEast).SecretAlarm(SecretLevel.First,PencilColor.Green);
             var r5_2 = floor.CreateStartRoom("Outside Bonanza Coins");
 
 
@@ -452,14 +452,14 @@ namespace BlueprintGame.Data
         #region Bruni
 
         /// <summary>
-        /// The Bruni gallery is a single-floor Level.B building with a 5x4 room grid.
+        /// The Bruni gallery is a single-floor Level.Lvl2 building with a 5x4 room grid.
         /// </summary>
         public PreBuilding GetBruniBuilding()
         {
-            var model = new PreBuilding(Level.B)
+            var model = new PreBuilding(Level.Lvl2)
             {
                 Name = "Bruni Gallery",
-                BuildingType = BuildingType.ArtGallery,
+                BuildingType = BuildingType.Gallery,
                 ItemImage = Resources.Bruni240x210,
                 PolaroidImage = Resources.bruni_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(300, 300, 60),
@@ -473,20 +473,20 @@ namespace BlueprintGame.Data
                         "Bruni Gallery is a huge exhibition of valuable paintings. Most of the paintings can be seen from the street through huge glass windows. As the collection is large, you need to prioritize."
                     },
                     {
-                        FolderInfoPage.Building2,
+                        FolderInfoPage.Valuables,
                         "There are some precious paintings in the building, and a few status. The storage area should have some paintings as well."
 
                     },
                     {
-                        FolderInfoPage.Building3,
+                        FolderInfoPage.Obstacles,
                         "The main door is locked, so you will need a good locksmith."
                     },
                     {
-                        FolderInfoPage.Risk,
+                        FolderInfoPage.Security,
                         "The cops circle the block every 10 minutes or so. If they see something is off, they will investigate. In addition, some of the valuables are protected with an alarm."
                     }
                 },
-                Level=Level.B
+                Level=Level.Lvl2
             };
 
 
@@ -499,7 +499,7 @@ namespace BlueprintGame.Data
         /// </summary>
         private static Door[][] GetBruniHorizontalDoors(PreFloor floor)
         {
-            var lockedMainDoor = floor.CreateDoor().SetLock(Quality.B);
+            var lockedMainDoor = floor.CreateDoor().SetLock(Quality.OneStar);
 
             return new[] {
                 new[] { lockedMainDoor, Door.Opening(), Door.Opening() },
@@ -512,7 +512,7 @@ namespace BlueprintGame.Data
 
         private static PreFloor GetBruniPreBuilding()
         {
-            var floor = new PreFloor(Level.B)
+            var floor = new PreFloor(Level.Lvl2)
             {
                 FloorNumbering = "Ground floor"
             };
@@ -530,33 +530,33 @@ namespace BlueprintGame.Data
         private static PreRoom[][] GetBruniRooms(PreFloor floor)
         {
             var r1_1 = floor.CreateRoom("Office")
-                .AddCashInDesk(Quality.A).AddAlarmCabinet(Quality.C, AlarmGroup.A).SecretContainer(SecretLevel.Hidden, PencilColor.B).AddAlarmCabinet(Quality.D, AlarmGroup.B)
-                .SecretContainer(SecretLevel.AlmostInvisible, PencilColor.D);
-            var r1_2 = floor.CreateRoom("Repair Room").AddPainting(Quality.B).AddPainting(Quality.A);
+                .AddCashInDesk(Quality.NoStars).AddAlarmCabinet(Quality.TwoStars, AlarmGroup.Alpha).SecretContainer(SecretLevel.First, PencilColor.Blue).AddAlarmCabinet(Quality.ThreeStars, AlarmGroup.Beta)
+                .SecretContainer(SecretLevel.Second, PencilColor.Orange);
+            var r1_2 = floor.CreateRoom("Repair Room").AddPainting(Quality.OneStar).AddPainting(Quality.NoStars);
             var r1_3 = floor.CreateRoom("Storage")
-                .AddPainting(Quality.B).AddPainting(Quality.D).SecretValuables(SecretLevel.Invisible,PencilColor.A).AddAntiqueInCase(Quality.D);
-            var r2_2 = floor.CreateRoom("Inner Storage").AddPainting(Quality.A).AddPainting(Quality.C).AddPainting(Quality.B).AddPainting(Quality.A);
+                .AddPainting(Quality.OneStar).AddPainting(Quality.ThreeStars).SecretValuables(SecretLevel.Third,PencilColor.Pink).AddAntiqueInCase(Quality.ThreeStars);
+            var r2_2 = floor.CreateRoom("Inner Storage").AddPainting(Quality.NoStars).AddPainting(Quality.TwoStars).AddPainting(Quality.OneStar).AddPainting(Quality.NoStars);
 
-            // Both alarmed paintings use AlarmGroup.B. The matching cabinet is the second one
+            // Both alarmed paintings use AlarmGroup.Beta. The matching cabinet is the second one
             // added in the Office.
-            var r2_3 = floor.CreateRoom("Inner Collection").AddPainting(Quality.C, AlarmGroup.B).SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D).AddPainting(Quality.D, AlarmGroup.B).SecretValuables(SecretLevel.Invisible,PencilColor.A).SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D).AddAntiqueInCase(Quality.B).AddAntiqueInCase(Quality.B);
-            var r3_1 = floor.CreateRoom("Left Prize Wall").AddPainting(Quality.B).AddPainting(Quality.B).AddPainting(Quality.C, AlarmGroup.B)
-                .SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D);
-            var r3_2 = floor.CreateRoom("Center Prize Wall").AddPainting(Quality.D).SecretValuables(SecretLevel.Invisible, PencilColor.A).AddPainting(Quality.B);
-            var r3_3 = floor.CreateRoom("Right Prize Wall").AddPainting(Quality.B).AddPainting(Quality.C, AlarmGroup.B).SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D).AddPainting(Quality.D, AlarmGroup.B).SecretValuables(SecretLevel.Invisible, PencilColor.A).SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D);
+            var r2_3 = floor.CreateRoom("Inner Collection").AddPainting(Quality.TwoStars, AlarmGroup.Beta).SecretAlarm(SecretLevel.Second, PencilColor.Orange).AddPainting(Quality.ThreeStars, AlarmGroup.Beta).SecretValuables(SecretLevel.Third,PencilColor.Pink).SecretAlarm(SecretLevel.Second, PencilColor.Orange).AddAntiqueInCase(Quality.OneStar).AddAntiqueInCase(Quality.OneStar);
+            var r3_1 = floor.CreateRoom("Left Prize Wall").AddPainting(Quality.OneStar).AddPainting(Quality.OneStar).AddPainting(Quality.TwoStars, AlarmGroup.Beta)
+                .SecretAlarm(SecretLevel.Second, PencilColor.Orange);
+            var r3_2 = floor.CreateRoom("Center Prize Wall").AddPainting(Quality.ThreeStars).SecretValuables(SecretLevel.Third, PencilColor.Pink).AddPainting(Quality.OneStar);
+            var r3_3 = floor.CreateRoom("Right Prize Wall").AddPainting(Quality.OneStar).AddPainting(Quality.TwoStars, AlarmGroup.Beta).SecretAlarm(SecretLevel.Second, PencilColor.Orange).AddPainting(Quality.ThreeStars, AlarmGroup.Beta).SecretValuables(SecretLevel.Third, PencilColor.Pink).SecretAlarm(SecretLevel.Second, PencilColor.Orange);
 
-            var r4_1 = floor.CreateRoom("Prized Statue").AddAntiqueInCase(Quality.D, AlarmGroup.B).SecretAlarm(SecretLevel.AlmostInvisible, PencilColor.D);
+            var r4_1 = floor.CreateRoom("Prized Statue").AddAntiqueInCase(Quality.ThreeStars, AlarmGroup.Beta).SecretAlarm(SecretLevel.Second, PencilColor.Orange);
 
 
             var r4_2 = floor.CreateRoom("Passing Hall")
-                .AddPainting(Quality.B);
-            var r4_3 = floor.CreateRoom("Hallway").AddPainting(Quality.C);
-            var r4_4 = floor.CreateRoom("Paintings Alcove").AddPainting(Quality.B).AddPainting(Quality.B).AddPainting(Quality.B).AddPainting(Quality.C);
+                .AddPainting(Quality.OneStar);
+            var r4_3 = floor.CreateRoom("Hallway").AddPainting(Quality.TwoStars);
+            var r4_4 = floor.CreateRoom("Paintings Alcove").AddPainting(Quality.OneStar).AddPainting(Quality.OneStar).AddPainting(Quality.OneStar).AddPainting(Quality.TwoStars);
             var r5_1 = floor.CreateRoom("Window Statues")
-                .AddAntiqueInCase(Quality.B).AddPainting(Quality.B).AddPainting(Quality.D).SecretValuables(SecretLevel.Invisible, PencilColor.A).AddAntiqueInCase(Quality.C);
-            var r5_2 = floor.CreateRoom("Paintings by Window").AddPainting(Quality.B).AddPainting(Quality.B);
+                .AddAntiqueInCase(Quality.OneStar).AddPainting(Quality.OneStar).AddPainting(Quality.ThreeStars).SecretValuables(SecretLevel.Third, PencilColor.Pink).AddAntiqueInCase(Quality.TwoStars);
+            var r5_2 = floor.CreateRoom("Paintings by Window").AddPainting(Quality.OneStar).AddPainting(Quality.OneStar);
             var r5_3 = floor.CreateRoom("Lobby");
-            var r5_4 = floor.CreateRoom("Window Painting").AddPainting(Quality.B).AddPainting(Quality.B);
+            var r5_4 = floor.CreateRoom("Window Painting").AddPainting(Quality.OneStar).AddPainting(Quality.OneStar);
             var r2_1 = floor.CreateStartRoom("Outside");
 
             return new[]{
@@ -573,8 +573,8 @@ namespace BlueprintGame.Data
         /// </summary>
         private static Door[][] GetBruniVerticalDoors(PreFloor floor)
         {
-            var lockedMainDoor = floor.CreateOutsideDoor().SetLock(Quality.D).SetAlarm(AlarmGroup.A, TimeSpan.FromMinutes(10), (SecretLevel.Hidden, PencilColor.B));
-            var repairedRoomDoor = floor.CreateDoor().SetLock(Quality.C);
+            var lockedMainDoor = floor.CreateOutsideDoor().SetLock(Quality.ThreeStars).SetAlarm(AlarmGroup.Alpha, TimeSpan.FromMinutes(10), (SecretLevel.First, PencilColor.Blue));
+            var repairedRoomDoor = floor.CreateDoor().SetLock(Quality.TwoStars);
 
             return new[] {
                 new[] { repairedRoomDoor, null, null, null },
@@ -591,15 +591,15 @@ namespace BlueprintGame.Data
         #region Pandora
 
         /// <summary>
-        /// The Pandora jeweller is a single-floor Level.C building with the largest grid here: 6
+        /// The Pandora jeweller is a single-floor Level.Lvl3 building with the largest grid here: 6
         /// rows by 5 columns.
         /// </summary>
         public PreBuilding GetPandoraBuilding()
         {
-            var pandora = new PreBuilding(Level.C)
+            var pandora = new PreBuilding(Level.Lvl3)
             {
                 Name = "Pandora",
-                BuildingType = BuildingType.Jewelier,
+                BuildingType = BuildingType.Diamond,
                 ItemImage = Resources.Pandora240x210,
                 PolaroidImage = Resources.pandora_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(300, 300, 60),
@@ -612,20 +612,20 @@ namespace BlueprintGame.Data
                         "Pandora's has the largest selection of certificated diamonds in the city. The high level of security makes it near impossible to break into."
                     },
                     {
-                        FolderInfoPage.Building2,
+                        FolderInfoPage.Valuables,
                         "They offer both loose diamonds and exquisite jewellery. The jewellery here is of very varying quality."
 
                     },
                     {
-                        FolderInfoPage.Building3,
+                        FolderInfoPage.Obstacles,
                         "Most doors are locked, and the most valuable pieces are locked behind a great vault door and there in multiple safes."
                     },
                     {
-                        FolderInfoPage.Risk,
+                        FolderInfoPage.Security,
                         "The cops circle the block every 10 minutes or so. If they see something is off, they will investigate."
                     }
                 },
-                Level = Level.C
+                Level = Level.Lvl3
             };
 
 
@@ -638,7 +638,7 @@ namespace BlueprintGame.Data
         /// </summary>
         public PreFloor GetPandora()
         {
-            var floor = new PreFloor(Level.C)
+            var floor = new PreFloor(Level.Lvl3)
             {
                 FloorNumbering = "Ground floor"
             };
@@ -650,14 +650,14 @@ namespace BlueprintGame.Data
         }
 
         /// <summary>
-        /// This is a 6x4 grid. lockedAlarmDoor at [4][3] uses AlarmGroup.B, whose cabinet is the
+        /// This is a 6x4 grid. lockedAlarmDoor at [4][3] uses AlarmGroup.Beta, whose cabinet is the
         /// second one in Security.
         /// </summary>
         private static Door[][] GetPandoraHorizontalDoors(PreFloor floor)
         {
-            var lockedSecretDoor = floor.CreateDoor().SetLock(Quality.C);
-            var staffEnterence = floor.CreateDoor().SetLock(Quality.D);
-            var lockedAlarmDoor = floor.CreateDoor().SetLock(Quality.B).SetAlarm(AlarmGroup.B);
+            var lockedSecretDoor = floor.CreateDoor().SetLock(Quality.TwoStars);
+            var staffEnterence = floor.CreateDoor().SetLock(Quality.ThreeStars);
+            var lockedAlarmDoor = floor.CreateDoor().SetLock(Quality.OneStar).SetAlarm(AlarmGroup.Beta);
             var door3 = floor.CreateDoor();
 
             return new[] {
@@ -676,14 +676,14 @@ namespace BlueprintGame.Data
         /// </summary>
         private static Door[][] GetPandoraVerticalDoors(PreFloor floor)
         {
-            var mainEnterence = floor.CreateOutsideDoor().SetLock(Quality.D);
+            var mainEnterence = floor.CreateOutsideDoor().SetLock(Quality.ThreeStars);
 
             // vault1 at [1][0] separates the Vault r3_2 from the Office r2_6 below it. Its alarm
             // is on group A, matching the first Security cabinet.
-            var vault1 = floor.CreateVaultDoor().SetVaultLock(Quality.E).SetAlarm(AlarmGroup.A, (SecretLevel.Hidden, PencilColor.A));
-            var alarmdoor1 = floor.CreateDoor().SetLock(Quality.C).SetAlarm(AlarmGroup.B, (SecretLevel.AlmostInvisible, PencilColor.D));
-            var lockedDoor1 = floor.CreateDoor().SetLock(Quality.C);
-            var lockedDoor2 = floor.CreateDoor().SetLock(Quality.C);
+            var vault1 = floor.CreateVaultDoor().SetVaultLock(Quality.FourStars).SetAlarm(AlarmGroup.Alpha, (SecretLevel.First, PencilColor.Pink));
+            var alarmdoor1 = floor.CreateDoor().SetLock(Quality.TwoStars).SetAlarm(AlarmGroup.Beta, (SecretLevel.Second, PencilColor.Orange));
+            var lockedDoor1 = floor.CreateDoor().SetLock(Quality.TwoStars);
+            var lockedDoor2 = floor.CreateDoor().SetLock(Quality.TwoStars);
             var lockedDoor3 = floor.CreateDoor();
 
 
@@ -702,50 +702,50 @@ namespace BlueprintGame.Data
         /// </summary>
         private static PreRoom[][] GetPandoraRooms(PreFloor floor)
         {
-            var r1_1 = floor.CreateRoom("Kitchen").AddPainting(Quality.A).SetLocation(ContainerLocation.N)
-                .AddPainting(Quality.A).SetLocation(ContainerLocation.NE);
+            var r1_1 = floor.CreateRoom("Kitchen").AddPainting(Quality.NoStars).SetLocation(ContainerLocation.WestWest)
+                .AddPainting(Quality.NoStars).SetLocation(ContainerLocation.NorthEast);
             var r1_2 = floor.CreateRoom("Toilet");
-            var r1_3 = floor.CreateRoom("Showroom").AddCashInDesk(Quality.C).SetLocation(ContainerLocation.NE)
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.Center);
+            var r1_3 = floor.CreateRoom("Showroom").AddCashInDesk(Quality.TwoStars).SetLocation(ContainerLocation.NorthEast)
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.EastEast);
             var r1_4 = floor.CreateRoom("Showroom")
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.NW)
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.Center);
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.NorthWest)
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.EastEast);
             var r1_5 = floor.CreateRoom("Showroom")
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.NW)
-                .AddCashInDesk(Quality.C).SetLocation(ContainerLocation.N);
-            var r1_6 = floor.CreateRoom("Showroom").AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.NW)
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.Center);
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.NorthWest)
+                .AddCashInDesk(Quality.TwoStars).SetLocation(ContainerLocation.WestWest);
+            var r1_6 = floor.CreateRoom("Showroom").AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.NorthWest)
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.EastEast);
             var r1_7 = floor.CreateRoom("Showroom")
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.Center)
-                .AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.SW);
-            var r1_8 = floor.CreateRoom("Showroom").AddJeweleryInCase(Quality.B).SetLocation(ContainerLocation.NW)
-                .AddVideoSurveillance().SetLocation(ContainerLocation.SE).SecretContainer(SecretLevel.Hidden, PencilColor.B);
-            var r2_1 = floor.CreateRoom("Storage").AddJeweleryInSafe(Quality.B).SetLocation(ContainerLocation.SE);
-            var r2_2 = floor.CreateRoom("Storage").AddJeweleryInSafe(Quality.B).SetLocation(ContainerLocation.SE)
-                .AddJeweleryInSafe(Quality.C).SetLocation(ContainerLocation.NW).SecretContainer(SecretLevel.Hidden, PencilColor.A).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.B)
-                .AddJeweleryInSafe(Quality.C).SetLocation(ContainerLocation.Center).SecretContainer(SecretLevel.Hidden, PencilColor.A).SecretValuables(SecretLevel.AlmostInvisible, PencilColor.A);
-            var r2_3 = floor.CreateRoom("Hallway").AddPainting(Quality.A).SetLocation(ContainerLocation.NW);
-            var r2_4 = floor.CreateRoom("Hallway").AddPainting(Quality.A).SetLocation(ContainerLocation.N);
-            var r2_5 = floor.CreateRoom("Office").AddEmptyDesk(Quality.B);
-            var r2_6 = floor.CreateRoom("Office").AddAntiqueInCase(Quality.D).AddAntiqueInCase(Quality.C).AddVideoSurveillance().SetLocation(ContainerLocation.Center)
-                .SecretContainer(SecretLevel.AlmostInvisible, PencilColor.A);
-            var r3_1 = floor.CreateRoom("Security").AddAlarmCabinet(Quality.D,AlarmGroup.A).SetLocation(ContainerLocation.NE).SecretContainer(SecretLevel.Hidden,PencilColor.A)
-                .AddAlarmCabinet(Quality.C,AlarmGroup.B).SetLocation(ContainerLocation.N).SecretContainer(SecretLevel.AlmostInvisible, PencilColor.D)
-                .AddSurveillanceCenter(Quality.C).SetLocation(ContainerLocation.SE).SecretContainer(SecretLevel.AlmostInvisible, PencilColor.C);
-            var r3_2 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.C).SetLocation(ContainerLocation.SW).SecretContainer(SecretLevel.Hidden, PencilColor.A)
-                .AddJeweleryInSafe(Quality.C).SetLocation(ContainerLocation.SE).SecretContainer(SecretLevel.Hidden, PencilColor.A);
-            var r3_3 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.D).SetLocation(ContainerLocation.SW).SecretContainer(SecretLevel.Hidden, PencilColor.A)
-                .AddJeweleryInSafe(Quality.D).SetLocation(ContainerLocation.SE).SecretContainer(SecretLevel.Hidden, PencilColor.A).AddJeweleryInSafe(Quality.D)
-                .SetLocation(ContainerLocation.Center).SecretContainer(SecretLevel.Hidden, PencilColor.A).AddJeweleryInSafe(Quality.E).SetLocation(ContainerLocation.NW)
-                .SecretContainer(SecretLevel.Hidden, PencilColor.A).SecretValuables(SecretLevel.Invisible, PencilColor.C);
-            var r3_4 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.B);
-            var r3_5 = floor.CreateRoom("Workshop").AddEmptyDesk(Quality.B);
-            var r3_6 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.B);
-            var r3_7 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.B);
-            var r3_8 = floor.CreateRoom("Workshop").AddEmptyDesk(Quality.B);
-            var r4_1 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.B);
-            var r4_2 = floor.CreateRoom("Workshop").AddJeweleryInSafe(Quality.B);
-            var r4_3 = floor.CreateRoom("Workshop").AddJeweleryInSafe(Quality.C);
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.EastEast)
+                .AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.SouthWest);
+            var r1_8 = floor.CreateRoom("Showroom").AddJeweleryInCase(Quality.OneStar).SetLocation(ContainerLocation.NorthWest)
+                .AddVideoSurveillance().SetLocation(ContainerLocation.SouthEast).SecretContainer(SecretLevel.First, PencilColor.Blue);
+            var r2_1 = floor.CreateRoom("Storage").AddJeweleryInSafe(Quality.OneStar).SetLocation(ContainerLocation.SouthEast);
+            var r2_2 = floor.CreateRoom("Storage").AddJeweleryInSafe(Quality.OneStar).SetLocation(ContainerLocation.SouthEast)
+                .AddJeweleryInSafe(Quality.TwoStars).SetLocation(ContainerLocation.NorthWest).SecretContainer(SecretLevel.First, PencilColor.Pink).SecretValuables(SecretLevel.Second, PencilColor.Blue)
+                .AddJeweleryInSafe(Quality.TwoStars).SetLocation(ContainerLocation.EastEast).SecretContainer(SecretLevel.First, PencilColor.Pink).SecretValuables(SecretLevel.Second, PencilColor.Pink);
+            var r2_3 = floor.CreateRoom("Hallway").AddPainting(Quality.NoStars).SetLocation(ContainerLocation.NorthWest);
+            var r2_4 = floor.CreateRoom("Hallway").AddPainting(Quality.NoStars).SetLocation(ContainerLocation.WestWest);
+            var r2_5 = floor.CreateRoom("Office").AddEmptyDesk(Quality.OneStar);
+            var r2_6 = floor.CreateRoom("Office").AddAntiqueInCase(Quality.ThreeStars).AddAntiqueInCase(Quality.TwoStars).AddVideoSurveillance().SetLocation(ContainerLocation.EastEast)
+                .SecretContainer(SecretLevel.Second, PencilColor.Pink);
+            var r3_1 = floor.CreateRoom("Security").AddAlarmCabinet(Quality.ThreeStars,AlarmGroup.Alpha).SetLocation(ContainerLocation.NorthEast).SecretContainer(SecretLevel.First,PencilColor.Pink)
+                .AddAlarmCabinet(Quality.TwoStars,AlarmGroup.Beta).SetLocation(ContainerLocation.WestWest).SecretContainer(SecretLevel.Second, PencilColor.Orange)
+                .AddSurveillanceCenter(Quality.TwoStars).SetLocation(ContainerLocation.SouthEast).SecretContainer(SecretLevel.Second, PencilColor.Green);
+            var r3_2 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.TwoStars).SetLocation(ContainerLocation.SouthWest).SecretContainer(SecretLevel.First, PencilColor.Pink)
+                .AddJeweleryInSafe(Quality.TwoStars).SetLocation(ContainerLocation.SouthEast).SecretContainer(SecretLevel.First, PencilColor.Pink);
+            var r3_3 = floor.CreateRoom("Vault").AddJeweleryInSafe(Quality.ThreeStars).SetLocation(ContainerLocation.SouthWest).SecretContainer(SecretLevel.First, PencilColor.Pink)
+                .AddJeweleryInSafe(Quality.ThreeStars).SetLocation(ContainerLocation.SouthEast).SecretContainer(SecretLevel.First, PencilColor.Pink).AddJeweleryInSafe(Quality.ThreeStars)
+                .SetLocation(ContainerLocation.EastEast).SecretContainer(SecretLevel.First, PencilColor.Pink).AddJeweleryInSafe(Quality.FourStars).SetLocation(ContainerLocation.NorthWest)
+                .SecretContainer(SecretLevel.First, PencilColor.Pink).SecretValuables(SecretLevel.Third, PencilColor.Green);
+            var r3_4 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.OneStar);
+            var r3_5 = floor.CreateRoom("Workshop").AddEmptyDesk(Quality.OneStar);
+            var r3_6 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.OneStar);
+            var r3_7 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.OneStar);
+            var r3_8 = floor.CreateRoom("Workshop").AddEmptyDesk(Quality.OneStar);
+            var r4_1 = floor.CreateRoom("Workshop").AddJeweleryInDesk(Quality.OneStar);
+            var r4_2 = floor.CreateRoom("Workshop").AddJeweleryInSafe(Quality.OneStar);
+            var r4_3 = floor.CreateRoom("Workshop").AddJeweleryInSafe(Quality.TwoStars);
 
 
             var r5_3 = floor.CreateStartRoom("Outside");

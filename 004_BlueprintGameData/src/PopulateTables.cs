@@ -28,12 +28,12 @@ namespace BlueprintGame.Data
 				Name = StringConstants.ItemDescriptions[x.Key],
 				Weight = 1,
 				Quantity = 1,
-				Buy = GameConstants.ItemCosts[x.Key.bonusLevel].buyCost,
-				Sell = GameConstants.ItemCosts[x.Key.bonusLevel].sellCost,
-				SkillBonus = 5 + ((int)x.Key.bonusLevel * 5),
+				Buy = GameConstants.ItemCosts[x.Key.Item2].Buy,
+				Sell = GameConstants.ItemCosts[x.Key.Item2].Sell,
+				SkillBonus = 5 + ((int)x.Key.Item2 * 5),
 				ItemImage = x.Value,
-				Skill = x.Key.skill,
-				Level = x.Key.bonusLevel
+				Skill = x.Key.Item1,
+				Level = x.Key.Item2
 			}).ToArray();
 
 		public Npc[] GetAllNpc() =>
@@ -62,8 +62,8 @@ namespace BlueprintGame.Data
 								Name = StringConstants.ItemDescriptions[(skill, bonusLevel)],
 								Weight = 1,
 								Quantity = 1,
-								Buy = GameConstants.ItemCosts[bonusLevel].buyCost,
-								Sell = GameConstants.ItemCosts[bonusLevel].sellCost,
+								Buy = GameConstants.ItemCosts[bonusLevel].Buy,
+								Sell = GameConstants.ItemCosts[bonusLevel].Sell,
 								SkillBonus = 5 + ((int)bonusLevel * 5),
 								ItemImage = ImageBank.ItemDescriptions[(skill, bonusLevel)],
 								Skill = skill,

@@ -21,7 +21,7 @@ namespace BlueprintGame.Business.CanvasServices
 
         public void EndBackgroundStory()
         {
-            _gameController.CurrentScreen = ScreenCanvas.ActionCanvas;
+            _gameController.CurrentScreen = ScreenCanvas.Map;
             // Rebuilds the canvas so the screen change just set takes effect.
             _gameController.ReinitializeCanvas();
         }

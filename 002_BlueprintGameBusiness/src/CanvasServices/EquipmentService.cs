@@ -46,7 +46,7 @@ namespace BlueprintGame.Business.CanvasServices
 
             // go back to office
             WorldData.CurrentPerson = WorldData.Character;
-            _gameController.CurrentScreen = ScreenCanvas.OfficeCanvas;
+            _gameController.CurrentScreen = ScreenCanvas.Office;
             _gameController.ReinitializeCanvas();
         }
 

@@ -20,7 +20,7 @@ namespace BlueprintGame.Business.CanvasServices
 
         public void BackToOffice()
         {
-            _gameController.CurrentScreen = ScreenCanvas.OfficeCanvas;
+            _gameController.CurrentScreen = ScreenCanvas.Office;
             _gameController.ReinitializeCanvas();
         }
 

@@ -73,10 +73,10 @@ namespace BlueprintGame.Business.CanvasServices
             // lines up with the given offset.
             var element = new MapRectangle(new Size(120, 190), offset.Add(new Point(-10, -10)), Color.Aqua);
             var isCurrentPerson = WorldData.CurrentPerson == person;
-            var borderStyle = RectangleStyle.Simple;
+            var borderStyle = RectangleStyle.None;
             if (isCurrentPerson)
             {
-                borderStyle = RectangleStyle.SolidBorder;
+                borderStyle = RectangleStyle.Border;
             }
 
             var border = new MapRectangle(new Size(120, 170), new Point(0, 0), Color.Black, borderStyle,
@@ -91,7 +91,7 @@ namespace BlueprintGame.Business.CanvasServices
             // The time label sits just below the 170-high border.
             var label = new MapLabel(new Size(120, 20), new Point(0, 170),
                 person.JobStatus.CurrentTime.ToString(@"mm\:ss"),
-                isCurrentPerson ? FontStandard.FontLabelCurrentCaption : FontStandard.FontLabelCaption);
+                isCurrentPerson ? FontStandard.Buxton17_BoldCenter : FontStandard.Buxton14_Center);
             return element
                 .Subs(
                     border
@@ -120,8 +120,8 @@ namespace BlueprintGame.Business.CanvasServices
 
         public void SaveGame()
         {
-            _gameController.WorldData.LastScreen = ScreenCanvas.ScrJobCanvas;
-            _gameController.CurrentScreen = ScreenCanvas.ScrMenuSave;
+            _gameController.WorldData.LastScreen = ScreenCanvas.Job;
+            _gameController.CurrentScreen = ScreenCanvas.SavedGames;
             _gameController.ReinitializeCanvas();
         }
 
@@ -152,7 +152,7 @@ namespace BlueprintGame.Business.CanvasServices
                     .Select(x => new
                     {
                         x,
-                        level = ActionService.GetPlayerSkillLevel(x, Skill.Awareness)
+                        level = ActionService.GetPlayerSkillLevel(x, Skill.Drive)
                     }).OrderByDescending(x => x.level)
                     .First();
                 var bestPlayer = playerAndSkill.level;
@@ -168,7 +168,7 @@ namespace BlueprintGame.Business.CanvasServices
                 if (percentageExceeded > bestPlayer)
                 {
                     // game lost
-                    _gameController.CurrentScreen = ScreenCanvas.ScrJobStop;
+                    _gameController.CurrentScreen = ScreenCanvas.JobCaught;
                     _gameController.ReinitializeCanvas();
                     return;
                 }
@@ -179,11 +179,11 @@ namespace BlueprintGame.Business.CanvasServices
             // Only the first ComputerMonitor found in any room counts. A camera sighting is
             // forgiven only while that monitor is TempDisabled.
             var computerScreenAction =
-                allActions.FirstOrDefault(x => x.ContainerType == ContainerType.ComputerMonitor);
-            var monitorBeingChecked = computerScreenAction?.ActionStatus == ActionStatus.TempDisabled;
+                allActions.FirstOrDefault(x => x.ContainerType == ContainerType.VideoBox);
+            var monitorBeingChecked = computerScreenAction?.ActionStatus == ActionStatus.Broken;
             if (WorldData.ActiveJob.SeenByCamera && !monitorBeingChecked)
             {
-                _gameController.CurrentScreen = ScreenCanvas.ScrJobBusted;
+                _gameController.CurrentScreen = ScreenCanvas.JobCaughtByCamera;
                 _gameController.ReinitializeCanvas();
             }
             else
@@ -194,8 +194,8 @@ namespace BlueprintGame.Business.CanvasServices
                 // can have needs an entry. Valuables from all crew members are pooled.
                 var enoughValuables = totalValue >= GameConstants.NextBlueprintCosts[currentBuildingLevel];
                 _gameController.CurrentScreen = enoughValuables
-                    ? ScreenCanvas.ScrBuildingPromise
-                    : ScreenCanvas.ScrBuildingFailed;
+                    ? ScreenCanvas.JobDone
+                    : ScreenCanvas.JobDoneNotEnough;
                 _gameController.ReinitializeCanvas();
             }
         }
@@ -234,7 +234,7 @@ namespace BlueprintGame.Business.CanvasServices
         private void CheckCamera(Room room)
         {
             // Any camera in the room marks the whole job as seen, regardless of the action taken.
-            if (!room.Containers.Any(x => x.ContainerType == ContainerType.CctvCamera)) return;
+            if (!room.Containers.Any(x => x.ContainerType == ContainerType.VideoCamera)) return;
             WorldData.ActiveJob.SeenByCamera = true;
         }
 
@@ -331,7 +331,7 @@ namespace BlueprintGame.Business.CanvasServices
                 // Past the arrival limit only the screen is switched here. The callers redraw
                 // afterwards through ReinitializeCanvas.
                 StartPoliceSiren();
-                _gameController.CurrentScreen = ScreenCanvas.ScrJobStop;
+                _gameController.CurrentScreen = ScreenCanvas.JobCaught;
             }
         }
 

@@ -91,7 +91,7 @@ namespace BlueprintGame.Business.CanvasServices
             _gameController.WorldData.ActiveJob.Crew.ForEach(x => x.JobStatus = new JobStatus
             { CurrentFloor = WorldData.ActiveJob.CurrentBuilding.Floors.First(), CurrentRoom = _roomService.GetOriginRoom(WorldData.ActiveJob.CurrentBuilding) });
             _roomService.AdjustPoliceLimit(_gameController.WorldData.ActiveJob);
-            _gameController.CurrentScreen = ScreenCanvas.PreRun;
+            _gameController.CurrentScreen = ScreenCanvas.Job;
             _gameController.ReinitializeCanvas();
         }
         public void ExitToMenu()//exit to main menu
@@ -104,7 +104,7 @@ namespace BlueprintGame.Business.CanvasServices
             // line.
             switch (_gameController.WorldData.ActiveJob.ActiveInfoPage)
             {
-                case InfoPage.Description:
+                case InfoPage.Building:
                     return _gameController.WorldData.ActiveJob.CurrentBuilding.Description;
                 case InfoPage.Valuables:
                     return String.Join(Environment.NewLine, _gameController.WorldData.ActiveJob.CurrentBuilding.JobInfos.Where(x=>x.JobInfoType==JobInfoType.Valuables)
@@ -147,7 +147,7 @@ namespace BlueprintGame.Business.CanvasServices
         public void Hirecrew(Player npc)
         {
             _gameController.WorldData.CurrentPerson = npc;
-            _gameController.CurrentScreen = ScreenCanvas.HireCrew;
+            _gameController.CurrentScreen = ScreenCanvas.Hiredcrew;
             _gameController.ReinitializeCanvas();
         }
         public void Obstecles()
@@ -171,7 +171,7 @@ namespace BlueprintGame.Business.CanvasServices
             // switching to the save screen.
             _gameController.WorldData.LastScreen = ScreenCanvas.Office;
             _gameController.TakeScreenShot();
-            _gameController.CurrentScreen = ScreenCanvas.Save;
+            _gameController.CurrentScreen = ScreenCanvas.SavedGames;
             _gameController.ReinitializeCanvas();
         }
         public void Security()

@@ -42,16 +42,16 @@ namespace BlueprintGame.Business.CanvasServices
             WorldData.ActiveJob.CurrentBuilding.IsRobbed = true;
             
             //Check if character won the game
-            if (WorldData.Character.Level == Level.Gygax)
+            if (WorldData.Character.Level == Level.Lvl4)
             {
-                _gameController.CurrentScreen = ScreenCanvas.GameWon;
+                _gameController.CurrentScreen = ScreenCanvas.WonGame;
             }
             else
             {
                 // Crew are cleaned before levelling, and only when the game is not won.
                 WorldData.ActiveJob.Crew.ForEach(x=>_characterService.CleanPerson(x));
                 WorldData.ActiveJob.Crew.ForEach(x => _characterService.LevelPerson(x));
-                _gameController.CurrentScreen = ScreenCanvas.LevelUp;
+                _gameController.CurrentScreen = ScreenCanvas.LevelCharacter;
             }
             _gameController.ReinitializeCanvas();
         }
@@ -59,8 +59,8 @@ namespace BlueprintGame.Business.CanvasServices
         {
             // Post-job screen is remembered as the return point after saving; no screenshot is
             // taken here.
-            _gameController.WorldData.LastScreen = ScreenCanvas.PostJob;
-            _gameController.CurrentScreen = ScreenCanvas.Save;
+            _gameController.WorldData.LastScreen = _gameController.CurrentScreen;
+            _gameController.CurrentScreen = ScreenCanvas.SavedGames;
             _gameController.ReinitializeCanvas();
         }
         private void EndPoliceSiren()

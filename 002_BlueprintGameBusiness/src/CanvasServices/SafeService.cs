@@ -48,7 +48,7 @@ namespace BlueprintGame.Business.CanvasServices
         /// </summary>
         public void NewCharacter()
         {
-            _gameController.CurrentScreen = ScreenCanvas.NewGame;
+            _gameController.CurrentScreen = ScreenCanvas.NewCharacter;
             _gameController.ReinitializeCanvas();
         }
         
@@ -127,7 +127,7 @@ namespace BlueprintGame.Business.CanvasServices
                 // Blocks the calling thread for three seconds so the door picture stays up before
                 // the open background replaces it.
                 Thread.Sleep(3000);
-                WorldData.ActiveSafe._bkgImage = Resources.Safe_Taldalor_Orginal_OpenCash;
+                WorldData.ActiveSafe._bkgImage = Resources.Safe_Franz_Orginal_OpenCash;
                 WorldData.ActiveSafe.bOpen = true;
                 WorldData.ActiveSafe._CloseHandler = null;
                 // Clearing the rotated picture leaves no dial on the open safe.

@@ -9,7 +9,7 @@ namespace BlueprintGame.Entities.Buildings
     public class Door : Secretable
     {
         public Door()
-            : this(DoorType.Wooden)
+            : this(DoorType.Door)
         {
         }
 
@@ -65,7 +65,7 @@ namespace BlueprintGame.Entities.Buildings
             {
                 this.AlarmSecret = new Secret()
                 {
-                    Category = JobInfoType.Mechanism,
+                    Category = JobInfoType.Obstacles,
                     Level = alarmSecret.Value.Item1,
                     PencilColor = alarmSecret.Value.Item2
                 };
@@ -83,7 +83,7 @@ namespace BlueprintGame.Entities.Buildings
             {
                 this.AlarmSecret = new Secret()
                 {
-                    Category = JobInfoType.Mechanism,
+                    Category = JobInfoType.Obstacles,
                     Level = alarmSecret.Value.Item1,
                     PencilColor = alarmSecret.Value.Item2
                 };
@@ -105,8 +105,8 @@ namespace BlueprintGame.Entities.Buildings
                 {
                     new ObstructionRemoval()
                     {
-                        Difficulty = GameConstants.DifficultyBySkill(quality, this.Level, Skill.Lockpicking), Seconds = GameConstants.SecondsThroughStandard[quality],
-                        Skill = Skill.Lockpicking
+                        Difficulty = GameConstants.DifficultyBySkill(quality, this.Level, Skill.Locksmith), Seconds = GameConstants.SecondsThroughStandard[quality],
+                        Skill = Skill.Locksmith
                     }
                 }
             };
@@ -124,8 +124,8 @@ namespace BlueprintGame.Entities.Buildings
                     {
                         // The vault lock uses the complex-lock time table and vault skill instead
                         // of the standard ones.
-                        Difficulty = GameConstants.DifficultyBySkill(quality, this.Level, Skill.BankVaultLockpicking), Seconds = GameConstants.SecondsThroughComplex[quality],
-                        Skill = Skill.BankVaultLockpicking
+                        Difficulty = GameConstants.DifficultyBySkill(quality, this.Level, Skill.Safecracker), Seconds = GameConstants.SecondsThroughComplex[quality],
+                        Skill = Skill.Safecracker
                     }
                 }
             };

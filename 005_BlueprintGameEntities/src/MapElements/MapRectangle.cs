@@ -47,14 +47,14 @@ namespace BlueprintGame.Entities.MapElements
         public static MapRectangle GfxButton(Size size, Point offset, string label, Action action, bool disabled = false)
         {
             var color = disabled ? Color.White : Color.LightGray;
-            var style = disabled ? RectangleStyle.TopLeftStroke : RectangleStyle.DeepFill;
+            var style = disabled ? RectangleStyle.Border : RectangleStyle.Fill;
             var mapRectangle = new MapRectangle(size, offset, color, style);
 
             if (!disabled)
                 mapRectangle.SetAction(action);
 
             // The label fills the whole button, starting at its top-left corner.
-            mapRectangle.Subs(new MapLabel(size, new Point(0, 0), label, FontStandard.NeuropolXLarge));
+            mapRectangle.Subs(new MapLabel(size, new Point(0, 0), label, FontStandard.Sketch23_BoldCenter));
             return mapRectangle;
         }
 
@@ -68,13 +68,13 @@ namespace BlueprintGame.Entities.MapElements
 			// Alpha is 0, so the colour is fully transparent.
 			color = Color.FromArgb(0, 25, 60, 54);
             
-			var style = disabled ? RectangleStyle.TopLeftStroke : RectangleStyle.DeepFill;
+			var style = disabled ? RectangleStyle.Border : RectangleStyle.Fill;
             var mapRectangle = new MapRectangle(size, offset, color, style);
 
             if (!disabled)
                 mapRectangle.SetAction(action);
 
-            mapRectangle.Subs(new MapLabel(size, new Point(0, 0), label, FontStandard.NeuropolXLarge));
+            mapRectangle.Subs(new MapLabel(size, new Point(0, 0), label, FontStandard.Sketch23_BoldCenter));
             return mapRectangle;
         }
 
@@ -85,13 +85,13 @@ namespace BlueprintGame.Entities.MapElements
         public static MapRectangle MenuButton(Point offset, string label, Action action, bool disabled = false)
         {
             var color = disabled ? Color.White : Color.LightGray;
-            var style = disabled ? RectangleStyle.TopLeftStroke : RectangleStyle.DeepFill;
+            var style = disabled ? RectangleStyle.Border : RectangleStyle.Fill;
             var mapRectangle = new MapRectangle(new Size(200, 50), offset, color, style);
 
             if (!disabled)
                 mapRectangle.SetAction(action);
 
-            mapRectangle.Subs(new MapLabel(new Size(180, 30), new Point(10, 10), label, FontStandard.NeuropolXLarge));
+            mapRectangle.Subs(new MapLabel(new Size(180, 30), new Point(10, 10), label, FontStandard.Sketch23_BoldCenter));
             return mapRectangle;
         }
     }

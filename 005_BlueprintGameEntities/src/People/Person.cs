@@ -54,9 +54,9 @@ namespace BlueprintGame.Entities.People
         /// <summary>
         /// Returns the skill text for the given flags; None gives the percentage with the bonus.
         /// </summary>
-        public string SkillText(Skill skill, ShowSkillFlag flags = ShowSkillFlag.None)
+        public string SkillText(Skill skill, ShowSkillFlag flags = ShowSkillFlag.Value)
         {
-            if (flags == ShowSkillFlag.None)
+            if (flags == ShowSkillFlag.Value)
             {
                 // Only the highest-Level matching item's bonus is shown, e.g. "40% (+15%)"; with
                 // no matching item it is just "40%".
@@ -69,9 +69,9 @@ namespace BlueprintGame.Entities.People
             // the joined parts come out in that order too.
             var flagMap = new Dictionary<ShowSkillFlag, Func<string>>
             {
-                {ShowSkillFlag.Explicit, () => StringConstants.Skillabr[skill]},
-                {ShowSkillFlag.Name, skill.ToString},
-                {ShowSkillFlag.Percentage, ()=> this.SkillText(skill)}
+                {ShowSkillFlag.Abbreviation, () => StringConstants.Skillabr[skill]},
+                {ShowSkillFlag.Label, skill.ToString},
+                {ShowSkillFlag.Value, ()=> this.SkillText(skill)}
             };
 
             // Joins each set flag's text with ": ", e.g. Name|Percentage gives "Lockpicking: 40%"

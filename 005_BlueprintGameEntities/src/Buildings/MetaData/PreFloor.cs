@@ -23,7 +23,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
 
         public Door CreateDoor()
         {
-            return new Door(DoorType.Normal, null)
+            return new Door(DoorType.Door, null)
             {
                 Level = Level
             };
@@ -31,7 +31,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
 
         public Door CreateOutsideDoor()
         {
-            return new Door(DoorType.Window, null)
+            return new Door(DoorType.MainDoor, null)
             {
                 Level = Level
             };
@@ -55,7 +55,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
 
         public Door CreateVaultDoor()
         {
-            return new Door(DoorType.Vault, null)
+            return new Door(DoorType.VaultDoor, null)
             {
                 Level = Level
             };

@@ -83,16 +83,16 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                     new AlarmCentral()
                     {
                         AlarmGroup = alarmGroup,
-                        ObstructionType = ObstructionType.Glass,
+                        ObstructionType = ObstructionType.AlarmCentral,
                         Level = Level,
                         Quality = quality,
                         ObstructionRemovals = new List<ObstructionRemoval>()
                         {
                             new ObstructionRemoval()
                             {
-                                Difficulty = DifficultyBySkill(quality, Level, Skill.CrackLock),
+                                Difficulty = DifficultyBySkill(quality, Level, Skill.Electronics),
                                 Seconds = SecondsThroughStandard[quality],
-                                Skill = Skill.CrackLock
+                                Skill = Skill.Electronics
                             },
                         }
                     }
@@ -113,7 +113,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                 ContainerType = ContainerType.Case,
                 Valuables = new List<Valuable>
                 {
-                    new Valuable { ValuableType = ValuableType.Statuette, Value = value, Quality = quality }
+                    new Valuable { ValuableType = ValuableType.Antique, Value = value, Quality = quality }
                 },
                 Obstruction = new Obstruction
                 {
@@ -128,15 +128,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                             // table while glass cutting uses the Standard one, so the electrical
                             // route through a case can take a different time.
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(quality, Level, Skill.Locksmith),
                             Seconds =  SecondsThroughStandard[quality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty =  DifficultyBySkill(quality, Level, Skill.Electrics),
+                            Difficulty =  DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds =  SecondsThroughSimple[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -154,7 +154,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                 ContainerType = ContainerType.Desk,
                 Valuables = new List<Valuable>
                 {
-                    new Valuable { ValuableType = ValuableType.Money, Value = value, Quality = quality }
+                    new Valuable { ValuableType = ValuableType.Cash, Value = value, Quality = quality }
                 },
                 Obstruction = new Obstruction
                 {
@@ -167,15 +167,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         {
                             // Unlike a case, both desk routes use the Standard time table.
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(quality, Level, Skill.Locksmith),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty = DifficultyBySkill(quality, Level, Skill.Electrics),
+                            Difficulty = DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds =  SecondsThroughStandard[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -195,7 +195,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                 ContainerType = ContainerType.Safe,
                 Valuables = new List<Valuable>
                 {
-                    new Valuable { ValuableType = ValuableType.Money, Value = value, Quality = quality }
+                    new Valuable { ValuableType = ValuableType.Cash, Value = value, Quality = quality }
                 },
                 Obstruction = new Obstruction
                 {
@@ -209,9 +209,9 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                             // A safe has only one route, electronic hacking, so players without
                             // that skill cannot open it.
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.ElectronicHacking),
+                            DifficultyBySkill(quality, Level, Skill.Safecracker),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.ElectronicHacking
+                            Skill = Skill.Safecracker
                         }
                     }
                 }
@@ -249,15 +249,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(_obstructionQuality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(_obstructionQuality, Level, Skill.Locksmith),
                             Seconds =  SecondsThroughStandard[_obstructionQuality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty =  DifficultyBySkill(_obstructionQuality, Level, Skill.Electrics),
+                            Difficulty =  DifficultyBySkill(_obstructionQuality, Level, Skill.Thug),
                             Seconds =  SecondsThroughSimple[_obstructionQuality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -287,9 +287,9 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.ElectronicHacking),
+                            DifficultyBySkill(quality, Level, Skill.Safecracker),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.ElectronicHacking
+                            Skill = Skill.Safecracker
                         }
                     }
                 }
@@ -313,7 +313,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                 {
                     Level = alarmSecret.Value.Item1,
                     PencilColor = alarmSecret.Value.Item2,
-                    Category = JobInfoType.Alarm
+                    Category = JobInfoType.Security
                 }
                 : null,
                 ContainerType = ContainerType.Elevator,
@@ -343,15 +343,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(quality, Level, Skill.Locksmith),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty = DifficultyBySkill(quality, Level, Skill.Electrics),
+                            Difficulty = DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -382,9 +382,9 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.ElectronicHacking),
+                            DifficultyBySkill(quality, Level, Skill.Safecracker),
                             Seconds =  SecondsThroughStandard[quality],
-                            Skill = Skill.ElectronicHacking
+                            Skill = Skill.Safecracker
                         }
                     }
                 }
@@ -416,15 +416,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(quality, Level, Skill.Locksmith),
                             Seconds =  SecondsThroughStandard[quality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty =  DifficultyBySkill(quality, Level, Skill.Electrics),
+                            Difficulty =  DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds =  SecondsThroughSimple[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -456,15 +456,15 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.GlassCuttingWater),
+                            DifficultyBySkill(quality, Level, Skill.Locksmith),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.GlassCuttingWater
+                            Skill = Skill.Locksmith
                         },
                         new ObstructionRemoval
                         {
-                            Difficulty = DifficultyBySkill(quality, Level, Skill.Electrics),
+                            Difficulty = DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -494,9 +494,9 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.ElectronicHacking),
+                            DifficultyBySkill(quality, Level, Skill.Safecracker),
                             Seconds = SecondsThroughStandard[quality],
-                            Skill = Skill.ElectronicHacking
+                            Skill = Skill.Safecracker
                         }
                     }
                 }
@@ -515,7 +515,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
             _lastContainer = new Container
             {
                 Alarmed = alarmGroup.HasValue ? new Alarmed(alarmGroup.Value, alarmDelay) : null,
-                ContainerType = ContainerType.Wall,
+                ContainerType = ContainerType.Painting,
                 Valuables = new List<Valuable>
                 {
                     new Valuable { ValuableType = ValuableType.Painting, Value = value, Quality = quality }
@@ -533,10 +533,10 @@ namespace BlueprintGame.Entities.Buildings.MetaData
         {
             _lastContainer = new Container
             {
-                ContainerType = ContainerType.Central,
+                ContainerType = ContainerType.VideoBox,
                 Obstruction = new Obstruction
                 {
-                    ObstructionType = ObstructionType.VideoSurveillanceCenter,
+                    ObstructionType = ObstructionType.SurveillanceCenter,
                     Level = Level,
                     Quality = quality,
                     ObstructionRemovals = new List<ObstructionRemoval>
@@ -544,9 +544,9 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                         new ObstructionRemoval
                         {
                             Difficulty =
-                            DifficultyBySkill(quality, Level, Skill.Electrics),
+                            DifficultyBySkill(quality, Level, Skill.Thug),
                             Seconds =  SecondsThroughStandard[quality],
-                            Skill = Skill.Electrics
+                            Skill = Skill.Thug
                         }
                     }
                 }
@@ -579,7 +579,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
         {
             _lastContainer = new Container
             {
-                ContainerType = ContainerType.Camera
+                ContainerType = ContainerType.VideoCamera
             };
             Containers.Add(_lastContainer);
             return this;
@@ -591,7 +591,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
             {
                 _lastContainer.AlarmSecret = new Secret
                 {
-                    Category = JobInfoType.Alarm,
+                    Category = JobInfoType.Security,
                     Level = level,
                     PencilColor = pencilColor
                 };
@@ -611,14 +611,14 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                 // right after AddElevator throws KeyNotFoundException.
                 var infoType = new Dictionary<ContainerType, JobInfoType>
                 {
-                    { ContainerType.AlarmCabinet, JobInfoType.Alarm},
-                    { ContainerType.Central, JobInfoType.Alarm },
-                    { ContainerType.Desk, JobInfoType.Valuable },
-                    { ContainerType.Safe, JobInfoType.Valuable },
-                    { ContainerType.Case, JobInfoType.Valuable },
-                    { ContainerType.Wall, JobInfoType.Valuable },
-                    { ContainerType.Camera, JobInfoType.Alarm },
-                    { ContainerType.Closet, JobInfoType.Valuable }
+                    { ContainerType.AlarmCabinet, JobInfoType.Security},
+                    { ContainerType.VideoBox, JobInfoType.Security },
+                    { ContainerType.Desk, JobInfoType.Valuables },
+                    { ContainerType.Safe, JobInfoType.Valuables },
+                    { ContainerType.Case, JobInfoType.Valuables },
+                    { ContainerType.Painting, JobInfoType.Valuables },
+                    { ContainerType.VideoCamera, JobInfoType.Security },
+                    { ContainerType.Till, JobInfoType.Valuables }
                 };
                 // AlarmCabinet, Central and Camera give the secret the Alarm category; the rest
                 // give Valuable.
@@ -640,7 +640,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
             // after this call get none, so call it after AddValuable.
             _lastContainer?.Valuables.ForEach(x => x.Secret = new Secret
             {
-                Category = JobInfoType.Valuable,
+                Category = JobInfoType.Valuables,
                 Level = level,
                 PencilColor = pencilColor
             });
