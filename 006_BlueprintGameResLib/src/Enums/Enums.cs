@@ -97,18 +97,6 @@ namespace BlueprintGame.ResLib.Enums
     }
 
     /// <summary>
-    /// Signed offsets around Center = 0, so negating a value mirrors it (North -2 becomes South 2),
-    /// and offsets can be added as integers.
-    /// </summary>
-    public enum VerticalLocation
-    {
-        North=-2,
-        NW=-1,
-        Center=0,
-        SE=1,
-        South=2,
-    }
-    /// <summary>
     /// Uses the same -2 to 2 scale as VerticalLocation, with west negative.
     /// </summary>
     public enum HorizontalLocation
@@ -234,19 +222,6 @@ namespace BlueprintGame.ResLib.Enums
         Broken,
         Unlocked,
         Disarmed,
-    }
-
-    public enum NpcCharacter
-    {
-        Baldrick,
-        CrazySue,
-        SnitchDiamond,
-        TommyTools,
-        HammerheadHarry,
-        LuckyLewis,
-        AceMalone,
-        NickiRazor
-
     }
 
     /// <summary>
