@@ -116,7 +116,7 @@ namespace BlueprintGame.Canvas
                     MapLabel itemLabel = new MapLabel(new Size(250, 40), new Point(0, 0), item.Name ?? "",
                         FontStandard.Buxton14, null);
 
-                    MapRectangle result = new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.FilledGradient,
+                    MapElement result = new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.FilledGradient,
                             () => equipmentService.BuyItem(item))
                             .SetTooltip(item.Tooltip)
                             .Subs(itemLabel);

@@ -19,7 +19,7 @@ namespace BlueprintGame.Canvas
             /// Builds the case folder for the active job's current building; with no current
             /// building the folder is left empty and nothing is drawn.
             /// </summary>
-            public static IEnumerable<MapElement> GetInfoFolderArea(OfficeService officeService)
+            public static IEnumerable<MapElement> GetInfoPage(OfficeService officeService)
             {
                 var job = officeService.WorldData.ActiveJob;
                 if (job.CurrentBuilding == null)
@@ -64,15 +64,12 @@ namespace BlueprintGame.Canvas
                 }
                 // Local function, so it captures job and infoType from the enclosing iterator
                 // rather than taking them as parameters.
-                MapElement[] BoughtInfoImages()
+                (string, Color)[] BoughtInfoImages()
                 {
-                    // Top-level info plus every child node, with Distinct so a node reachable from
-                    // more than one parent is drawn once. Only bought items of the page's type are
-                    // kept. Each image is placed by node level, e.g. level 3 sits at y = 75.
-                    return job.CurrentBuilding.ProvidedInfo.Values
-                        .Concat(job.CurrentBuilding.ProvidedInfo.Values.SelectMany(i => i.InfoNodes).Distinct())
-                        .Where(info => info.InfoType == infoType && info.IsBought)
-                        .Select(bought => new MapImage(new Point(25, 25 * (int) bought.NodeLevel), bought.Image.ResizeImage(.8f))).ToArray();
+                    // Every known clue of the page's type, written in its secret's pencil colour.
+                    return job.CurrentBuilding.JobInfos
+                        .Where(info => info.JobInfoType == infoType && info.IsKnown)
+                        .Select(x => (x.Info, PencilColor(x.PencilColor))).ToArray();
                 }
 
                 // Yields the buy button only while another clue of this type can be bought; with
@@ -97,13 +94,13 @@ namespace BlueprintGame.Canvas
             /// One tab per floor, spaced 150 apart from x = 10, e.g. floor 2 starts at x = 310. The
             /// selected floor's tab gets a null action, so clicking it does nothing.
             /// </summary>
-            public static MapElement GetFloorSelectArea(OfficeService officeService)
+            public static IEnumerable<MapElement> MissionMapSelectors(OfficeService officeService)
             {
                 var job = officeService.WorldData.ActiveJob;
                 var buildingData = job.CurrentBuilding;
                 var currentFloor = buildingData.SelectedFloorNumber;
 
-                return new MapElement().Subs(Enumerable.Range(0, buildingData.Floors.Count)
+                return Enumerable.Range(0, buildingData.Floors.Count)
                     .SelectMany(floor => new MapElement[]
                     {
                         new MapRectangle(
@@ -118,33 +115,7 @@ namespace BlueprintGame.Canvas
                             .Subs(new MapLabel(new Size(120, 30), new Point(10, 5),
                                 buildingData.Floors[floor].FloorNumbering, FontStandard.Buxton14))
 
-                    }));
-            }
-
-
-            /// <summary>
-            /// The crew menu lists the character, a hire entry, and then one entry per crew member,
-            /// each 60 below the last from y = 180. The sub-menu is attached only when the button
-            /// reports itself enabled.
-            /// </summary>
-            public static MapElement GetCrewArea(OfficeService officeService)
-            {
-                var button = new MapImage(new Size(60,60), new Point(650, 25), Resources.detective);
-
-                return button.IsEnabled
-                    ? button.Subs(new MapElement().Subs( 
-                        new MapImage(Resources.character_sheet)
-                            .Subs($"Character ({officeService.WorldData.Character.Name})", () => officeService.OpenCharacterSheet(officeService.WorldData.Character),
-                                new Point(-50, 60)),
-                        new MapImage(Resources.character_sheet)
-                            .Subs("Move in crew", () => officeService.Hirecrew(officeService.WorldData.Character),
-                                new Point(-50, 120))).Subs(
-                        officeService.WorldData.Player.Crew.Select((crew, i) =>
-                            new MapImage(Resources.character_sheet)
-                                .Subs($"Character ({crew.Name})", () => officeService.OpenCharacterSheet(crew),
-                                    new Point(-50, 180 + 60 * i)))))
-                    : button;
-
+                    });
             }
         }
     }

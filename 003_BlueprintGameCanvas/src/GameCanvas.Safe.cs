@@ -2,7 +2,6 @@ using System.Drawing;
 using BlueprintGame.Business.CanvasServices;
 using BlueprintGame.Entities.MapElements;
 using BlueprintGame.ResLib.Enums;
-using BlueprintGame.ResLib.Helpers;
 using BlueprintGame.ResLib.Properties;
 
 namespace BlueprintGame.Canvas

@@ -256,6 +256,7 @@ namespace BlueprintGame.Canvas
                 // FolderInfoPage value needs an entry in FolderInfoColors and FolderInfoSelectors.
                 var floorColor = GfxConstants.FolderColors[GfxConstants.FolderInfoColors[infoPage]];
                 var floorSelector = ImageBank.FolderInfoSelectors[infoPage];
+                Action BackColor(FolderInfoPage page) => () => officeService.SelectInfoPage(page);
 
                 return 
                     new MapRectangle(new Size(670, 480), offset, Color.Black, RectangleStyle.None)

@@ -71,7 +71,7 @@ namespace BlueprintGame.Business.CanvasServices
         {
             // The outer box is moved up and left by 10, so the 10-pixel inset of the portrait
             // lines up with the given offset.
-            var element = new MapRectangle(new Size(120, 190), offset.Add(new Point(-10, -10)), Color.Aqua);
+            var element = new MapRectangle(new Size(120, 190), offset.Add(new Point(-10, -10)), Color.Aqua, RectangleStyle.None);
             var isCurrentPerson = WorldData.CurrentPerson == person;
             var borderStyle = RectangleStyle.None;
             if (isCurrentPerson)
