@@ -109,7 +109,7 @@ namespace BlueprintGame
             readerStream.Close();
         }
 
-        public (string character, Image screenshot)? LoadSaveSlotNameAndScreenShot(int saveSlot)
+        public (string, Image)? LoadSaveSlotNameAndScreenShot(int saveSlot)
         {
             string fileName = SettingsConstants.SaveGames[saveSlot];
             if (!File.Exists(fileName)) return null;
@@ -185,12 +185,15 @@ namespace BlueprintGame
             CurrentScreen = ScreenCanvas.Credits;
             SwitchForms(ScreenType.Main, ScreenType.GameCanvas);
 
-            _ = new PauseOrEscape(GameCanvas, () => SwitchForms(ScreenType.GameCanvas, ScreenType.Main));
+            _ = new PauseOrEscape(GameCanvas, () =>
+            {
+                if (CurrentScreen == ScreenCanvas.Credits && GameCanvas.Visible) SwitchForms(ScreenType.GameCanvas, ScreenType.Main);
+            });
         }
 
         public void ShowNewCharacter()
         {
-            WorldData = new WorldData() { Character = new Player() };
+            WorldData = new WorldData() { Character = new Player(), ActiveSafe = new ActiveSafe() };
             _characterService.UpdateBasedOnBackground(WorldData.Character, BackgroundType.Craftsman, Gender.Male);
 
             var buildings = _populateTables.GetBuildings(_roomService.CreateBuilding).ToList();

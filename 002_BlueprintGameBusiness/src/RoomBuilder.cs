@@ -41,12 +41,23 @@ namespace BlueprintGame.Business
             var status = _actionService.GetStatus(person, container);
             var newBox = new GfxContainer
             {
-                ContainerLocation = container.Location ?? ContainerLocation.NorthWest,
+                ContainerLocation = container.Location ?? FreeLocation(person.JobStatus.CurrentRoom, container),
                 Status = GetBoxStatus(person, container.BusyPeriods),
                 Image = GetContainerImage(status)
             };
             SetContainerActions(status, newBox, container, person);
             return newBox;
+        }
+
+        /// <summary>
+        /// A container without a location takes the first slot of its room that no other container
+        /// uses, in the order the room lists them.
+        /// </summary>
+        private static ContainerLocation FreeLocation(Room room, Container container)
+        {
+            var used = room.Containers.Where(x => x.Location != null).Select(x => x.Location.Value);
+            var unplaced = room.Containers.Where(x => x.Location == null).ToList();
+            return StrongEnum.AllValues<ContainerLocation>().Except(used).ElementAt(unplaced.IndexOf(container));
         }
 
         private Image GetContainerImage(ContainerStatus status)

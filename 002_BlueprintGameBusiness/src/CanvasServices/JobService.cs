@@ -208,12 +208,13 @@ namespace BlueprintGame.Business.CanvasServices
                 .Select(x => x.Alarm?.AlarmGroup)
                 .OfType<AlarmGroup>()
                 .ToArray();
-            // Min over nullable values returns null when no alarmed container belongs to an active
-            // group. That null means "no pending alarm" for both AlarmIsOff and the early return
-            // below.
+            // Min over nullable values returns null when no alarmed container or door belongs to
+            // an active group. That null means "no pending alarm" for both AlarmIsOff and the early
+            // return below.
             WorldData.ActiveJob.DelayedAlarm = CurrentBuilding.Floors
                 .SelectMany(x => x.Rooms)
                 .SelectMany(x => x.Containers).Select(x => x.Alarmed)
+                .Concat(CurrentBuilding.Floors.SelectMany(x => x.Doors).Select(x => x.AlarmGroup))
                 .Where(x => x?.AlarmStart != null && activeAlarmGroups.Contains(x.AlarmGroup))
                 .Min(x => x.AlarmStart);
 
