@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using BlueprintGame.Entities.Buildings;
-using BlueprintGame.ResLib;
 using BlueprintGame.ResLib.Constants;
 using BlueprintGame.ResLib.Enums;
 using BlueprintGame.ResLib.Properties;
@@ -24,13 +23,28 @@ namespace BlueprintGame.Business
         // Centre of each container slot, as fractions of the room cell.
         private static readonly Dictionary<ContainerLocation, PointF> ContainerSlots = new Dictionary<ContainerLocation, PointF>
         {
-            { ContainerLocation.NorthWest, new PointF(0.3f, 0.2f) },
-            { ContainerLocation.NorthEast, new PointF(0.7f, 0.2f) },
-            { ContainerLocation.SouthWest, new PointF(0.3f, 0.8f) },
-            { ContainerLocation.SouthEast, new PointF(0.7f, 0.8f) },
-            { ContainerLocation.WestWest, new PointF(0.15f, 0.5f) },
-            { ContainerLocation.EastEast, new PointF(0.85f, 0.5f) },
+            { ContainerLocation.NorthWest, new PointF(0.27f, 0.2f) },
+            { ContainerLocation.NorthEast, new PointF(0.73f, 0.2f) },
+            { ContainerLocation.SouthWest, new PointF(0.27f, 0.75f) },
+            { ContainerLocation.SouthEast, new PointF(0.73f, 0.75f) },
+            { ContainerLocation.WestWest, new PointF(0.12f, 0.5f) },
+            { ContainerLocation.EastEast, new PointF(0.88f, 0.5f) },
         };
+
+        private static readonly Dictionary<ContainerType, string> TargetPictures = new Dictionary<ContainerType, string>
+        {
+            { ContainerType.Safe, nameof(Resources.Target_Safe) },
+            { ContainerType.AlarmCabinet, nameof(Resources.Target_Alarm) },
+            { ContainerType.Case, nameof(Resources.Target_Case) },
+            { ContainerType.Till, nameof(Resources.Target_Case) },
+            { ContainerType.Painting, nameof(Resources.Target_Painting) },
+            { ContainerType.Desk, nameof(Resources.Target_Desk) },
+            { ContainerType.VideoCamera, nameof(Resources.Target_Camera) },
+            { ContainerType.VideoBox, nameof(Resources.Target_Video) },
+            { ContainerType.Elevator, nameof(Resources.Target_Boxed) },
+        };
+
+        private static readonly Dictionary<(string, PencilColor?), Image> Pictures = new Dictionary<(string, PencilColor?), Image>();
 
         public Image CreateSketch(Floor floor, Room[] personsInRooms, Size size)
         {
@@ -64,7 +78,7 @@ namespace BlueprintGame.Business
                     origin.X + ((int)room.HorizontalLocation - minH) * cell,
                     origin.Y + (maxV - (int)room.VerticalLocation) * cell, cell, cell);
 
-                floor.Rooms.ForEach(r => DrawRoom(graphics, r, CellOf(r), cell));
+                floor.Rooms.ForEach(r => DrawRoom(graphics, r, CellOf(r)));
                 floor.Rooms
                     .SelectMany(r => r.Portals.Select(p => (Portal: p, Cell: CellOf(r))))
                     .Where(x => x.Portal.Door != null && x.Portal.Door.DoorType != DoorType.Car)
@@ -84,7 +98,7 @@ namespace BlueprintGame.Business
 
                         // Up to four crew members stacked in the middle of the cell.
                         var area = CellOf(room);
-                        var slot = new Rectangle(area.X + cell * 35 / 100, area.Y + cell * (30 + 10 * i) / 100, cell * 30 / 100, cell / 10);
+                        var slot = new Rectangle(area.X + cell * 37 / 100, area.Y + cell * (30 + 10 * i) / 100, cell * 26 / 100, cell * 9 / 100);
                         graphics.DrawImage(ImageBank.MapAvatars[i], slot);
                     }
                 }
@@ -92,19 +106,15 @@ namespace BlueprintGame.Business
             return sheet;
         }
 
-        private static void DrawRoom(Graphics graphics, Room room, Rectangle area, int cell)
+        private static void DrawRoom(Graphics graphics, Room room, Rectangle area)
         {
-            using (var pen = new Pen(room.IsOutside ? Color.Gray : Color.Black, Math.Max(2, cell / 40)))
-            using (var font = new Font(Fonts.SketchFont, Math.Max(8, cell / 14), GraphicsUnit.Pixel))
-            using (var format = new StringFormat { Alignment = StringAlignment.Center })
+            using (var pen = new Pen(room.IsOutside ? Color.Gray : Color.Black, Math.Max(2, area.Width / 40)))
             {
                 if (room.IsOutside)
                 {
                     pen.DashStyle = DashStyle.Dash;
                 }
                 graphics.DrawRectangle(pen, area);
-                // The room's name along the bottom edge, below the southern container slots.
-                graphics.DrawString(room.Text, font, Brushes.DimGray, new RectangleF(area.X, area.Bottom - font.Height - pen.Width, area.Width, font.Height), format);
             }
         }
 
@@ -128,56 +138,39 @@ namespace BlueprintGame.Business
             }
 
             var door = portal.Door;
-            var image = door.DoorType == DoorType.VaultDoor
-                ? (isVerticalWall ? Resources.DoorVault_northsouth_1x2 : Resources.DoorVault_eastwest_2x1)
-                : (isVerticalWall ? Resources.Door_northsouth_1x2 : Resources.Door_eastwest_2x1);
-            using (var coloured = ImageBank.SetPencilColor(image, KnownPencilColor(door.Secret, door.AlarmSecret, door.Obstruction?.Secret)))
-            {
-                graphics.DrawImage(coloured, doorArea);
-            }
+            var name = door.DoorType == DoorType.VaultDoor
+                ? (isVerticalWall ? nameof(Resources.DoorVault_northsouth_1x2) : nameof(Resources.DoorVault_eastwest_2x1))
+                : (isVerticalWall ? nameof(Resources.Door_northsouth_1x2) : nameof(Resources.Door_eastwest_2x1));
+            graphics.DrawImage(GetPicture(name, KnownPencilColor(door.Secret, door.AlarmSecret, door.Obstruction?.Secret)), doorArea);
         }
 
         private static void DrawContainers(Graphics graphics, Room room, Rectangle area, int cell)
         {
-            // A container without a location takes the first slot no other container of the room uses.
-            var freeSlots = new Queue<ContainerLocation>(ContainerSlots.Keys.Except(room.Containers.Where(c => c.Location != null).Select(c => c.Location.Value)));
             var iconSize = cell / 5;
             foreach (var container in room.Containers)
             {
-                var location = container.Location ?? (freeSlots.Any() ? freeSlots.Dequeue() : ContainerLocation.NorthWest);
+                var location = container.Location ?? RoomBuilder.FreeLocation(room, container);
                 var slot = ContainerSlots[location];
                 var iconArea = new Rectangle(area.X + (int)(slot.X * cell) - iconSize / 2, area.Y + (int)(slot.Y * cell) - iconSize / 2, iconSize, iconSize);
                 var secrets = new[] { container.Secret, container.AlarmSecret, container.Obstruction?.Secret }
                     .Concat(container.Valuables.Select(v => v.Secret)).ToArray();
-                using (var image = ImageBank.SetPencilColor(GetTargetImage(container.ContainerType), KnownPencilColor(secrets)))
-                {
-                    graphics.DrawImage(image, iconArea);
-                }
+                graphics.DrawImage(GetPicture(TargetPictures[container.ContainerType], KnownPencilColor(secrets)), iconArea);
             }
         }
 
-        private static Bitmap GetTargetImage(ContainerType containerType)
+        /// <summary>
+        /// A resource picture in a pencil colour. SetPencilColor loads and hashes every marker picture
+        /// on each call, so each picture and colour is made once and shared; callers must not dispose it.
+        /// </summary>
+        private static Image GetPicture(string name, PencilColor? pencilColor)
         {
-            switch (containerType)
+            if (!Pictures.TryGetValue((name, pencilColor), out var picture))
             {
-                case ContainerType.Safe:
-                    return Resources.Target_Safe;
-                case ContainerType.AlarmCabinet:
-                    return Resources.Target_Alarm;
-                case ContainerType.Case:
-                case ContainerType.Till:
-                    return Resources.Target_Case;
-                case ContainerType.Painting:
-                    return Resources.Target_Painting;
-                case ContainerType.Desk:
-                    return Resources.Target_Desk;
-                case ContainerType.VideoCamera:
-                    return Resources.Target_Camera;
-                case ContainerType.VideoBox:
-                    return Resources.Target_Video;
-                default:
-                    return Resources.Target_Boxed;
+                var bitmap = (Bitmap)Resources.ResourceManager.GetObject(name, Resources.Culture);
+                picture = ImageBank.SetPencilColor(bitmap, pencilColor);
+                Pictures[(name, pencilColor)] = picture;
             }
+            return picture;
         }
 
         /// <summary>

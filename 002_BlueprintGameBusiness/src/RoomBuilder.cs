@@ -53,7 +53,7 @@ namespace BlueprintGame.Business
         /// A container without a location takes the first slot of its room that no other container
         /// uses, in the order the room lists them.
         /// </summary>
-        private static ContainerLocation FreeLocation(Room room, Container container)
+        internal static ContainerLocation FreeLocation(Room room, Container container)
         {
             var used = room.Containers.Where(x => x.Location != null).Select(x => x.Location.Value);
             var unplaced = room.Containers.Where(x => x.Location == null).ToList();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Runtime.InteropServices;
@@ -11,6 +12,9 @@ namespace BlueprintGame.ResLib
     /// </summary>
     public static class Fonts
     {
+        // The families stop working once their collection is collected, so the collections are kept.
+        private static readonly List<PrivateFontCollection> Collections = new List<PrivateFontCollection>();
+
         public static FontFamily BuxtonFont { get; } = Load(Resources.BuxtonSketch);
         public static FontFamily SketchFont { get; } = Load(Resources.Sketch_Block);
         public static FontFamily PencilPeteFont { get; } = Load(Resources.PencilPete);
@@ -23,6 +27,7 @@ namespace BlueprintGame.ResLib
             Marshal.Copy(font, 0, memory, font.Length);
             var collection = new PrivateFontCollection();
             collection.AddMemoryFont(memory, font.Length);
+            Collections.Add(collection);
             return collection.Families[0];
         }
     }
