@@ -70,7 +70,7 @@ namespace BlueprintGame.Canvas
             }
             private static MapLabel GetTitle(Point offset)
             {
-                return new MapLabel(new Size(700, 60), offset, "Present day", FontStandard.Sketch29_Center);
+                return new MapLabel(new Size(700, 60), offset, "Present day", FontStandard.Sketch29_Center, Color.White);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace BlueprintGame.Canvas
                             .Subs(new MapLabel(new Size(185, 30), new Point(300, 10), money.Value.ToCurrency(), FontStandard.Sketch20_Center, Color.White)) :
                         null,
                     new MapImage(new Point(305, 0), Resources.navigationbar_top_700x71)
-                        .Subs(new MapLabel(new Size(700, 60), new Point(0, 10), screenTitle, FontStandard.Sketch29_Center)));
+                        .Subs(new MapLabel(new Size(700, 60), new Point(0, 10), screenTitle, FontStandard.Sketch29_Center, Color.White)));
 
                 // The background image passed in is drawn behind the whole frame.
                 return new MapRoot(backgroundImage, black_box);

@@ -25,7 +25,7 @@ namespace BlueprintGame.Canvas
             {
                 var text = "Blueprint was made by";
 
-                return new MapLabel(new Size(1300, 100), new Point(0, 300), text, FontStandard.Sketch29_Center);    
+                return new MapLabel(new Size(1300, 100), new Point(0, 300), text, FontStandard.Sketch29_Center, Color.White);    
             }
             private static MapElement NameText()
             {

@@ -22,7 +22,7 @@ namespace BlueprintGame.Canvas
                 // The amount owed is shown only when there are pending items; otherwise the footer
                 // rectangle gets a null child and is drawn empty.
                 var pendingItemsLabel = equipmentService.PendingItems ?
-                    new MapLabel(new Size(1210, 40), new Point(0, 20), "Money to pay: " + equipmentService.MoneyOwedToStore.ToCurrency(), FontStandard.Sketch20_Center) :
+                    new MapLabel(new Size(1210, 40), new Point(0, 20), "Money to pay: " + equipmentService.MoneyOwedToStore.ToCurrency(), FontStandard.Sketch20_Center, Color.White) :
                     null;
 
                 var allElements = new[] {

@@ -66,7 +66,7 @@ namespace BlueprintGame.Canvas
             }
             private static MapLabel GetTitle()
             {
-                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.Sketch20_Center);
+                return new MapLabel(new Size(500, 50), new Point(50, 30), "Save Games", FontStandard.Sketch20_Center, Color.White);
             }
         }
     }

@@ -19,19 +19,15 @@ namespace BlueprintGame.UI
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.CenterScreen;
             BackColor = Color.Black;
-            KeyPreview = true;
 
-            var picture = new PictureBox
-            {
-                Dock = DockStyle.Fill,
-                SizeMode = PictureBoxSizeMode.Zoom,
-                Image = BlueprintGame.ResLib.Properties.Resources.Intro_animation
-            };
-            ClientSize = picture.Image.Size;
-            Controls.Add(picture);
+            // Drawn as the form's background: under Mono a PictureBox left this resource blank.
+            BackgroundImage = BlueprintGame.ResLib.Properties.Resources.Intro_animation;
+            BackgroundImageLayout = ImageLayout.Zoom;
+            ClientSize = BackgroundImage.Size;
 
-            picture.Click += (s, e) => Finish();
-            KeyDown += (s, e) => Finish();
+            Click += (s, e) => Finish();
+            // On KeyUp, so the key does not go on to press the main menu's focused button.
+            KeyUp += (s, e) => Finish();
             _timer.Tick += (s, e) => Finish();
             Shown += (s, e) =>
             {

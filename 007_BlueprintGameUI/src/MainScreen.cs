@@ -16,6 +16,8 @@ namespace BlueprintGame.UI
 
         public MainScreen()
         {
+            // Keeps the full screen Bounds when shown (Mono moves default-placed forms).
+            StartPosition = FormStartPosition.Manual;
             BackgroundImage = Resources.white_blueprint_background;
             BackgroundImageLayout = ImageLayout.Stretch;
         }

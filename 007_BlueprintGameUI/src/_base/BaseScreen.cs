@@ -34,6 +34,9 @@ namespace BlueprintGame.UI._base
         private static bool _isClosing;
         private bool CloseForm()
         {
+            // Exit closes every form again, so only the first close calls it.
+            if (_isClosing) return false;
+            _isClosing = true;
             GameController.Exit();
             return false;
         }
