@@ -21,12 +21,12 @@ namespace BlueprintGame.Tests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        public Game(bool keepFiles = false)
+        public Game(bool keepFiles = false, bool start = true)
         {
             if (!keepFiles) DeleteFiles();
             Controller = new GameController();
             Controller.LoadGameOptions();
-            Controller.Start();
+            if (start) Controller.Start();
         }
 
         public GameController Controller { get; }
@@ -50,8 +50,19 @@ namespace BlueprintGame.Tests
         /// </summary>
         public void Click(string name, int index = 0) => Find(name).ElementAt(index).Action();
 
-        public IEnumerable<MapElement> Find(string name) => Elements(Screen.RootElement).Where(x => x.Action != null &&
-            (x.Tooltip == name || x.Action.Method.Name == name || x.MapElements.OfType<MapLabel>().Any(l => l.Text == name)));
+        public IEnumerable<MapElement> Find(string name) => Find(text => text == name, name);
+
+        public IEnumerable<MapElement> Find(Func<string, bool> label, string name = null) => Elements(Screen.RootElement).Where(x => x.Action != null &&
+            (x.Tooltip?.StartsWith(name ?? "\0") == true || x.Action.Method.Name == name || x.MapElements.OfType<MapLabel>().Any(l => l.Text != null && label(l.Text))));
+
+        /// <summary>
+        /// Runs the action of the drawn picture that shows this resource (the placeholder pictures differ in size or colour).
+        /// </summary>
+        public void ClickImage(Bitmap resource) => Elements(Screen.RootElement).OfType<MapImage>()
+            .First(x => x.Action != null && x.Image is Bitmap image && image.Size == resource.Size
+                && image.GetPixel(image.Width / 2, image.Height / 2) == resource.GetPixel(resource.Width / 2, resource.Height / 2)).Action();
+
+        public void Key(Keys key) => typeof(Control).GetMethod("OnKeyUp", Private).Invoke(Canvas, new object[] { new KeyEventArgs(key) });
 
         public IEnumerable<string> Labels() => Elements(Screen.RootElement).OfType<MapLabel>().Select(x => x.Text);
 
@@ -73,6 +84,8 @@ namespace BlueprintGame.Tests
             var at = new Point(origin.X + element.Offset.X, origin.Y + element.Offset.Y);
             return element == target ? at : element.MapElements.Select(x => Place(x, target, at)).FirstOrDefault(x => x != null);
         }
+
+        public IEnumerable<MapElement> Elements() => Elements(Screen.RootElement);
 
         private static IEnumerable<MapElement> Elements(MapElement element) =>
             new[] { element }.Concat(element.MapElements.SelectMany(Elements));

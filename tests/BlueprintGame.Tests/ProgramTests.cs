@@ -1,14 +1,53 @@
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using BlueprintGame.Entities.Buildings;
+using BlueprintGame.ResLib.Constants;
 using BlueprintGame.ResLib.Enums;
+using BlueprintGame.ResLib.Properties;
+using BlueprintGame.UI;
 using Xunit;
 
 namespace BlueprintGame.Tests
 {
     /// <summary>
-    /// The screen routes the program joins, played from the main menu.
+    /// The jobs of the game, played from the main menu through the program's own forms and services.
     /// </summary>
     public class ProgramTests
     {
+        private static Game NewGameInOffice(string building = "Bonanza Coins")
+        {
+            var game = new Game();
+            game.ClickMenu("New game");
+            game.Click("Back");
+            game.Click("GoToBackground");
+            game.Click("EndBackgroundStory");
+            var target = game.Controller.WorldData.Buildings.Single(x => x.Name == building);
+            game.Controller.WorldData.Character.Money = 100000;
+            game.Controller.WorldData.Character.Level = target.Level;
+            game.Controller.ReinitializeCanvas();
+            game.Click(target.BlueprintCost.ToString("$#,##0"));
+            game.Click("BackToOffice");
+            return game;
+        }
+
+        [Fact]
+        public void Start_WithTheIntroHidden_ShowsTheMainMenuAtOnce()
+        {
+            using (var game = new Game(start: false))
+            {
+                game.Controller.GameOptions.HideIntro = true;
+                var intro = new IntroForm { StartMainForm = game.Controller.Start };
+                intro.ShowIntro(game.Controller.GameOptions.HideIntro);
+
+                intro.Show();
+                Application.DoEvents();
+
+                Assert.False(intro.Visible);
+                Assert.True(game.Menu.Visible);
+            }
+        }
+
         [Fact]
         public void NewGame_ShowsTheSafe_WhoseBackLeadsToCharacterCreation()
         {
@@ -16,17 +55,41 @@ namespace BlueprintGame.Tests
             {
                 game.ClickMenu("New game");
                 Assert.Equal(ScreenCanvas.Safe, game.Controller.CurrentScreen);
-                Assert.True(game.Canvas.Visible);
 
                 game.Click("Back");
+                game.Click("Frank 'The Mad Axeman' Mitchell");
+                var drive = game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray();
+                drive[1].Action();
+                game.Click("Drive");
+                game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray()[1].Action();
+                game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray()[0].Action();
 
-                Assert.Equal(ScreenCanvas.NewCharacter, game.Controller.CurrentScreen);
-                Assert.Contains("Select your character", game.Labels());
+                var character = game.Controller.WorldData.Character;
+                Assert.Equal(BackgroundType.Shady, character.Background);
+                Assert.Equal(1, character.AddedSkillsPoint[Skill.Drive]);
+                Assert.Contains("[ Skillpoints left: 19 ]", game.Labels());
             }
         }
 
         [Fact]
-        public void ClickingTheMapsBuyButtonWhereItIsDrawn_BuysTheBlueprint()
+        public void TheStory_FollowsCharacterCreation_AndLeadsToTheMap()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("New game");
+                game.Click("Back");
+
+                game.Click("GoToBackground");
+                Assert.Equal(ScreenCanvas.Background, game.Controller.CurrentScreen);
+                Assert.Contains("Present day", game.Labels());
+
+                game.Click("EndBackgroundStory");
+                Assert.Equal(ScreenCanvas.Map, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void ClickingTheMapsBuyButtonWhereItIsDrawn_BuysTheBlueprint_ThenTheJobButtonOpensTheOffice()
         {
             using (var game = new Game())
             {
@@ -36,9 +99,51 @@ namespace BlueprintGame.Tests
                 var money = game.Controller.WorldData.Character.Money;
 
                 game.ClickAt(game.Find("$200").Single());
+                game.Click("BackToOffice");
 
                 Assert.Equal(money - 200, game.Controller.WorldData.Character.Money);
                 Assert.Equal("Bonanza Coins", game.Controller.WorldData.ActiveJob.CurrentBuilding.Name);
+                Assert.Equal(ScreenCanvas.Office, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void Office_BuysIntelOnTheChosenTab_AndSwitchesFloors()
+        {
+            using (var game = NewGameInOffice("American Bank"))
+            {
+                var building = game.Controller.WorldData.ActiveJob.CurrentBuilding;
+                var money = game.Controller.WorldData.Character.Money;
+                var cost = building.JobInfos.Where(x => x.JobInfoType == JobInfoType.Security).OrderBy(x => x.InfoLevel).First().InfoCost;
+
+                game.Click("Info on security");
+                game.ClickImage(Resources.magnifyng_glass128x128);
+                game.Click("Which floor for");
+
+                var known = building.JobInfos.Where(x => x.IsKnown).ToArray();
+                Assert.Equal(money - cost, game.Controller.WorldData.Character.Money);
+                Assert.NotEmpty(known);
+                Assert.All(known, x => Assert.Equal(JobInfoType.Security, x.JobInfoType));
+                Assert.Same(building.Floors[1], building.ActiveFloor);
+                Assert.Equal(ScreenCanvas.Office, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void HireCrew_HiresUpToThreeMembers()
+        {
+            using (var game = NewGameInOffice())
+            {
+                game.Controller.WorldData.Character.Level = Level.Lvl4;
+                game.ClickImage(Resources.Hirecrew64);
+                var money = game.Controller.WorldData.Character.Money;
+                while (game.Find(x => x.StartsWith("$")).Any())
+                    game.Find(x => x.StartsWith("$")).First().Action();
+
+                var crew = game.Controller.WorldData.ActiveJob.Crew;
+                Assert.Equal(3, crew.Count);
+                Assert.Equal(money - crew.Sum(x => GameConstants.NpcCost[x.Level]), game.Controller.WorldData.Character.Money);
+                Assert.Empty(game.Find(x => x.StartsWith("$")));
             }
         }
     }
