@@ -93,7 +93,6 @@ namespace BlueprintGame.Tests
         public void Dispose()
         {
             foreach (var form in Application.OpenForms.Cast<Form>().ToArray()) form.Hide();
-            DeleteFiles();
         }
     }
 }

@@ -146,5 +146,130 @@ namespace BlueprintGame.Tests
                 Assert.Empty(game.Find(x => x.StartsWith("$")));
             }
         }
+        [Fact]
+        public void Equipment_CancelDropsThePurchase_PayBuysIt()
+        {
+            using (var game = NewGameInOffice())
+            {
+                var character = game.Controller.WorldData.Character;
+                var item = game.Controller.WorldData.AllItems.First(x => x.Level == Level.Lvl1);
+                var money = character.Money;
+
+                game.ClickImage(Resources.BuyEquip64);
+                game.Click(item.Name);
+                game.Click("BackToOffice");
+                Assert.DoesNotContain(item, character.OwnedItems);
+                Assert.Equal(money, character.Money);
+
+                game.ClickImage(Resources.BuyEquip64);
+                game.Click(item.Name);
+                game.Click("PayAndExit");
+
+                Assert.Contains(item, character.OwnedItems);
+                Assert.Equal(money - item.Buy, character.Money);
+                Assert.Equal(ScreenCanvas.Office, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void SaveInTheOffice_ThenContinueAndLoadGame_LandInTheOfficeWithTheSameMoney()
+        {
+            int money;
+            using (var game = NewGameInOffice())
+            {
+                money = game.Controller.WorldData.Character.Money;
+                game.ClickImage(Resources.navigation_save64);
+                SaveSlots(game).First().Action();
+                game.Click("ToMainMenu");
+                Assert.Equal(ScreenCanvas.Office, game.Controller.CurrentScreen);
+            }
+
+            foreach (var menu in new[] { "Continue", "Load game" })
+                using (var game = new Game(keepFiles: true))
+                {
+                    game.ClickMenu(menu);
+                    if (menu == "Load game")
+                    {
+                        SaveSlots(game).ElementAt(1).Action();
+                        Assert.Equal(ScreenCanvas.SavedGames, game.Controller.CurrentScreen);
+                        SaveSlots(game).First().Action();
+                    }
+
+                    Assert.Equal(ScreenCanvas.Office, game.Controller.CurrentScreen);
+                    Assert.Equal(money, game.Controller.WorldData.Character.Money);
+                    Assert.Equal("Bonanza Coins", game.Controller.WorldData.ActiveJob.CurrentBuilding.Name);
+                }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Entities.MapElements.MapElement> SaveSlots(Game game) =>
+            game.Elements().Where(x => x.Action != null && x.Size == new System.Drawing.Size(500, 300));
+
+        [Fact]
+        public void Options_TheIntroToggleIsSavedOnLeaving()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("Options");
+                game.Click("ToggleIntro");
+                game.Click("ReturnToMainMenu");
+
+                Assert.True(game.Menu.Visible);
+                var restarted = new GameController();
+                restarted.LoadGameOptions();
+                Assert.True(restarted.GameOptions.HideIntro);
+            }
+        }
+
+        [Fact]
+        public void Credits_BackAndEscapeReturnToTheMenu_ButEscapeInALaterGameDoesNot()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("Credits");
+                Assert.Equal(ScreenCanvas.Credits, game.Controller.CurrentScreen);
+                game.Key(Keys.Escape);
+                Assert.True(game.Menu.Visible);
+                Assert.False(game.Canvas.Visible);
+
+                game.ClickMenu("Credits");
+                game.Click("ReturnToMainMenu");
+                Assert.True(game.Menu.Visible);
+
+                game.ClickMenu("New game");
+                game.Key(Keys.Escape);
+                Assert.True(game.Canvas.Visible);
+                Assert.Equal(ScreenCanvas.Safe, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void Safe_OpensAfterThreeRightTurns()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("New game");
+                var safe = game.Controller.WorldData.ActiveSafe;
+                game.Click("Safe_Decrease");
+                game.Click("ResetSafe");
+                Assert.Equal(0, safe.SafeSetting);
+
+                for (var i = 0; i < 3; i++)
+                    game.Click("Safe_Increase");
+
+                Assert.True(safe.bOpen);
+                Assert.Empty(game.Find("Safe_Increase"));
+            }
+        }
+
+        [Fact]
+        public void Quit_ClosesEveryForm()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("Quit");
+
+                Assert.Empty(Application.OpenForms);
+            }
+        }
     }
 }
