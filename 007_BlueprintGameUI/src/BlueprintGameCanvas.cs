@@ -49,6 +49,8 @@ namespace BlueprintGame.UI
             KeyPreview = true;
             BackColor = Color.Black;
             ResizeRedraw = true;
+            // Quick clicks are all clicks: the canvas has no double-click.
+            SetStyle(ControlStyles.StandardDoubleClick, false);
         }
 
         public override void Initialize() { ReInitializeImageMap(); }
@@ -62,6 +64,7 @@ namespace BlueprintGame.UI
             UpdateHover();
             // Paints at once: the safe shows its door picture while it blocks for three seconds.
             Refresh();
+            using (var graphics = CreateGraphics()) graphics.Flush(FlushIntention.Sync);
         }
 
         public Image GetScreenshot()
@@ -200,7 +203,11 @@ namespace BlueprintGame.UI
                     using (var brush = new SolidBrush(label.Color))
                     using (var format = new StringFormat { Alignment = label.Alignment })
                     using (var font = ScaledFont(label.Font, scale))
+                    {
+                        // A single word that is wider than its box runs over the edges instead of being split, e.g. a price.
+                        if (!label.Text.Any(char.IsWhiteSpace)) format.FormatFlags |= StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
                         graphics.DrawString(label.Text, font, brush, bounds, format);
+                    }
                     break;
                 case MapMultiLabel multiLabel:
                     if (multiLabel.Texts == null || multiLabel.Font == null) break;

@@ -62,6 +62,19 @@ namespace BlueprintGame.Tests
             .First(x => x.Action != null && x.Image is Bitmap image && image.Size == resource.Size
                 && image.GetPixel(image.Width / 2, image.Height / 2) == resource.GetPixel(resource.Width / 2, resource.Height / 2)).Action();
 
+        /// <summary>
+        /// Runs code that may show a message box, closing the box it opens.
+        /// </summary>
+        public static void DismissingMessageBoxes(Action action)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(x => !(x is UI._base.BaseScreen)).ToList().ForEach(x => x.Close());
+                timer.Start();
+                action();
+            }
+        }
+
         public void Key(Keys key) => typeof(Control).GetMethod("OnKeyUp", Private).Invoke(Canvas, new object[] { new KeyEventArgs(key) });
 
         public IEnumerable<string> Labels() => Elements(Screen.RootElement).OfType<MapLabel>().Select(x => x.Text);

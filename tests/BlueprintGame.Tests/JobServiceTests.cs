@@ -39,19 +39,6 @@ namespace BlueprintGame.Tests
             return building;
         }
 
-        /// <summary>
-        /// Runs code that may show a message box, closing any box it opens.
-        /// </summary>
-        private static void DismissingMessageBoxes(Action action)
-        {
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(x => x.Close());
-                timer.Start();
-                action();
-            }
-        }
-
         [Theory]
         [InlineData(50, 132)]
         [InlineData(150, 71)]
@@ -91,7 +78,7 @@ namespace BlueprintGame.Tests
                 building.Floors.SelectMany(x => x.Rooms).SelectMany(x => x.Containers).First(x => x.ContainerType == ContainerType.VideoBox).ActionStatus = ActionStatus.Broken;
             }
 
-            DismissingMessageBoxes(_job.TryDriveAway);
+            Game.DismissingMessageBoxes(_job.TryDriveAway);
 
             Assert.Equal(expected, _game.CurrentScreen);
             Assert.Equal(seconds > 200 ? 1 : 0, _game.Sirens);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -269,6 +270,111 @@ namespace BlueprintGame.Tests
                 game.ClickMenu("Quit");
 
                 Assert.Empty(Application.OpenForms);
+            }
+        }
+        /// <summary>
+        /// Clicks the actions of the portal on that side of the room until the named one has run.
+        /// </summary>
+        private static void UsePortal(Game game, Direction side, string last)
+        {
+            for (var i = 0; i < 10; i++)
+            {
+                var actions = game.Elements().First(x => x.Offset == GfxConstants.PortalOffset[side] && x.MapElements.Any(a => a.Action != null))
+                    .MapElements.Where(a => a.Action != null && !a.Tooltip.StartsWith("Close door")).ToArray();
+                var action = actions.FirstOrDefault(a => a.Tooltip.StartsWith(last)) ?? actions.First();
+                action.Action();
+                if (action.Tooltip.StartsWith(last)) return;
+            }
+        }
+
+        /// <summary>
+        /// The coin dealer by clicks: through the main door, into a case, out again and into the car. Sure hands, so no roll fails.
+        /// </summary>
+        private static Game HeistOnTheCoinDealer()
+        {
+            var game = NewGameInOffice();
+            var player = game.Controller.WorldData.Character;
+            foreach (var skill in player.Skills.Keys.ToList()) player.Skills[skill] = 100;
+            game.ClickImage(Resources.buttonDoJob64);
+            Assert.Equal(ScreenCanvas.Job, game.Controller.CurrentScreen);
+
+            UsePortal(game, Direction.North, "Enter");
+            while (!game.Find("Steal swag").Any())
+                game.Elements().First(x => x.Tooltip != null && x.Action != null && (x.Tooltip.StartsWith("Unlock case") || x.Tooltip.StartsWith("Unlock ("))).Action();
+            game.Click("Steal swag");
+            UsePortal(game, Direction.South, "Enter");
+            UsePortal(game, Direction.South, "Enter car");
+            return game;
+        }
+
+        [Fact]
+        public void TheJob_ActionsTakeTheirTimeAndAreLogged_TheMinimapOpensAndCloses()
+        {
+            using (var game = NewGameInOffice())
+            {
+                game.ClickImage(Resources.buttonDoJob64);
+                var player = game.Controller.WorldData.Character;
+
+                UsePortal(game, Direction.North, "Enter");
+
+                Assert.NotEqual(game.Controller.WorldData.ActiveJob.CurrentBuilding.Floors[0].Rooms.First(x => x.IsOutside), player.JobStatus.CurrentRoom);
+                Assert.True(player.JobStatus.CurrentTime >= TimeSpan.FromSeconds(7));
+                Assert.Contains(player.Name + ": Walks through to the North", game.Controller.WorldData.ActiveJob.ActionLog);
+                game.Click("MinimapPressed");
+                Assert.NotNull(game.Controller.WorldData.ActiveJob.CurrentSketch);
+                game.Click("PopupMapPressed");
+                Assert.Null(game.Controller.WorldData.ActiveJob.CurrentSketch);
+            }
+        }
+
+        [Fact]
+        public void DriveAway_WithTheLoot_EndsTheJobDone_WithoutIt_NotEnough()
+        {
+            using (var game = HeistOnTheCoinDealer())
+            {
+                var loot = game.Controller.WorldData.Character.Valuables.Sum(x => x.Value);
+                Game.DismissingMessageBoxes(() => game.Click("TryDriveAway"));
+
+                Assert.Equal(ScreenCanvas.JobDone, game.Controller.CurrentScreen);
+                Assert.Contains(game.Labels(), x => x.Contains(loot.ToString("$#,##0")));
+            }
+
+            using (var game = NewGameInOffice())
+            {
+                game.ClickImage(Resources.buttonDoJob64);
+                UsePortal(game, Direction.South, "Enter car");
+                game.Click("TryDriveAway");
+
+                Assert.Equal(ScreenCanvas.JobDoneNotEnough, game.Controller.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void LevelUp_AfterTheJob_PaysTheLootAndReturnsToTheMap_AtTheTopLevelTheGameIsWon()
+        {
+            using (var game = HeistOnTheCoinDealer())
+            {
+                var character = game.Controller.WorldData.Character;
+                var money = character.Money + character.Valuables.Sum(x => x.Value);
+                Game.DismissingMessageBoxes(() => game.Click("TryDriveAway"));
+
+                game.Click("LevelPlayer");
+                Assert.Equal(ScreenCanvas.LevelCharacter, game.Controller.CurrentScreen);
+                Assert.Equal(Level.Lvl2, character.Level);
+                game.Click("GoToOffice");
+
+                Assert.Equal(money, character.Money);
+                Assert.Equal(ScreenCanvas.Map, game.Controller.CurrentScreen);
+                Assert.True(game.Controller.WorldData.Buildings.Single(x => x.Name == "Bonanza Coins").IsRobbed);
+            }
+
+            using (var game = HeistOnTheCoinDealer())
+            {
+                Game.DismissingMessageBoxes(() => game.Click("TryDriveAway"));
+                game.Controller.WorldData.Character.Level = Level.Lvl4;
+                game.Click("LevelPlayer");
+
+                Assert.Equal(ScreenCanvas.WonGame, game.Controller.CurrentScreen);
             }
         }
     }
