@@ -211,6 +211,7 @@ namespace BlueprintGame.Tests
             using (var game = new Game())
             {
                 game.ClickMenu("Options");
+                Assert.Equal(ScreenCanvas.Options, game.Controller.CurrentScreen);
                 game.Click("ToggleIntro");
                 game.Click("ReturnToMainMenu");
 
