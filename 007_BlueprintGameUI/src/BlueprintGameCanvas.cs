@@ -20,7 +20,7 @@ namespace BlueprintGame.UI
     {
         private static readonly Size DesignSize = new Size(1310, 1060);
 
-        private static readonly HashSet<string> InstalledFonts = new HashSet<string>(FontFamily.Families.Select(x => x.Name));
+        private static readonly Dictionary<string, FontFamily> InstalledFonts = FontFamily.Families.GroupBy(x => x.Name).ToDictionary(x => x.Key, x => x.First());
 
         private readonly ToolTip _toolTip = new ToolTip();
         private MapRoot _mapRoot;
@@ -263,7 +263,7 @@ namespace BlueprintGame.UI
         /// </summary>
         private static Font ScaledFont(Font font, float scale)
         {
-            FontFamily family = InstalledFonts.Contains(font.FontFamily.Name) ? new FontFamily(font.FontFamily.Name) : font.FontFamily;
+            FontFamily family = InstalledFonts.TryGetValue(font.FontFamily.Name, out FontFamily installed) ? installed : font.FontFamily;
             return new Font(family, font.Size * scale, font.Style, font.Unit);
         }
 

@@ -59,11 +59,12 @@ namespace BlueprintGame.Tests
 
                 game.Click("Back");
                 game.Click("Frank 'The Mad Axeman' Mitchell");
-                var drive = game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray();
-                drive[1].Action();
+                // The Drive row's buttons: 0 takes a point back, 1 adds one.
+                void DriveButton(int button) => game.Find("Drive").First().MapElements.Where(x => x.Action != null).ElementAt(button).Action();
+                DriveButton(1);
                 game.Click("Drive");
-                game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray()[1].Action();
-                game.Find("Drive").First().MapElements.Where(x => x.Action != null).ToArray()[0].Action();
+                DriveButton(1);
+                DriveButton(0);
 
                 var character = game.Controller.WorldData.Character;
                 Assert.Equal(BackgroundType.Shady, character.Background);
