@@ -28,7 +28,7 @@ namespace BlueprintGame.Canvas
                 var allElements = new[] {
                     BuyEquipment(equipmentService, new Point(45, 80)),
                     CharacterSkills(equipmentService, new Point(45, 560)),
-                    new MapRectangle(new Size(1210, 70), new Point(45, 820), Color.White, RectangleStyle.FillBorder)
+                    new MapRectangle(new Size(1210, 70), new Point(45, 820), Color.White, RectangleStyle.Border)
                         .Subs(pendingItemsLabel)
                 };
 

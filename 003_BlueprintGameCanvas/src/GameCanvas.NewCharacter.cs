@@ -79,7 +79,7 @@ namespace BlueprintGame.Canvas
             {
                 Player character = newCharacterService.WorldData.Character;
                 
-                MapElement titleWithBorders = new MapRectangle(new Size(605, 50), new Point(20, 20), Color.Black, RectangleStyle.Border).Subs(
+                MapElement titleWithBorders = new MapRectangle(new Size(605, 50), new Point(20, 20), Color.Black, RectangleStyle.Fill).Subs(
                     new MapLabel(new Size(605, 40), new Point(0, 10), character.Name, FontStandard.Buxton20_BoldCenter, Color.White)
                 );
                 MapImage portrait = new MapImage(new Size(200, 300), new Point(20, 90), character.PortraitReal);

@@ -23,7 +23,7 @@ namespace BlueprintGame.Canvas
             }
             private static MapElement IntroButton(OptionsService optionsService)
             {
-                var label = new MapLabel(new Size(200, 40), new Point(0, 0), "Show intro:", FontStandard.Sketch20_Center);
+                var label = new MapLabel(new Size(200, 40), new Point(0, 0), "Show intro:", FontStandard.Sketch20_Center, Color.White);
 
                 // The button text comes from the service at build time, so the screen has to be
                 // rebuilt after a toggle for the new text to show.
