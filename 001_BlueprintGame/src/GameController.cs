@@ -77,7 +77,7 @@ namespace BlueprintGame
         {
             if (saveOnExit) SaveGameOptions();
 
-            SwitchForms(ScreenType.Options, ScreenType.Main);
+            SwitchForms(ScreenType.GameCanvas, ScreenType.Main);
         }
 
         public void LoadCharacter()
@@ -93,6 +93,7 @@ namespace BlueprintGame
             if (saveSlot == null) return;
 
             LoadSaveGame(saveSlot.Value);
+            if (WorldData?.LastScreen == null) return;
             CurrentScreen = WorldData.LastScreen.GetValueOrDefault();
             SwitchForms(ScreenType.Main, ScreenType.GameCanvas);
         }
@@ -103,8 +104,8 @@ namespace BlueprintGame
             if (!File.Exists(fileName)) return;
 
 
-            FileStream readerStream = File.OpenRead(fileName);
-            var binaryDeserializer = new BinaryFormatter();
+            using FileStream readerStream = File.OpenRead(fileName);
+            var binaryDeserializer = new BinaryFormatter { Binder = new SaveGameBinder() };
             WorldData = (WorldData)binaryDeserializer.Deserialize(readerStream);
             readerStream.Close();
         }
@@ -116,8 +117,8 @@ namespace BlueprintGame
 
             try
             {
-                FileStream readerStream = File.OpenRead(fileName);
-                var binaryDeserializer = new BinaryFormatter();
+                using FileStream readerStream = File.OpenRead(fileName);
+                var binaryDeserializer = new BinaryFormatter { Binder = new SaveGameBinder() };
                 var worldData = (WorldData)binaryDeserializer.Deserialize(readerStream);
                 readerStream.Close();
 
@@ -138,7 +139,7 @@ namespace BlueprintGame
         public void ReinitializeCanvas() { GameCanvas.ReInitializeImageMap(); }
         public void ReturnToMainMenu()
         {
-            SwitchForms(ScreenType.Options, ScreenType.Main);
+            SwitchForms(ScreenType.GameCanvas, ScreenType.Main);
             WorldData = null;
         }
 
@@ -160,7 +161,7 @@ namespace BlueprintGame
         public void SaveGame(int saveSlot)
         {
             string fileName = SettingsConstants.SaveGames[saveSlot];
-            FileStream writerStream = File.Exists(fileName) ? File.OpenWrite(fileName) : File.Create(fileName);
+            FileStream writerStream = File.Create(fileName);
 
             var binarySerializer = new BinaryFormatter();
             binarySerializer.Serialize(writerStream, WorldData);
@@ -173,7 +174,7 @@ namespace BlueprintGame
         public void SaveGameOptions()
         {
             string fileName = SettingsConstants.OptionsFileName;
-            FileStream writerStream = File.Exists(fileName) ? File.OpenWrite(fileName) : File.Create(fileName);
+            FileStream writerStream = File.Create(fileName);
 
             var binarySerializer = new BinaryFormatter();
             binarySerializer.Serialize(writerStream, GameOptions);
@@ -244,8 +245,8 @@ namespace BlueprintGame
             }
             else
             {
-                FileStream readerStream = File.OpenRead(SettingsConstants.OptionsFileName);
-                var binaryDeserializer = new BinaryFormatter();
+                using FileStream readerStream = File.OpenRead(SettingsConstants.OptionsFileName);
+                var binaryDeserializer = new BinaryFormatter { Binder = new SaveGameBinder() };
                 GameOptions = (GameOptions)binaryDeserializer.Deserialize(readerStream);
                 readerStream.Close();
             }

@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using BlueprintGame.Entities.Buildings;
+using BlueprintGame.Entities.People;
 using BlueprintGame.ResLib.Constants;
 using BlueprintGame.ResLib.Enums;
 using BlueprintGame.ResLib.Properties;
@@ -201,6 +203,31 @@ namespace BlueprintGame.Tests
                     Assert.Equal(money, game.Controller.WorldData.Character.Money);
                     Assert.Equal("Bonanza Coins", game.Controller.WorldData.ActiveJob.CurrentBuilding.Name);
                 }
+
+            File.Delete(SettingsConstants.SaveGames[0]);
+            using (var game = new Game(keepFiles: true))
+            {
+                game.ClickMenu("Continue");
+                Assert.True(game.Menu.Visible);
+                Assert.Null(game.Canvas);
+            }
+        }
+
+        [Serializable]
+        private class Stranger : Npc { }
+
+        [Fact]
+        public void ASaveHoldingATypeOutsideTheGames_IsNotLoaded()
+        {
+            using (var game = new Game())
+            {
+                game.ClickMenu("New game");
+                game.Controller.WorldData.Npcs.Add(new Stranger());
+                game.Controller.SaveGame(0);
+
+                Assert.Throws<SerializationException>(() => game.Controller.LoadSaveGame(0));
+                Assert.Null(game.Controller.LoadSaveSlotNameAndScreenShot(0));
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<Entities.MapElements.MapElement> SaveSlots(Game game) =>
@@ -215,8 +242,11 @@ namespace BlueprintGame.Tests
                 Assert.Equal(ScreenCanvas.Options, game.Controller.CurrentScreen);
                 game.Click("ToggleIntro");
                 game.Click("ReturnToMainMenu");
+                game.ClickMenu("Options");
+                game.Controller.ExitOptions(false);
 
                 Assert.True(game.Menu.Visible);
+                Assert.False(game.Canvas.Visible);
                 var restarted = new GameController();
                 restarted.LoadGameOptions();
                 Assert.True(restarted.GameOptions.HideIntro);
