@@ -76,10 +76,10 @@ namespace BlueprintGame.Business
         private Image CreateEllipse60x60(Color? color)
         {
             var image = CreateTransparentImage(GfxConstants.ActionSize);
-            var graphics = Graphics.FromImage(image);
+            using var graphics = Graphics.FromImage(image);
             if (color != null)
             {
-                var brush = new SolidBrush(color.Value);
+                using var brush = new SolidBrush(color.Value);
                 graphics.FillEllipse(brush, 2, 2, 56, 56);
             }
             return image;
@@ -152,7 +152,7 @@ namespace BlueprintGame.Business
             var wallImage = room.IsOutside ? Resources.outdoor_concrete_650x390 : Resources.indoor_floor_650x390;
             // Draws on a copy so the shared resource bitmap is never altered.
             var clone = new Bitmap(wallImage);
-            var graphics = Graphics.FromImage(clone);
+            using var graphics = Graphics.FromImage(clone);
             // One wall layer per direction, all drawn at the origin, so wall images are expected
             // to share the floor's size; a null image means nothing to draw on that side.
             typeof(Direction).GetEnumValues().OfType<Direction>()

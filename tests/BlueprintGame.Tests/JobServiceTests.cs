@@ -40,7 +40,7 @@ namespace BlueprintGame.Tests
         }
 
         [Theory]
-        [InlineData(50, 132)]
+        [InlineData(50, 147)]
         [InlineData(150, 71)]
         [InlineData(250, 17)]
         [InlineData(300, null)]

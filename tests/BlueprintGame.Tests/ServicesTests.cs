@@ -228,6 +228,18 @@ namespace BlueprintGame.Tests
             Assert.Equal(lastScreen == null ? ScreenCanvas.Map : ScreenCanvas.SavedGames, _game.CurrentScreen);
         }
 
+        [Fact]
+        public void LoadSave_OfASlotThatLoadsNothing_StaysOnTheSavedGames()
+        {
+            World.LastScreen = null;
+            _game.CurrentScreen = ScreenCanvas.SavedGames;
+
+            new SavedGamesService(_game).LoadSave(2);
+
+            Assert.Equal(ScreenCanvas.SavedGames, _game.CurrentScreen);
+            Assert.Equal(0, _game.Redraws);
+        }
+
         [Theory]
         [InlineData(Level.Lvl1, ScreenCanvas.LevelCharacter)]
         [InlineData(Level.Lvl4, ScreenCanvas.WonGame)]
@@ -253,7 +265,7 @@ namespace BlueprintGame.Tests
         [Theory]
         [InlineData(200, 0)]
         [InlineData(199, 199)]
-        public void ShowBuilding_ChargesTheBlueprintOnlyWhenAffordable(int money, int left)
+        public void ShowBuilding_SellsTheBlueprintOnlyWhenAffordable(int money, int left)
         {
             var bonanza = World.Buildings.Single(x => x.BuildingType == BuildingType.CoinDealer);
             World.Character.Money = money;
@@ -261,8 +273,8 @@ namespace BlueprintGame.Tests
             new MapService(_game).ShowBuilding(bonanza);
 
             Assert.Equal(left, World.Character.Money);
-            Assert.Same(bonanza, World.ActiveJob.CurrentBuilding);
-            Assert.Contains(bonanza, World.Character.KnownBuildings);
+            Assert.Equal(left == 0, World.ActiveJob?.CurrentBuilding == bonanza);
+            Assert.Equal(left == 0, World.Character.KnownBuildings.Contains(bonanza));
         }
     }
 }

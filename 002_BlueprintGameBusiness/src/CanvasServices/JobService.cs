@@ -295,14 +295,14 @@ namespace BlueprintGame.Business.CanvasServices
             var arrivalLimit = currentBuilding.PoliceTimeLimit.ArrivalLimit;
             var currentTime = currentPerson.JobStatus.CurrentTime.TotalSeconds;
             // PoliceLevel falls in three linear bands: 186 to 108, then 108 to 34, then 34 to 0.
-            // Example: warning limit 200 at time 100 gives 186 - (int)(108 * 0.5) = 132. A band is
+            // Example: warning limit 200 at time 100 gives 186 - (int)(78 * 0.5) = 147. A band is
             // only entered when its upper limit is above the time, so its own divisor is never
             // zero when limits are ordered warning <= critical <= arrival.
             if (currentTime < warningLimit)
             {
                 // Time before warning limit
                 var percentageUsed = (float) currentTime / warningLimit;
-                WorldData.ActiveJob.GraphicsStatus.PoliceLevel = 186 - (int) (108 * percentageUsed);
+                WorldData.ActiveJob.GraphicsStatus.PoliceLevel = 186 - (int) (78 * percentageUsed);
                 WorldData.ActiveJob.GraphicsStatus.SirenImage = Resources.police_inactive35x31;
                 WorldData.ActiveJob.GraphicsStatus.AlarmColor =
                     ColorExtensions.ProgressToNewColor(Color.Green, Color.Orange, percentageUsed);

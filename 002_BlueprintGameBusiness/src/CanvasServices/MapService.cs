@@ -40,8 +40,8 @@ namespace BlueprintGame.Business.CanvasServices
         /// <param name="building">The building.</param>
         public void ShowBuilding(Building building)
         {
-            // Charging happens before the building is recorded, so a blueprint the character
-            // cannot afford is still added and opened, just without payment.
+            // A blueprint the character cannot afford is neither charged, recorded nor opened.
+            if (building.BlueprintCost > WorldData.Character.Money) return;
             CalculateBlueprint(building);
             // Adding the same building twice leaves a duplicate entry if KnownBuildings is a list.
             WorldData.Character.KnownBuildings.Add(building);

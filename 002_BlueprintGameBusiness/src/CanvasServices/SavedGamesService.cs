@@ -28,9 +28,9 @@ namespace BlueprintGame.Business.CanvasServices
             {
                 _gameController.LoadSaveGame(saveSlot);
 
-                // A loaded game without LastScreen keeps the current screen. This assumes
-                // LoadSaveGame sets WorldData.
-                _gameController.CurrentScreen = _gameController.WorldData.LastScreen ?? _gameController.CurrentScreen;
+                // A loaded game without LastScreen, or a failed load that leaves WorldData null,
+                // keeps the current screen.
+                _gameController.CurrentScreen = _gameController.WorldData?.LastScreen ?? _gameController.CurrentScreen;
             }
             
             // No redraw when WorldData is still null, e.g. after a failed load.
