@@ -19,11 +19,11 @@ namespace BlueprintGame.Entities
         public TimeSpan Start { get; set; }
 
         /// <summary>
-        /// Checks only the upper bound: any time before End counts, even one before Start.
+        /// True from Start up to, but not including, End.
         /// </summary>
         public bool Contains(TimeSpan currentTime)
         {
-            return currentTime < this.End;
+            return currentTime >= this.Start && currentTime < this.End;
         }
     }
 }

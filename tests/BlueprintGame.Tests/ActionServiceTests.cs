@@ -76,6 +76,7 @@ namespace BlueprintGame.Tests
             Assert.Equal(skilled ? removal.Seconds / 2 : removal.Seconds * 2, seconds);
             var period = Assert.Single(busy);
             Assert.True(period.Contains(TimeSpan.FromSeconds(30 + seconds - 1)));
+            Assert.False(period.Contains(TimeSpan.FromSeconds(29)));
         }
 
         private (AvailableAction, ObstructionRemoval, Func<bool>, List<TimePeriod>, ActionChoice) SkillTarget(string target, Person thief)
