@@ -23,7 +23,7 @@ namespace BlueprintGame.ResLib.Constants
         /// </summary>
         public static byte[] HashImage(Bitmap image)
         {
-            var sha256 = SHA256.Create();
+            using var sha256 = SHA256.Create();
             var rect = new Rectangle(0, 0, image.Width, image.Height);
             // The bitmap is locked in its own pixel format, so the same picture stored in another
             // format gives a different hash.
@@ -128,25 +128,36 @@ namespace BlueprintGame.ResLib.Constants
             };
             // A miss hashes every key and also rehashes the input once per key: 15 entries means
             // 30 hashes on each call.
-            switch (pencilColor.Value)
+            Image result = null;
+            try
             {
-                case PencilColor.Pink:
-                    // FirstOrDefault yields null on no match, and ?? turns that into the unchanged
-                    // input.
-                    return pink.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
-                                .FirstOrDefault() ?? image;
-                case PencilColor.Blue:
-                    return blue.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
-                               .FirstOrDefault() ?? image;
-                case PencilColor.Green:
-                    return green.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
-                                .FirstOrDefault() ?? image;
-                case PencilColor.Orange:
-                    return orange.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
-                                 .FirstOrDefault() ?? image;
+                switch (pencilColor.Value)
+                {
+                    case PencilColor.Pink:
+                        // FirstOrDefault yields null on no match, and ?? turns that into the unchanged
+                        // input.
+                        return result = pink.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
+                                    .FirstOrDefault() ?? image;
+                    case PencilColor.Blue:
+                        return result = blue.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
+                                   .FirstOrDefault() ?? image;
+                    case PencilColor.Green:
+                        return result = green.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
+                                    .FirstOrDefault() ?? image;
+                    case PencilColor.Orange:
+                        return result = orange.Where(x => HashImage(x.Key).SequenceEqual(HashImage(image))).Select(x => x.Value)
+                                     .FirstOrDefault() ?? image;
+                }
+                // Reached only for a PencilColor value other than the four handled above.
+                throw new ArgumentOutOfRangeException();
             }
-            // Reached only for a PencilColor value other than the four handled above.
-            throw new ArgumentOutOfRangeException();
+            finally
+            {
+                // Only the picture handed back is kept; every other picture the tables loaded is freed.
+                foreach (var table in new[] { pink, blue, green, orange })
+                    foreach (var picture in table.Keys.Concat<Image>(table.Values).Where(x => x != result))
+                        picture.Dispose();
+            }
         }
 
         /// <summary>
