@@ -23,7 +23,7 @@ namespace BlueprintGame.Data
 		/// gives 5, level 2 gives 15.
 		/// </summary>
 		public Item[] GetAllItems() =>
-			ImageBank.ItemDescriptions.Select(x => new Item()
+			ImageBank.ItemImages.Select(x => new Item()
 			{
 				Name = StringConstants.ItemDescriptions[x.Key],
 				Weight = 1,
@@ -43,7 +43,7 @@ namespace BlueprintGame.Data
 				{
 					// The fourth element is the (skill, bonusLevel) key of the NPC's starting
 					// item; it must be a key of both StringConstants.ItemDescriptions and
-					// ImageBank.ItemDescriptions or the lookups below throw.
+					// ImageBank.ItemImages or the lookups below throw.
 					var (level, primarySkill, secondarySkill, (skill, bonusLevel)) = NpcConstants.NpcStats[x];
 					var (name, bio) = NpcConstants.NpcNames[x];
 
@@ -65,7 +65,7 @@ namespace BlueprintGame.Data
 								Buy = GameConstants.ItemCosts[bonusLevel].Buy,
 								Sell = GameConstants.ItemCosts[bonusLevel].Sell,
 								SkillBonus = 5 + ((int)bonusLevel * 5),
-								ItemImage = ImageBank.ItemDescriptions[(skill, bonusLevel)],
+								ItemImage = ImageBank.ItemImages[(skill, bonusLevel)],
 								Skill = skill,
 								Level = bonusLevel
 							}

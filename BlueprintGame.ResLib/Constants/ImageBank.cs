@@ -273,7 +273,7 @@ namespace BlueprintGame.ResLib.Constants
         /// Seven skills times four levels gives 28 entries. Locksmith levels 1 and 2 share the same
         /// lockpicks picture.
         /// </summary>
-        public static Dictionary<(Skill, Level), Image> ItemDescriptions = new()
+        public static Dictionary<(Skill, Level), Image> ItemImages = new()
         {
             {(Skill.Drive, Level.Lvl1), Resources.item64_gloves},
             {(Skill.Drive, Level.Lvl2), Resources.item_sunglasses64},
