@@ -29,10 +29,10 @@ namespace BlueprintGame.ResLib.Constants
             // format gives a different hash.
             var bmpData = image.LockBits(rect, ImageLockMode.ReadOnly, image.PixelFormat);
             var ptr = bmpData.Scan0;
-            var absoluteValue = Math.Abs(bmpData.Stride);
+            var rowLengthInBytes = Math.Abs(bmpData.Stride);
             // The row length includes stride padding, so padding bytes are hashed too. Example: a
             // 3-pixel-wide 24bpp row holds 9 bytes of colour but has a stride of 12.
-            var bytesToMap = absoluteValue * bmpData.Height;
+            var bytesToMap = rowLengthInBytes * bmpData.Height;
             var memoryArray = new byte[bytesToMap];
             System.Runtime.InteropServices.Marshal.Copy(ptr, memoryArray, 0, bytesToMap);
             // The bytes were already copied out, so unlocking here leaves the hash input intact.
