@@ -17,7 +17,7 @@ namespace BlueprintGame.Entities.Buildings
         {
             // Throws KeyNotFoundException if ActionLocation has no entry in
             // GfxConstants.ActionOffset.
-            return new MapImage { Size = new Size(60, 60), Image = Image, Offset = GfxConstants.ActionOffset[ActionLocation], Action = null, Tooltip = null };
+            return new MapImage { Size = GfxConstants.ActionSize, Image = Image, Offset = GfxConstants.ActionOffset[ActionLocation], Action = null, Tooltip = null };
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using BlueprintGame.Entities.MapElements;
+using BlueprintGame.ResLib.Constants;
 using BlueprintGame.ResLib.Enums;
 using MapImage = BlueprintGame.Entities.MapElements.MapImage;
 
@@ -15,7 +16,7 @@ namespace BlueprintGame.Entities.Buildings
         {
             var i = new MapImage
             {
-                Size = new Size(128, 128),
+                Size = GfxConstants.BoxSize,
                 Image = Image,
                 Offset = new Point(0, 0),
                 Action = null,
