@@ -13,7 +13,7 @@ namespace BlueprintGame.Entities.Buildings
 
         public MapImage ToMapImage()
         {
-            var i = new MapImage
+            var mapImage = new MapImage
             {
                 Size = GfxConstants.BoxSize,
                 Image = Image,
@@ -23,8 +23,8 @@ namespace BlueprintGame.Entities.Buildings
             };
             // Child images follow the order of Actions, so later actions draw over earlier ones
             // where offsets overlap.
-            i.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
-            return i;
+            mapImage.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
+            return mapImage;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace BlueprintGame.Entities.Buildings
 
         public MapImage ToMapImage()
         {
-            var i = new MapImage
+            var mapImage = new MapImage
             {
                 Size = GfxConstants.BoxSize,
                 Image = Image,
@@ -25,8 +25,8 @@ namespace BlueprintGame.Entities.Buildings
 
             // Each action becomes a 60x60 child image placed by its location, so actions draw on
             // top of this 128x128 portal tile.
-            i.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
-            return i;
+            mapImage.MapElements.AddRange(Actions.Select(a => a.ToMapImage()));
+            return mapImage;
         }
     }
 }
