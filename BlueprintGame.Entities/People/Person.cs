@@ -60,9 +60,7 @@ namespace BlueprintGame.Entities.People
             {
                 // Only the highest-Level matching item's bonus is shown, e.g. "40% (+15%)"; with
                 // no matching item it is just "40%".
-                var withBonus = $"{this.Skills[skill]}%{this.CurrentItems.Where(i => i.Skill == skill).OrderBy(i=> i.Level).Select(i => $" (+{i.SkillBonus}%)").LastOrDefault()}";
-
-                return $"{withBonus}";
+                return $"{this.Skills[skill]}%{this.CurrentItems.Where(i => i.Skill == skill).OrderBy(i=> i.Level).Select(i => $" (+{i.SkillBonus}%)").LastOrDefault()}";
             }
 
             // The dictionary is written in the order Explicit, Name, Percentage, and in practice

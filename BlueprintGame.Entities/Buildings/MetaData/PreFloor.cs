@@ -49,8 +49,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
         public PreRoom CreateStartRoom(string text)
         {
             // The start room keeps its default Level, not this floor's.
-            var room = new PreRoom(text, true, true);
-            return room;
+            return new PreRoom(text, true, true);
         }
 
         public Door CreateVaultDoor()
