@@ -63,10 +63,8 @@ namespace BlueprintGame.Entities.MapElements
                 /// </summary>
                 public static MapRectangle GfxButtonSafe(Size size, Point offset, string label, Action action, bool disabled = false)
         {
-            Color color; 
-            color = default(Color);
 			// Alpha is 0, so the colour is fully transparent.
-			color = Color.FromArgb(0, 25, 60, 54);
+			var color = Color.FromArgb(0, 25, 60, 54);
             
 			var style = disabled ? RectangleStyle.Border : RectangleStyle.Fill;
             var mapRectangle = new MapRectangle(size, offset, color, style);
