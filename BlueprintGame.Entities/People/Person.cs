@@ -52,7 +52,7 @@ namespace BlueprintGame.Entities.People
         public List<Valuable> Valuables { get; set; }
 
         /// <summary>
-        /// Returns the skill text for the given flags; None gives the percentage with the bonus.
+        /// Returns the skill text for the given flags; Value gives the percentage with the bonus.
         /// </summary>
         public string SkillText(Skill skill, ShowSkillFlag flags = ShowSkillFlag.Value)
         {
@@ -63,7 +63,7 @@ namespace BlueprintGame.Entities.People
                 return $"{this.Skills[skill]}%{this.CurrentItems.Where(i => i.Skill == skill).OrderBy(i=> i.Level).Select(i => $" (+{i.SkillBonus}%)").LastOrDefault()}";
             }
 
-            // The dictionary is written in the order Explicit, Name, Percentage, and in practice
+            // The dictionary is written in the order Abbreviation, Label, Value, and in practice
             // the joined parts come out in that order too.
             var flagMap = new Dictionary<ShowSkillFlag, Func<string>>
             {
@@ -72,7 +72,7 @@ namespace BlueprintGame.Entities.People
                 {ShowSkillFlag.Value, ()=> this.SkillText(skill)}
             };
 
-            // Joins each set flag's text with ": ", e.g. Name|Percentage gives "Lockpicking: 40%"
+            // Joins each set flag's text with ": ", e.g. Label|Value gives "Locksmith: 40%"
             // style output.
             return String.Join(": ", flagMap.Where(x => flags.HasFlag(x.Key)).Select(x => x.Value()));
         }
