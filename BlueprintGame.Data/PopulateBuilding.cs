@@ -332,7 +332,7 @@ namespace BlueprintGame.Data
                 ItemImage = Resources.Bonanza240x210,
                 PolaroidImage = Resources.bonanza_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(180, 60, 60),
-                Floors = new[] { GetBonanzaPreBuilding() },
+                Floors = new[] { GetBonanzaPreFloor() },
                 MapDescription = "Coin shop in a small town neighbourhood. Most of the coins are on display in the front room, in glass cases.",
                 DescriptiveText = new Dictionary<FolderInfoPage, string>
                 {
@@ -395,7 +395,7 @@ namespace BlueprintGame.Data
             };
         }
 
-        private static PreFloor GetBonanzaPreBuilding()
+        private static PreFloor GetBonanzaPreFloor()
         {
             var floor = new PreFloor(Level.Lvl1)
             {
@@ -463,7 +463,7 @@ namespace BlueprintGame.Data
                 ItemImage = Resources.Bruni240x210,
                 PolaroidImage = Resources.bruni_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(300, 300, 60),
-                Floors = new[] { GetBruniPreBuilding() },
+                Floors = new[] { GetBruniPreFloor() },
                 MapDescription =
                     "This renowned art gallery has a vast exhibition of valuable paintings, visible through huge glass windows.",
                 DescriptiveText = new Dictionary<FolderInfoPage, string>
@@ -510,7 +510,7 @@ namespace BlueprintGame.Data
             };
         }
 
-        private static PreFloor GetBruniPreBuilding()
+        private static PreFloor GetBruniPreFloor()
         {
             var floor = new PreFloor(Level.Lvl2)
             {
@@ -603,7 +603,7 @@ namespace BlueprintGame.Data
                 ItemImage = Resources.Pandora240x210,
                 PolaroidImage = Resources.pandora_polaroid208x294,
                 PoliceTimeLimit = new PoliceTimeLimit(300, 300, 60),
-                Floors = new[] { GetPandora() },
+                Floors = new[] { GetPandoraPreFloor() },
                 MapDescription = "One of the finest jewelers in town. This is the largest selection of certificated diamonds in the city.",
                 DescriptiveText = new Dictionary<FolderInfoPage, string>
                 {
@@ -636,7 +636,7 @@ namespace BlueprintGame.Data
         /// This method is public, unlike the other floor builders, but it still builds a fresh
         /// floor each time it is called.
         /// </summary>
-        public PreFloor GetPandora()
+        public PreFloor GetPandoraPreFloor()
         {
             var floor = new PreFloor(Level.Lvl3)
             {
