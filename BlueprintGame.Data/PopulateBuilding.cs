@@ -494,15 +494,15 @@ namespace BlueprintGame.Data
         }
 
         /// <summary>
-        /// This is a 5x3 grid. The variable called lockedMainDoor is at [0][0], between the Office
+        /// This is a 5x3 grid. The variable called lockedOfficeDoor is at [0][0], between the Office
         /// and the Repair Room. It is not the street door.
         /// </summary>
         private static Door[][] GetBruniHorizontalDoors(PreFloor floor)
         {
-            var lockedMainDoor = floor.CreateDoor().SetLock(Quality.OneStar);
+            var lockedOfficeDoor = floor.CreateDoor().SetLock(Quality.OneStar);
 
             return new[] {
-                new[] { lockedMainDoor, Door.Opening(), Door.Opening() },
+                new[] { lockedOfficeDoor, Door.Opening(), Door.Opening() },
                 new[] { null, Door.Opening(), Door.Opening() },
                 new[] { Door.Opening(), null, Door.Opening() },
                 new[] { null, Door.Opening(), Door.Opening() },
@@ -658,14 +658,14 @@ namespace BlueprintGame.Data
             var lockedSecretDoor = floor.CreateDoor().SetLock(Quality.TwoStars);
             var staffEnterence = floor.CreateDoor().SetLock(Quality.ThreeStars);
             var lockedAlarmDoor = floor.CreateDoor().SetLock(Quality.OneStar).SetAlarm(AlarmGroup.Beta);
-            var door3 = floor.CreateDoor();
+            var kitchenShowroomDoor = floor.CreateDoor();
 
             return new[] {
                 new[] { (Door)null, Door.Opening(), Door.Opening(), Door.Opening() },
                 new[] { (Door)null, Door.Opening(), Door.Opening(), Door.Opening() },
                 new[] { Door.Opening(), lockedSecretDoor, Door.Opening(), staffEnterence },
                 new[] { (Door)null, Door.Opening(), Door.Opening(), (Door)null },
-                new[] { door3, Door.Opening(), Door.Opening(), lockedAlarmDoor },
+                new[] { kitchenShowroomDoor, Door.Opening(), Door.Opening(), lockedAlarmDoor },
                 new[] { (Door)null, null, null, null }
             };
         }
@@ -684,14 +684,14 @@ namespace BlueprintGame.Data
             var alarmdoor1 = floor.CreateDoor().SetLock(Quality.TwoStars).SetAlarm(AlarmGroup.Beta, (SecretLevel.Second, PencilColor.Orange));
             var lockedDoor1 = floor.CreateDoor().SetLock(Quality.TwoStars);
             var lockedDoor2 = floor.CreateDoor().SetLock(Quality.TwoStars);
-            var lockedDoor3 = floor.CreateDoor();
+            var toiletKitchenDoor = floor.CreateDoor();
 
 
             return new[] {
                 new[] { Door.Opening(), Door.Opening(), Door.Opening(), Door.Opening(),Door.Opening()},
                 new[] { vault1, null, alarmdoor1, null, null },
                 new[] { lockedDoor1, null, null, lockedDoor2, null },
-                new[] { lockedDoor3, Door.Opening(), Door.Opening(), Door.Opening(), Door.Opening() },
+                new[] { toiletKitchenDoor, Door.Opening(), Door.Opening(), Door.Opening(), Door.Opening() },
                 new[] { null, null, mainEnterence, null, null}
             };
         }
