@@ -389,7 +389,7 @@ namespace BlueprintGame.Data
 
             return new[]
             {
-                new[] { (Door)null, b, Door.Opening()},
+                new[] { null, b, Door.Opening()},
                 new[] { null, null, Door.Opening() },
                 new[] { null, null, a }
             };
@@ -440,10 +440,10 @@ namespace BlueprintGame.Data
             // [3][2], below the outside door.
             return new[]
             {
-                new[] {(PreRoom) null, r2_1, r2_4,}, 
+                new[] {null, r2_1, r2_4,}, 
                 new []{r2_2, r2_3,r3_2 },
                 new []{r3_4, r4_1,r4_4},
-                new []{(PreRoom) null, (PreRoom) null, r5_2 }
+                new []{null, null, r5_2 }
             };
         }
         #endregion
@@ -661,10 +661,10 @@ namespace BlueprintGame.Data
             var kitchenShowroomDoor = floor.CreateDoor();
 
             return new[] {
-                new[] { (Door)null, Door.Opening(), Door.Opening(), Door.Opening() },
-                new[] { (Door)null, Door.Opening(), Door.Opening(), Door.Opening() },
+                new[] { null, Door.Opening(), Door.Opening(), Door.Opening() },
+                new[] { null, Door.Opening(), Door.Opening(), Door.Opening() },
                 new[] { Door.Opening(), lockedSecretDoor, Door.Opening(), staffEnterence },
-                new[] { (Door)null, Door.Opening(), Door.Opening(), (Door)null },
+                new[] { null, Door.Opening(), Door.Opening(), null },
                 new[] { kitchenShowroomDoor, Door.Opening(), Door.Opening(), lockedAlarmDoor },
                 new[] { (Door)null, null, null, null }
             };
