@@ -25,7 +25,7 @@ namespace BlueprintGame.Data
         {
             // Floor order matters: the ground floor, which holds the outside start room, comes
             // first and the basement second.
-            var model = new PreBuilding(Level.Lvl4)
+            return new PreBuilding(Level.Lvl4)
             {
                 Name = "American Bank",
                 BuildingType = BuildingType.Bank,
@@ -67,7 +67,6 @@ namespace BlueprintGame.Data
                 },
                 Level=Level.Lvl4
             };
-            return model;
         }
 
         /// <summary>
@@ -325,7 +324,7 @@ namespace BlueprintGame.Data
         /// </summary>
         public PreBuilding GetBonanzaBuilding()
         {
-            var model = new PreBuilding(Level.Lvl1)
+            return new PreBuilding(Level.Lvl1)
             {
                 Name = "Bonanza Coins",
                 BuildingType = BuildingType.CoinDealer,
@@ -355,9 +354,6 @@ namespace BlueprintGame.Data
                 },
                 Level=Level.Lvl1
             };
-
-
-            return model;
         }
 
 
@@ -456,7 +452,7 @@ namespace BlueprintGame.Data
         /// </summary>
         public PreBuilding GetBruniBuilding()
         {
-            var model = new PreBuilding(Level.Lvl2)
+            return new PreBuilding(Level.Lvl2)
             {
                 Name = "Bruni Gallery",
                 BuildingType = BuildingType.Gallery,
@@ -488,9 +484,6 @@ namespace BlueprintGame.Data
                 },
                 Level=Level.Lvl2
             };
-
-
-            return model;
         }
 
         /// <summary>
@@ -596,7 +589,7 @@ namespace BlueprintGame.Data
         /// </summary>
         public PreBuilding GetPandoraBuilding()
         {
-            var pandora = new PreBuilding(Level.Lvl3)
+            return new PreBuilding(Level.Lvl3)
             {
                 Name = "Pandora",
                 BuildingType = BuildingType.Diamond,
@@ -627,9 +620,6 @@ namespace BlueprintGame.Data
                 },
                 Level = Level.Lvl3
             };
-
-
-            return pandora;
         }
 
         /// <summary>
