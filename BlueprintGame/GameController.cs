@@ -143,12 +143,6 @@ namespace BlueprintGame
             WorldData = null;
         }
 
-        public void ReturnToMainMenu2()
-        {
-            SwitchForms(ScreenType.GameCanvas, ScreenType.Main);
-            WorldData = null;
-        }
-
         public void SafeClick() {
             _soundPlayer.Stream = Resources.safe_click;
             _soundPlayer.Play();

@@ -18,7 +18,7 @@ namespace BlueprintGame.Business.CanvasServices
 
         public void ReturnToMainMenu()
         {
-            _gameController.ReturnToMainMenu2();
+            _gameController.ReturnToMainMenu();
         }
     }
 }

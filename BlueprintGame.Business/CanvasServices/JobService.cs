@@ -42,7 +42,7 @@ namespace BlueprintGame.Business.CanvasServices
 
         public void ExitToMenu()
         {
-            _gameController.ReturnToMainMenu2();
+            _gameController.ReturnToMainMenu();
         }
 
         public MapImage GetBuildingFloor(Point offset)

@@ -96,7 +96,7 @@ namespace BlueprintGame.Business.CanvasServices
         }
         public void ExitToMenu()//exit to main menu
         {
-            _gameController.ReturnToMainMenu2();
+            _gameController.ReturnToMainMenu();
         }
         public string GetBuildingDescription()
         {

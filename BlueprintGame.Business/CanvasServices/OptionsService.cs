@@ -19,7 +19,7 @@ namespace BlueprintGame.Business.CanvasServices
         public void ReturnToMainMenu()
         {
             _gameController.SaveGameOptions();
-            _gameController.ReturnToMainMenu2();
+            _gameController.ReturnToMainMenu();
         }
 
         public void ToggleIntro()

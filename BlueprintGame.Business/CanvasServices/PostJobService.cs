@@ -29,7 +29,7 @@ namespace BlueprintGame.Business.CanvasServices
         public void ToMainMenu()
         {
             EndPoliceSiren();
-            _gameController.ReturnToMainMenu2(); 
+            _gameController.ReturnToMainMenu(); 
         }
         public void LevelPlayer()
         {

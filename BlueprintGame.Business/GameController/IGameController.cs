@@ -82,10 +82,6 @@ namespace BlueprintGame.Business.GameController
 
         // Beendet das Spiel und geht zum Mainmenu
         void ReturnToMainMenu();
-        /// <summary>
-        /// Second way back to the main menu, next to ReturnToMainMenu.
-        /// </summary>
-        void ReturnToMainMenu2();
 
         // Erstellt einen Screenshot
         void TakeScreenShot();

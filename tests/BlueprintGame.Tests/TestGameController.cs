@@ -46,7 +46,6 @@ namespace BlueprintGame.Tests
         public void LoadLastGame() { }
         public void LoadCharacter() { }
         public void ReturnToMainMenu() { }
-        public void ReturnToMainMenu2() { }
         public void TakeScreenShot() { }
         public void ShowNewCharacter() { }
 
