@@ -22,7 +22,7 @@ namespace BlueprintGame.Business
         private const int _secondsToDriveAway = 3;
         private const int _secondsToEnter = 2;
         private const int _secondsToOpenOrCloseDoor = 5;
-        private const int SecondsToStealOneValuable = 5;
+        private const int SecondsToStealSwag = 5;
 
         public AvailableAction GetDoorAction(Portal portal, Person player)
         {
@@ -752,7 +752,7 @@ namespace BlueprintGame.Business
             player.Valuables.AddRange(container.Valuables);
             container.Valuables.ForEach(x => AdjustValuableByLuck(x, player));
             container.Valuables.Clear();
-            var timeTaken = SecondsToStealOneValuable;
+            var timeTaken = SecondsToStealSwag;
             container.BusyPeriods.Add(GetBusyPeriod(player, timeTaken));
 
             // Stealing always triggers the container's alarm, after the swag has been taken.
