@@ -65,7 +65,7 @@ namespace BlueprintGame.Business
         public void UpdateBasedOnBackground(Player player, BackgroundType background, Gender gender)
         {
             // Both lookups throw if the background (and gender) pair has no entry.
-            var (name, bg, image1, image2) = BackgroundConstants.NameAndBackgrounds[(background, gender)];
+            var (name, bg, portrait, photo) = BackgroundConstants.NameAndBackgrounds[(background, gender)];
             var (money, skills) = BackgroundConstants.BackgroundData[background];
 
             player.Background = background;
@@ -73,8 +73,8 @@ namespace BlueprintGame.Business
             player.BackgroundSkills = skills.ToDictionary(x => x.Item1, x => x.Item2);
             player.Money = money;
             player.Name = name;
-            player.PortraitSnapshot = image2;
-            player.PortraitReal = image1;
+            player.PortraitSnapshot = photo;
+            player.PortraitReal = portrait;
             player.Gender = gender;
 
             // Recomputed last, after the new background skills are set, or totals would keep the
