@@ -144,9 +144,9 @@ namespace BlueprintGame.Business.CanvasServices
             _gameController.WorldData.ActiveJob.ActiveInfoPage = InfoPage.Valuables;
             _gameController.ReinitializeCanvas();
         }
-        public void Hirecrew(Player npc)
+        public void Hirecrew(Player player)
         {
-            _gameController.WorldData.CurrentPerson = npc;
+            _gameController.WorldData.CurrentPerson = player;
             _gameController.CurrentScreen = ScreenCanvas.Hiredcrew;
             _gameController.ReinitializeCanvas();
         }
@@ -154,9 +154,9 @@ namespace BlueprintGame.Business.CanvasServices
         {
             BuyInfo(JobInfoType.Obstacles);
         }
-        public void OpenCharacterSheet(Player npc)
+        public void OpenCharacterSheet(Player player)
         {
-            _gameController.WorldData.CurrentPerson = npc;
+            _gameController.WorldData.CurrentPerson = player;
             _gameController.CurrentScreen = ScreenCanvas.CharacterSheet;
             _gameController.ReinitializeCanvas();
         }
