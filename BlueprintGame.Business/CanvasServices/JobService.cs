@@ -155,7 +155,7 @@ namespace BlueprintGame.Business.CanvasServices
                         level = ActionService.GetPlayerSkillLevel(x, Skill.Drive)
                     }).OrderByDescending(x => x.level)
                     .First();
-                var bestPlayer = playerAndSkill.level;
+                var bestDriveLevel = playerAndSkill.level;
                 var message = playerAndSkill.x.Name + " is trying to drive away from the police, pressing the pedal to the metal!";
                 System.Windows.Forms.MessageBox.Show(message, "The police has arrived!", System.Windows.Forms.MessageBoxButtons.OK);
 
@@ -165,7 +165,7 @@ namespace BlueprintGame.Business.CanvasServices
                 var arrivalTimeExtension = CurrentBuilding.PoliceTimeLimit?.ArrivalLimit - criticalLimit;
                 var startExceedingLimit = maxTimeUsed - criticalLimit;
                 var percentageExceeded = startExceedingLimit / arrivalTimeExtension * 100;
-                if (percentageExceeded > bestPlayer)
+                if (percentageExceeded > bestDriveLevel)
                 {
                     // game lost
                     _gameController.CurrentScreen = ScreenCanvas.JobCaught;
