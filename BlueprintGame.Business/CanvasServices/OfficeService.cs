@@ -63,8 +63,6 @@ namespace BlueprintGame.Business.CanvasServices
             var valueBlesjobinfo = sortedJobInfo.Where(x => x.JobInfoType == JobInfoType.Valuables).ToArray();
             var obstalesJobinfo = sortedJobInfo.Where(x => x.JobInfoType == JobInfoType.Obstacles).ToArray();
             var security = sortedJobInfo.Where(x => x.JobInfoType == JobInfoType.Security).ToArray();
-            var notKnownJobTypes = sortedJobInfo.Where(x => !x.IsKnown)
-                .Select(x => x.JobInfoType).Distinct().ToArray();
             int cost;
             if (svo == "S") { cost = security[0].InfoCost; }
             else if (svo == "V")
