@@ -18,9 +18,7 @@ namespace BlueprintGame.Business
         /// </summary>
         public static int? PerformSkillAndCalculateSeconds(int skillRating, int originalSeconds, int difficulty)
         {
-            var random = Dice.Roll(100);
-
-            var difficultyRoll = random + difficulty;
+            var difficultyRoll = Dice.Roll(100) + difficulty;
             
             // Checks run from worst to best. E.g. skill 60, difficulty 10: rolls over 110 fail,
             // over 60 double, under 20 halve.
