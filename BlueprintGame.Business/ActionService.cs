@@ -308,8 +308,7 @@ namespace BlueprintGame.Business
         private static TimePeriod GetBusyPeriod(Person player, int seconds)
         {
             var start = player.JobStatus.CurrentTime;
-            var busyPeriod = new TimePeriod(start, start.Add(new TimeSpan(0, 0, seconds)));
-            return busyPeriod;
+            return new TimePeriod(start, start.Add(new TimeSpan(0, 0, seconds)));
         }
 
         private static AvailableAction GetPrimaryAction(Person player, Container container)

@@ -107,14 +107,13 @@ namespace BlueprintGame.Business
         {
             var meterColor = GetActionColor(action.ActiveSkillRating);
             var skillImage = CreateEllipse60x60(meterColor);
-            var gfxAction = new GfxAction
+            return new GfxAction
             {
                 ActionLocation = GfxConstants.ContainerActionLocations[action.ActionChoice],
                 ClickAction = action,
                 TooltipInfo = () => action.Name + (action.BaseSeconds != null ? $" (~{action.BaseSeconds.Value}s)" : ""),
                 Image = skillImage.CombineWith(ImageBank.ActionChoices[action.ActionChoice])
             };
-            return gfxAction;
         }
 
         private void SetContainerActions(ContainerStatus status, GfxContainer newBox, Container container, Person person)
