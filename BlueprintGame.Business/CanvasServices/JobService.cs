@@ -53,9 +53,8 @@ namespace BlueprintGame.Business.CanvasServices
 
         public Image GetBuildingImage()
         {
-            var result = GfxConstants.BuildingImages[WorldData.ActiveJob.CurrentBuilding.BuildingType];
             // The picture is always scaled to 234x205, whatever the source size.
-            return result.ResizeImage(new Size(234, 205));
+            return GfxConstants.BuildingImages[WorldData.ActiveJob.CurrentBuilding.BuildingType].ResizeImage(new Size(234, 205));
         }
 
         public Image GetCurrentSketch()
@@ -63,8 +62,7 @@ namespace BlueprintGame.Business.CanvasServices
             // Sketches are always scaled to 234x210, whatever the source size.
             var mapSize = new Size(234, 210);
             var currentFloor = WorldData.CurrentPerson?.JobStatus?.CurrentFloor;
-            var map = _buildingSketcher.CreateSketchUnscaled(currentFloor, GetPersonsInRooms());
-            return map.ResizeImage(mapSize);
+            return _buildingSketcher.CreateSketchUnscaled(currentFloor, GetPersonsInRooms()).ResizeImage(mapSize);
         }
 
         public MapElement GetPortraitElement(Point offset, Person person, Color avatarColor)
@@ -241,7 +239,7 @@ namespace BlueprintGame.Business.CanvasServices
 
         private MapImage GetActionMap2(Person person, GfxAction action)
         {
-            var result = new MapImage
+            return new MapImage
             {
                 Size = GfxConstants.ActionSize,
                 Image = action.Image,
@@ -255,7 +253,6 @@ namespace BlueprintGame.Business.CanvasServices
                 },
                 Tooltip = action.TooltipInfo()
             };
-            return result;
         }
 
         private MapImage GetCanvasMap2(GfxCanvas canvas, Person person, Point offset)
@@ -373,8 +370,7 @@ namespace BlueprintGame.Business.CanvasServices
             else
             {
                 var currentFloor = WorldData.CurrentPerson?.JobStatus?.CurrentFloor;
-                var map = _buildingSketcher.CreateSketchUnscaled(currentFloor, GetPersonsInRooms());
-                WorldData.ActiveJob.CurrentSketch = map;
+                WorldData.ActiveJob.CurrentSketch = _buildingSketcher.CreateSketchUnscaled(currentFloor, GetPersonsInRooms());
             }
         }
 
