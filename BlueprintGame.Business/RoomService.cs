@@ -18,8 +18,7 @@ namespace BlueprintGame.Business
     {
         public void AdjustPoliceLimit(ActiveJob activeJob)
         {
-            var building = activeJob.CurrentBuilding;
-            var policeTimeLimit = building.PoliceTimeLimit;
+            var policeTimeLimit = activeJob.CurrentBuilding.PoliceTimeLimit;
             // Max throws on an empty crew.
             var bestLookoutLevel = activeJob.Crew.Select(x => ActionService.GetPlayerSkillLevel(x, Skill.Lookout)).Max();
             int lookoutBonus() => SkillRoller.GetSkillPercentageSuccess(bestLookoutLevel);
