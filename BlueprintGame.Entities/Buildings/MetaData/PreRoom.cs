@@ -71,7 +71,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
         #region Methods
 
         /// <summary>
-        /// The cabinet is guarded by an AlarmCentral with a glass obstruction in the Alarm slot,
+        /// The cabinet is guarded by an AlarmCentral obstruction in the Alarm slot,
         /// not by Obstruction. SetOpen on it leaves the cabinet still guarded.
         /// </summary>
         public PreRoom AddAlarmCabinet(Quality quality, AlarmGroup alarmGroup)
@@ -124,8 +124,8 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                     {
                         new ObstructionRemoval
                         {
-                            // A case can be opened in two ways. Electrics uses the Simple time
-                            // table while glass cutting uses the Standard one, so the electrical
+                            // A case can be opened in two ways. Thug uses the Simple time
+                            // table while Locksmith uses the Standard one, so the Thug
                             // route through a case can take a different time.
                             Difficulty =
                             DifficultyBySkill(quality, Level, Skill.Locksmith),
@@ -206,7 +206,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                     {
                         new ObstructionRemoval
                         {
-                            // A safe has only one route, electronic hacking, so players without
+                            // A safe has only one route, Safecracker, so players without
                             // that skill cannot open it.
                             Difficulty =
                             DifficultyBySkill(quality, Level, Skill.Safecracker),
@@ -526,7 +526,7 @@ namespace BlueprintGame.Entities.Buildings.MetaData
         }
 
         /// <summary>
-        /// Disabling the video centre takes electrics at the Standard time. There is no alarm
+        /// Disabling the video centre takes Thug at the Standard time. There is no alarm
         /// parameter.
         /// </summary>
         public PreRoom AddSurveillanceCenter(Quality quality)
@@ -620,8 +620,8 @@ namespace BlueprintGame.Entities.Buildings.MetaData
                     { ContainerType.VideoCamera, JobInfoType.Security },
                     { ContainerType.Till, JobInfoType.Valuables }
                 };
-                // AlarmCabinet, Central and Camera give the secret the Alarm category; the rest
-                // give Valuable.
+                // AlarmCabinet, VideoBox and VideoCamera give the secret the Security category; the
+                // rest give Valuables.
                 var jobInfoType = infoType[_lastContainer.ContainerType];
 
                 _lastContainer.Secret = new Secret
