@@ -20,14 +20,14 @@ namespace BlueprintGame.Business
     /// </summary>
     public class RoomBuilder
     {
-        public GfxCanvas CreateCanvas2(Person person)
+        public GfxCanvas CreateCanvas(Person person)
         {
             var room = person.JobStatus.CurrentRoom;
             var gfxCanvas = new GfxCanvas { Image = CreateRoom(room) };
             // These queries run lazily, when AddRange enumerates them, so each box is built during
             // the AddRange call.
-            var portals = room.Portals.Select(p => CreateDoorBox2(p, person));
-            var containers = room.Containers.Select(p => CreateContainerBox2(p, person));
+            var portals = room.Portals.Select(p => CreateDoorBox(p, person));
+            var containers = room.Containers.Select(p => CreateContainerBox(p, person));
             gfxCanvas.GfxPortals.AddRange(portals);
             gfxCanvas.GfxContainers.AddRange(containers);
             return gfxCanvas;
@@ -36,7 +36,7 @@ namespace BlueprintGame.Business
         private readonly ActionService _actionService = new ActionService();
 
         #region Containers
-        private GfxContainer CreateContainerBox2(Container container, Person person)
+        private GfxContainer CreateContainerBox(Container container, Person person)
         {
             var status = _actionService.GetStatus(person, container);
             var newBox = new GfxContainer
@@ -163,7 +163,7 @@ namespace BlueprintGame.Business
         #endregion
 
         #region Portals
-        private GfxPortal CreateDoorBox2(Portal portal, Person person)
+        private GfxPortal CreateDoorBox(Portal portal, Person person)
         {
             var door = portal.Door;
             var newBox = new GfxPortal

@@ -47,8 +47,8 @@ namespace BlueprintGame.Business.CanvasServices
 
         public MapImage GetBuildingFloor(Point offset)
         {
-            var canvas = _roomBuilder.CreateCanvas2(WorldData.CurrentPerson);
-            return GetCanvasMap2(canvas, WorldData.CurrentPerson, offset);
+            var canvas = _roomBuilder.CreateCanvas(WorldData.CurrentPerson);
+            return GetCanvasMap(canvas, WorldData.CurrentPerson, offset);
         }
 
         public Image GetBuildingImage()
@@ -237,7 +237,7 @@ namespace BlueprintGame.Business.CanvasServices
             WorldData.ActiveJob.SeenByCamera = true;
         }
 
-        private MapImage GetActionMap2(Person person, GfxAction action)
+        private MapImage GetActionMap(Person person, GfxAction action)
         {
             return new MapImage
             {
@@ -255,21 +255,21 @@ namespace BlueprintGame.Business.CanvasServices
             };
         }
 
-        private MapImage GetCanvasMap2(GfxCanvas canvas, Person person, Point offset)
+        private MapImage GetCanvasMap(GfxCanvas canvas, Person person, Point offset)
         {
             var gfxRoom = new MapImage(offset, canvas.Image)
             {
                 Scale = 1.4f
             };
             gfxRoom.MapElements.AddRange(
-                canvas.GfxContainers.Select(c => GetContainerMap2(person, c))
+                canvas.GfxContainers.Select(c => GetContainerMap(person, c))
             );
             gfxRoom.MapElements.AddRange(
-                canvas.GfxPortals.Select(p => GetPortalMap2(person, p)));
+                canvas.GfxPortals.Select(p => GetPortalMap(person, p)));
             return gfxRoom;
         }
 
-        private MapImage GetContainerMap2(Person person, GfxContainer container)
+        private MapImage GetContainerMap(Person person, GfxContainer container)
         {
             var gfxContainer = new MapImage
             {
@@ -278,7 +278,7 @@ namespace BlueprintGame.Business.CanvasServices
                 Offset = GfxConstants.ContainerOffset[container.ContainerLocation],
             };
             gfxContainer.MapElements.AddRange(
-                container.Actions.Select(a => GetActionMap2(person, a))
+                container.Actions.Select(a => GetActionMap(person, a))
             );
             return gfxContainer;
         }
@@ -333,7 +333,7 @@ namespace BlueprintGame.Business.CanvasServices
             }
         }
 
-        private MapImage GetPortalMap2(Person person, GfxPortal portal)
+        private MapImage GetPortalMap(Person person, GfxPortal portal)
         {
             var result = new MapImage
             {
@@ -341,7 +341,7 @@ namespace BlueprintGame.Business.CanvasServices
                 Image = portal.Image,
                 Offset = GfxConstants.PortalOffset[portal.Direction],
             };
-            result.MapElements.AddRange(portal.Actions.Select(a => GetActionMap2(person, a)));
+            result.MapElements.AddRange(portal.Actions.Select(a => GetActionMap(person, a)));
             return result;
         }
 

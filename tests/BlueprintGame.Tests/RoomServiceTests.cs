@@ -141,7 +141,7 @@ namespace BlueprintGame.Tests
                     foreach (var room in floor.Rooms.Where(x => x.Containers.Count > 1))
                     {
                         var thief = new Player { JobStatus = new JobStatus { CurrentRoom = room, CurrentFloor = floor } };
-                        var slots = builder.CreateCanvas2(thief).GfxContainers.Select(x => x.ContainerLocation).ToArray();
+                        var slots = builder.CreateCanvas(thief).GfxContainers.Select(x => x.ContainerLocation).ToArray();
                         Assert.Equal(room.Containers.Count, slots.Length);
                         if (slots.Distinct().Count() != slots.Length)
                         {
