@@ -549,7 +549,7 @@ namespace BlueprintGame.Business
                         // The camera has been disabled but the unit is still recording
                         var smash = container.Obstruction?.ObstructionRemovals.
                             FirstOrDefault(x => x.Skill == Skill.Thug);
-                        // Smash is offered only for an internal obstruction with no Finesse
+                        // Smash is offered only for an internal obstruction with no Locksmith
                         // removal. A successful smash keeps the obstruction, so the action stays
                         // on offer, and it triggers the alarm.
                         if (smash != null && container.Obstruction.ObstructionType == ObstructionType.SurveillanceCenter)
@@ -649,7 +649,7 @@ namespace BlueprintGame.Business
         }
 
         /// <summary>
-        /// Force options that sit beside the Finesse unlock of the primary action. They use
+        /// Thug options that sit beside the Locksmith unlock of the primary action. They use
         /// null-conditional access because the obstruction may already be gone.
         /// </summary>
         private static AvailableAction GetSecondaryAction(Person player, Container container)

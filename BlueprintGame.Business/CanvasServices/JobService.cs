@@ -144,7 +144,7 @@ namespace BlueprintGame.Business.CanvasServices
             if (maxTimeUsed > criticalLimit)
             {
                 StartPoliceSiren();
-                // Only the crew member with the highest Awareness is considered. Ties keep the
+                // Only the crew member with the highest Drive is considered. Ties keep the
                 // earlier crew member, because OrderByDescending is stable.
                 var playerAndSkill = WorldData.ActiveJob.Crew
                     .Select(x => new
@@ -158,7 +158,7 @@ namespace BlueprintGame.Business.CanvasServices
                 System.Windows.Forms.MessageBox.Show(message, "The police has arrived!", System.Windows.Forms.MessageBoxButtons.OK);
 
                 // Worked example: critical 300, arrival 400 and the slowest member at 350 give 50
-                // / 100 * 100 = 50. The job is lost only if 50 exceeds the highest Awareness level
+                // / 100 * 100 = 50. The job is lost only if 50 exceeds the highest Drive level
                 // in the crew.
                 var arrivalTimeExtension = CurrentBuilding.PoliceTimeLimit?.ArrivalLimit - criticalLimit;
                 var startExceedingLimit = maxTimeUsed - criticalLimit;
@@ -174,8 +174,8 @@ namespace BlueprintGame.Business.CanvasServices
 
             var allRooms = WorldData.ActiveJob.CurrentBuilding.Floors.SelectMany(x => x.Rooms);
             var allActions = allRooms.SelectMany(x => x.Containers);
-            // Only the first ComputerMonitor found in any room counts. A camera sighting is
-            // forgiven only while that monitor is TempDisabled.
+            // Only the first VideoBox found in any room counts. A camera sighting is
+            // forgiven only while that monitor is Broken.
             var computerScreenAction =
                 allActions.FirstOrDefault(x => x.ContainerType == ContainerType.VideoBox);
             var monitorBeingChecked = computerScreenAction?.ActionStatus == ActionStatus.Broken;
