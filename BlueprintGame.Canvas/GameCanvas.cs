@@ -72,16 +72,16 @@ namespace BlueprintGame.Canvas
 
             private static MapElement[] GetNavigationBar(OfficeService officeService)
             {
-                var img1 = new MapImage(new Point(60, 20), Resources.buttonsetting64, () => officeService.ExitToMenu());
-                var img2 = new MapImage(new Point(200, 20), Resources.navigation_save64, () => officeService.SaveGame());
+                var buttonSettings = new MapImage(new Point(60, 20), Resources.buttonsetting64, () => officeService.ExitToMenu());
+                var buttonSave = new MapImage(new Point(200, 20), Resources.navigation_save64, () => officeService.SaveGame());
                 // The equipment and hiring buttons always act on the player's own character.
-                var img3 = new MapImage(new Point(340, 20), Resources.BuyEquip64, () => officeService.OpenCharacterSheet(officeService.WorldData.Character));
-                var img4 = new MapImage(new Point(480, 20), Resources.Hirecrew64, () => officeService.Hirecrew(officeService.WorldData.Character));
+                var buttonEquipment = new MapImage(new Point(340, 20), Resources.BuyEquip64, () => officeService.OpenCharacterSheet(officeService.WorldData.Character));
+                var buttonHireCrew = new MapImage(new Point(480, 20), Resources.Hirecrew64, () => officeService.Hirecrew(officeService.WorldData.Character));
                 // The job button sits apart at x=850, past the other four buttons, which are
                 // spaced 140 pixels apart from x=60.
-                var img5 = new MapImage(new Point(850, 20), Resources.buttonDoJob64, () => officeService.DoJob());
+                var buttonDoJob = new MapImage(new Point(850, 20), Resources.buttonDoJob64, () => officeService.DoJob());
 
-                return new MapElement[] { img1, img2, img3, img4, img5 };
+                return new MapElement[] { buttonSettings, buttonSave, buttonEquipment, buttonHireCrew, buttonDoJob };
             }
 
             private static MapElement GetNpcFrame(OfficeService officeService, Point offset)
