@@ -23,17 +23,13 @@ namespace BlueprintGame.Canvas
                     );            }
             private static MapElement HeaderText()
             {
-                var text = "Blueprint was made by";
-
-                return new MapLabel(new Size(1300, 100), new Point(0, 300), text, FontStandard.Sketch29_Center, Color.White);    
+                return new MapLabel(new Size(1300, 100), new Point(0, 300), "Blueprint was made by", FontStandard.Sketch29_Center, Color.White);    
             }
             private static MapElement NameText()
             {
                 // The CRLF breaks split the names label over three lines within its 100-pixel
                 // height.
-                var text = "Jane Example\r\nand\r\nJohn Sample";
-
-                return new MapLabel(new Size(1300, 100), new Point(0, 400), text, FontStandard.Sketch20_Center);
+                return new MapLabel(new Size(1300, 100), new Point(0, 400), "Jane Example\r\nand\r\nJohn Sample", FontStandard.Sketch20_Center);
             }
             private static MapElement[] GetNavigationBar(CreditsService creditsService)
             {

@@ -116,12 +116,10 @@ namespace BlueprintGame.Canvas
                     MapLabel itemLabel = new MapLabel(new Size(250, 40), new Point(0, 0), item.Name ?? "",
                         FontStandard.Buxton14, null);
 
-                    MapElement result = new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.FilledGradient,
+                    return new MapRectangle(new Size(250, 40), offset.Add(new Point(0, rowNumber * 40)), Color.Black, RectangleStyle.FilledGradient,
                             () => equipmentService.BuyItem(item))
                             .SetTooltip(item.Tooltip)
                             .Subs(itemLabel);
-
-                    return result;
                 }
             }
 
@@ -245,12 +243,11 @@ namespace BlueprintGame.Canvas
             {
                 // These are the row headings for the skill values in the portraits. Changing the
                 // pitch or the order here without changing GetSinglePortrait misaligns the rows.
-                var result = StrongEnum.AllValues<Skill>().Select((x, i) =>
+                return StrongEnum.AllValues<Skill>().Select((x, i) =>
                         new MapLabel(new Size(150, 28), offset.Add(new Point(0, i * 24)),
                             x.ToString(), FontStandard.Buxton11, null)
                     ).Cast<MapElement>()
                     .ToArray();
-                return result;
             }
         }
     }

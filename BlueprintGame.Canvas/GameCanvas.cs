@@ -203,9 +203,8 @@ namespace BlueprintGame.Canvas
 
             private static MapElement GetTitle(Point offset)
             {
-                var mapElement = new MapLabel(new Size(700, 60), offset, "Headquarters",
+                return new MapLabel(new Size(700, 60), offset, "Headquarters",
                     FontStandard.Sketch29_Center);
-                return mapElement;
             }
 
             /// <summary>

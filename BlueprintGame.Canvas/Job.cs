@@ -148,8 +148,7 @@ namespace BlueprintGame.Canvas
 				return currentPerson.Valuables.Take(6).Select((v, i) =>
 				{
 					var location = new Point(i % 3 * 130 + 1, i / 3 * 130 + 1);
-					var image = new MapImage(location, ImageBank.ValuableImages[v.ValuableType]);
-					return image;
+					return new MapImage(location, ImageBank.ValuableImages[v.ValuableType]);
 				}).Cast<MapElement>().ToArray();
 			}
 		}

@@ -30,10 +30,8 @@ namespace BlueprintGame.Canvas
                 var button = MapRectangle.GfxButton(new Size(70, 30), new Point(230,0), optionsService.IntroButtonText(), optionsService.ToggleIntro, false);
 
                 // A 300x40 black strip holds the 200-wide label and the 70-wide button at x 230.
-                var labelAndButton = new MapRectangle(new Size(300, 40), new Point(200, 200), Color.Black, RectangleStyle.Fill)
+                return new MapRectangle(new Size(300, 40), new Point(200, 200), Color.Black, RectangleStyle.Fill)
                     .Subs(label, button);
-
-                return labelAndButton;
             }
             private static MapElement[] GetNavigationBar(OptionsService optionsService)
             {
