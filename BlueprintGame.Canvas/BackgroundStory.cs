@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using BlueprintGame.Entities.MapElements;
-using BlueprintGame.Entities.People;
 using BlueprintGame.ResLib.Enums;
 using BlueprintGame.ResLib.Properties;
 using BlueprintGame.ResLib.Constants;
@@ -27,7 +26,7 @@ namespace BlueprintGame.Canvas
                     GetNavigationBar(backgroundService),
                     "Present day",
                     Enumerable.Concat(GetPictures(), GetTextFrames()).ToArray(),
-                    ((Person)backgroundService.WorldData.Character).Level,
+                    backgroundService.WorldData.Character.Level,
                     backgroundService.WorldData.Character.Money);           
             }
             private static MapElement[] GetNavigationBar(BackgroundService backgroundService)

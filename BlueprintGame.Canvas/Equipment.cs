@@ -1,6 +1,5 @@
 using System.Drawing;
 using BlueprintGame.Entities.MapElements;
-using BlueprintGame.Entities.People;
 using BlueprintGame.ResLib.Enums;
 using BlueprintGame.ResLib.Properties;
 using BlueprintGame.ResLib.Constants;
@@ -32,9 +31,7 @@ namespace BlueprintGame.Canvas
                         .Subs(pendingItemsLabel)
                 };
 
-                // Character is cast to Person to read Level; this throws for any other character
-                // type.
-                return BaseCanvas.BaseFrame(Resources.background_char, GetNavigationBar(equipmentService), "Buy Equipment", allElements, ((Person)equipmentService.WorldData.Character).Level, equipmentService.WorldData.Character.Money);
+                return BaseCanvas.BaseFrame(Resources.background_char, GetNavigationBar(equipmentService), "Buy Equipment", allElements, equipmentService.WorldData.Character.Level, equipmentService.WorldData.Character.Money);
             }
         }
     }

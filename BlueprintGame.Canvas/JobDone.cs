@@ -1,6 +1,5 @@
 using BlueprintGame.Business.CanvasServices;
 using BlueprintGame.Entities.MapElements;
-using BlueprintGame.Entities.People;
 using BlueprintGame.ResLib.Constants;
 using BlueprintGame.ResLib.Enums;
 using BlueprintGame.ResLib.Properties;
@@ -48,10 +47,8 @@ namespace BlueprintGame.Canvas
 				var title = new MapLabel(new Size(500, 800), new Point(750, 80), StringConstants.JobDoneSuccess, FontStandard.Buxton20_Italic);
 				var lootFrame = GetLootFrame(postJobService, new Point(50, 80));
 				var lootValue = new MapLabel(new Size(600, 50), new Point(700, 800), "Total value of Loot: " + StringExtensions.ToCurrency(valuablesGrabbed.Sum(x => x.Value)), FontStandard.Buxton14);
-				// The level comes from casting Character to Person, so Character must be a Person
-				// or this throws InvalidCastException.
 				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Success), "Job well done!", new MapElement[] { title, lootFrame, lootValue },
-					((Person)postJobService.WorldData.Character).Level, postJobService.WorldData.Character.Money);
+					postJobService.WorldData.Character.Level, postJobService.WorldData.Character.Money);
 			}
 
 			public static MapRoot GetJobDoneFinished(PostJobService postJobService)
@@ -61,7 +58,7 @@ namespace BlueprintGame.Canvas
 				// through array covariance, so writing any element that is not a MapLabel into it
 				// would throw.
 				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.NotEnoughLoot), "You pay off you dad's debts!", new MapLabel[] { customText },
-					((Person)postJobService.WorldData.Character).Level, postJobService.WorldData.Character.Money);
+					postJobService.WorldData.Character.Level, postJobService.WorldData.Character.Money);
 			}
 		}
 	}
