@@ -19,37 +19,37 @@ namespace BlueprintGame.Canvas
             /// Screen layout: portrait top left, skills table to its right, crew below, and the
             /// explanation of the selected skill bottom right.
             /// </summary>
-            public static MapRoot GetLevelCharacterScreen(LevelCharacterService newCharacterService)
+            public static MapRoot GetLevelCharacterScreen(LevelCharacterService levelCharacterService)
             {
                 var mapElements = new[]
                 {
-                    Character(newCharacterService, new Point(50, 120)),
-                    SkillsFrame(newCharacterService, new Point(320, 120)),
-                    Crew(newCharacterService, new Point(50, 580)),
-                    SkillExplanationFrame(newCharacterService, new Point(850, 580))
+                    Character(levelCharacterService, new Point(50, 120)),
+                    SkillsFrame(levelCharacterService, new Point(320, 120)),
+                    Crew(levelCharacterService, new Point(50, 580)),
+                    SkillExplanationFrame(levelCharacterService, new Point(850, 580))
                 };
 
-                return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(newCharacterService), "Level up your character",
-                    mapElements, newCharacterService.WorldData.Character.Level, newCharacterService.WorldData.Character.Money);
+                return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(levelCharacterService), "Level up your character",
+                    mapElements, levelCharacterService.WorldData.Character.Level, levelCharacterService.WorldData.Character.Money);
             }
 
-            private static MapElement Character(LevelCharacterService newCharacterService, Point offset)
+            private static MapElement Character(LevelCharacterService levelCharacterService, Point offset)
             {
-                var playertitle = new MapLabel(new Size(210, 35), new Point(5, 310), newCharacterService.WorldData.Character.Name,
+                var playertitle = new MapLabel(new Size(210, 35), new Point(5, 310), levelCharacterService.WorldData.Character.Name,
                     FontStandard.Sketch20_Center);
 
-                var playermoney = new MapLabel(new Size(210, 35), new Point(5, 345), newCharacterService.WorldData.Character.Money.ToCurrency(),
+                var playermoney = new MapLabel(new Size(210, 35), new Point(5, 345), levelCharacterService.WorldData.Character.Money.ToCurrency(),
                     FontStandard.Sketch20_Center);
 
-                var playerImage = new MapImage(new Point(10, 10), newCharacterService.WorldData.Character.PortraitReal);
+                var playerImage = new MapImage(new Point(10, 10), levelCharacterService.WorldData.Character.PortraitReal);
 
                 return new MapRectangle(new Size(220, 409), offset, Color.White, RectangleStyle.FillBorder).Subs(
                     playertitle, playerImage, playermoney);
             }
 
-            private static MapElement Crew(LevelCharacterService newCharacterService, Point offset)
+            private static MapElement Crew(LevelCharacterService levelCharacterService, Point offset)
             {
-                var frame = new MapRectangle(new Size(750, 367), offset, Color.White, RectangleStyle.FillBorder).Subs(GetNpcs(newCharacterService).ToArray());
+                var frame = new MapRectangle(new Size(750, 367), offset, Color.White, RectangleStyle.FillBorder).Subs(GetNpcs(levelCharacterService).ToArray());
                 // Scaled down so the three 235 px crew slots fit beside the explanation frame,
                 // which starts at x 850.
                 frame.Scale = 0.9f;
@@ -57,9 +57,9 @@ namespace BlueprintGame.Canvas
                 return frame;
             }
 
-            private static MapElement[] GetNavigationBar(LevelCharacterService newCharacterService)
+            private static MapElement[] GetNavigationBar(LevelCharacterService levelCharacterService)
             {
-                var doNext = new MapImage(new Point(850, 20), Resources.buttonDoJob64, newCharacterService.GoToOffice);
+                var doNext = new MapImage(new Point(850, 20), Resources.buttonDoJob64, levelCharacterService.GoToOffice);
 
                 return new[]
                 {
@@ -67,14 +67,14 @@ namespace BlueprintGame.Canvas
                 };
             }
 
-            private static IEnumerable<MapElement> GetNpcs(LevelCharacterService newCharacterService)
+            private static IEnumerable<MapElement> GetNpcs(LevelCharacterService levelCharacterService)
             {
                 yield return new MapLabel(new Size(250, 30), new Point(250, 10), "Your crew levels up",
                     FontStandard.Buxton20_BoldCenter);
 
                 // Only Npc crew members are listed, so the player is excluded here even if they
                 // are in the crew.
-                var jobCrew = newCharacterService.WorldData.ActiveJob.Crew.OfType<Npc>().ToArray();
+                var jobCrew = levelCharacterService.WorldData.ActiveJob.Crew.OfType<Npc>().ToArray();
                 // There are always three slots; missing crew members are filled with empty
                 // silhouettes, and any crew beyond three is not shown.
                 for (var i = 0; i < 3; i++)
@@ -132,9 +132,9 @@ namespace BlueprintGame.Canvas
                     photo, nameframe, plusIcon);
             }
 
-            private static MapElement SingleSkillRow(Skill skill, LevelCharacterService newCharacterService)
+            private static MapElement SingleSkillRow(Skill skill, LevelCharacterService levelCharacterService)
             {
-                var character = newCharacterService.WorldData.Character;
+                var character = levelCharacterService.WorldData.Character;
                 // xp is the number of points already put into this skill on the level-up screen.
                 var xp = character.AddedSkillsPoint[skill];
                 var bonus = character.BackgroundSkills.ValueIfExistsNullable(skill, 0);
@@ -146,7 +146,7 @@ namespace BlueprintGame.Canvas
                 // Minus is only enabled above the locked amount, so points committed earlier
                 // cannot be taken back here.
                 var enoughXp = xp > character.LockedSkillsPoint[skill];
-                var isSelected = newCharacterService.SelectedSkill == skill;
+                var isSelected = levelCharacterService.SelectedSkill == skill;
 
                 // Rows are placed by the enum's numeric value, so Skill values are expected to be
                 // 0..n with no gaps; row 0 sits at y 50, just below the header at y 15.
@@ -165,45 +165,45 @@ namespace BlueprintGame.Canvas
                         FontStandard.Buxton14),
                     new MapLabel(new Size(60, 30), new Point(275, 5), bonus.HasValue ? $"+{bonus.Value}%" : "",
                         FontStandard.Buxton14),
-                    new MapImage(new Point(455, 5), minus, () => newCharacterService.DecreaseSkill(skill)),
+                    new MapImage(new Point(455, 5), minus, () => levelCharacterService.DecreaseSkill(skill)),
                     new MapLabel(new Size(60, 30), new Point(490, 5), $"+{xp}%",
                         FontStandard.Buxton14),
-                    new MapImage(new Point(540, 5), plus, () => newCharacterService.IncreaseSkill(skill)),
+                    new MapImage(new Point(540, 5), plus, () => levelCharacterService.IncreaseSkill(skill)),
                     new MapLabel(new Size(60, 30), new Point(605, 5), $"{currentTotal}%",
                         FontStandard.Buxton14)
                 );
                 // Clicking anywhere on the row selects the skill, which changes what the
                 // explanation frame shows.
-                row.Action = () => newCharacterService.SelectSkill(skill);
+                row.Action = () => levelCharacterService.SelectSkill(skill);
                 return row;
             }
 
-            private static MapElement SkillExplanationFrame(LevelCharacterService newCharacterService,
+            private static MapElement SkillExplanationFrame(LevelCharacterService levelCharacterService,
                 Point offset)
             {
                 // SelectedSkill must have an entry in both ImageBank.SkillImages and
                 // StringConstants.SkillDescriptions, or the dictionary lookup fails.
-                var image = new MapImage(new Point(100, 120), ImageBank.SkillImages[newCharacterService.SelectedSkill]);
+                var image = new MapImage(new Point(100, 120), ImageBank.SkillImages[levelCharacterService.SelectedSkill]);
                 var title = new MapLabel(new Size(200, 30), new Point(0, 5),
-                    newCharacterService.SelectedSkill.ToString(), FontStandard.Sketch20_Center);
+                    levelCharacterService.SelectedSkill.ToString(), FontStandard.Sketch20_Center);
                 var frame = new MapRectangle(new Size(200, 30), new Point(100, 10), Color.Black,
                         RectangleStyle.Border)
                     .Subs(title);
 
                 var status = new MapLabel(new Size(380, 330), new Point(10, 50),
-                    StringConstants.SkillDescriptions[newCharacterService.SelectedSkill],
+                    StringConstants.SkillDescriptions[levelCharacterService.SelectedSkill],
                     FontStandard.Buxton14);
 
                 return new MapRectangle(new Size(400, 330), offset, Color.White, RectangleStyle.FillBorder)
                     .Subs(frame, status, image);
             }
 
-            private static MapElement SkillsFrame(LevelCharacterService newCharacterService, Point offset)
+            private static MapElement SkillsFrame(LevelCharacterService levelCharacterService, Point offset)
             {
                 // One row is built per enum value, so adding a Skill also adds a row and needs
                 // matching lookup entries and room above the skill points label at y 300.
                 var skillRows = ((Skill[]) System.Enum.GetValues(typeof(Skill))).Select(s =>
-                    SingleSkillRow(s, newCharacterService));
+                    SingleSkillRow(s, levelCharacterService));
                 var headers = new MapRectangle(new Size(700, 30), new Point(25, 15), Color.Black,
                     RectangleStyle.Border).Subs(
                     new MapLabel(new Size(150, 20), new Point(5, 5), "Skill", FontStandard.Sketch14),
@@ -213,7 +213,7 @@ namespace BlueprintGame.Canvas
                     new MapLabel(new Size(150, 20), new Point(605, 5), "Total", FontStandard.Sketch14)
                 );
 
-                var skillPointsText = $"[ Skillpoints left: {newCharacterService.WorldData.Character.SkillPoints} ]";
+                var skillPointsText = $"[ Skillpoints left: {levelCharacterService.WorldData.Character.SkillPoints} ]";
                 var skillPoints = new MapLabel(new Size(700, 30), new Point(25, 300), skillPointsText,
                     FontStandard.Sketch20_Center);
 
