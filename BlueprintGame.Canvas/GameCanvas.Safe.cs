@@ -17,7 +17,7 @@ namespace BlueprintGame.Canvas
             {
                 // Layout used when bOpen is false. It has the reset overlay and the dial buttons,
                 // which the other layout does not.
-                var blankSafe = 
+                var closedSafe = 
                     new MapRectangle(new Size(1200, 1000), new Point(0, 0), Color.SkyBlue, RectangleStyle.Fill)
                         .Subs(
                             new MapImage(new Size(700, 800), new Point(250, 100), safeService.WorldData.ActiveSafe._bkgImage),
@@ -33,7 +33,7 @@ namespace BlueprintGame.Canvas
 
                 // Layout used when bOpen is true. It has no dial or reset controls, so the setting
                 // can no longer be changed.
-                var closedSafe =
+                var openSafe =
                     new MapRectangle(new Size(1200, 1000), new Point(0, 0), Color.SkyBlue, RectangleStyle.Fill)
                         .Subs(
                             new MapImage(new Size(700, 800), new Point(250, 100), safeService.WorldData.ActiveSafe._bkgImage),
@@ -44,7 +44,7 @@ namespace BlueprintGame.Canvas
                         );
 
                 // Both layouts are built on every call, and bOpen picks which one is shown.
-                return new MapRoot(Resources.blueprint_1920x1200, safeService.WorldData.ActiveSafe.bOpen ? closedSafe : blankSafe);
+                return new MapRoot(Resources.blueprint_1920x1200, safeService.WorldData.ActiveSafe.bOpen ? openSafe : closedSafe);
             }     
         }
     }
