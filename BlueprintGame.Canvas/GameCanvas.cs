@@ -253,29 +253,29 @@ namespace BlueprintGame.Canvas
                 var infoPage = officeService.WorldData.ActiveJob.SelectedInfoPage;
                 // The info page chosen picks both the folder colour and the tab image, so every
                 // FolderInfoPage value needs an entry in FolderInfoColors and FolderInfoSelectors.
-                var floorColor = GfxConstants.FolderColors[GfxConstants.FolderInfoColors[infoPage]];
-                var floorSelector = ImageBank.FolderInfoSelectors[infoPage];
-                Action BackColor(FolderInfoPage page) => () => officeService.SelectInfoPage(page);
+                var infoPageColor = GfxConstants.FolderColors[GfxConstants.FolderInfoColors[infoPage]];
+                var infoPageSelector = ImageBank.FolderInfoSelectors[infoPage];
+                Action SelectPage(FolderInfoPage page) => () => officeService.SelectInfoPage(page);
 
                 return 
                     new MapRectangle(new Size(670, 480), offset, Color.Black, RectangleStyle.None)
                         .Subs(new MapElement[]
                         {
-                            new MapRectangle(new Size(670, 445), new Point(0, 30), floorColor, RectangleStyle.FillBorder)
+                            new MapRectangle(new Size(670, 445), new Point(0, 30), infoPageColor, RectangleStyle.FillBorder)
                                 .Subs(new MapElement[] { new MapImage(new Point(10, 10), Resources.Background_650x425).Subs(GetInfoPage(officeService).ToArray()) }),
-                            new MapImage(new Point(30, 0), floorSelector)
+                            new MapImage(new Point(30, 0), infoPageSelector)
                                 .Subs(new MapElement[]
                                 {
-                                    new MapRectangle(new Size(120, 30), new Point(15, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Building))
+                                    new MapRectangle(new Size(120, 30), new Point(15, 2), Color.Black, RectangleStyle.None, SelectPage(FolderInfoPage.Building))
                                         .SetTooltip("Info about the building for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
                                         .Subs(new MapElement[] { new MapLabel(new Size(120, 30), new Point(20, 5), "Building", FontStandard.Buxton14) }),
-                                    new MapRectangle(new Size(140, 30), new Point(140, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Valuables))
+                                    new MapRectangle(new Size(140, 30), new Point(140, 2), Color.Black, RectangleStyle.None, SelectPage(FolderInfoPage.Valuables))
                                         .SetTooltip("Info on valuables for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
                                         .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Valuables", FontStandard.Buxton14) }),
-                                    new MapRectangle(new Size(140, 30), new Point(285, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Obstacles))
+                                    new MapRectangle(new Size(140, 30), new Point(285, 2), Color.Black, RectangleStyle.None, SelectPage(FolderInfoPage.Obstacles))
                                         .SetTooltip("Info on obstacles for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
                                         .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Obstacles", FontStandard.Buxton14) }),
-                                    new MapRectangle(new Size(150, 30), new Point(430, 2), Color.Black, RectangleStyle.None, BackColor(FolderInfoPage.Security))
+                                    new MapRectangle(new Size(150, 30), new Point(430, 2), Color.Black, RectangleStyle.None, SelectPage(FolderInfoPage.Security))
                                         .SetTooltip("Info on security for " + officeService.WorldData.ActiveJob.CurrentBuilding.Name)
                                         .Subs(new MapElement[] {new MapLabel(new Size(120, 30), new Point(20, 5), "Security", FontStandard.Buxton14) }),
                                 })
