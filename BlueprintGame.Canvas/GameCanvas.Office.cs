@@ -53,8 +53,8 @@ namespace BlueprintGame.Canvas
                     // infoType.Value cannot throw here.
                     case FolderInfoPage.Security:
                         yield return new MapMultiLabel(new Size(600, 300), new Point(30, 30), FontStandard.Buxton14,
-                            BoughtInfoImages());
-                        foreach (var mapElement in InfoButTitles(infoType.Value))
+                            BoughtInfoTexts());
+                        foreach (var mapElement in BuyInfoButtons(infoType.Value))
                             yield return mapElement;
                         break;
                     default:
@@ -64,7 +64,7 @@ namespace BlueprintGame.Canvas
                 }
                 // Local function, so it captures job and infoType from the enclosing iterator
                 // rather than taking them as parameters.
-                (string, Color)[] BoughtInfoImages()
+                (string, Color)[] BoughtInfoTexts()
                 {
                     // Every known clue of the page's type, written in its secret's pencil colour.
                     return job.CurrentBuilding.JobInfos
@@ -74,7 +74,7 @@ namespace BlueprintGame.Canvas
 
                 // Yields the buy button only while another clue of this type can be bought; with
                 // no next cost, nothing is yielded.
-                IEnumerable<MapElement> InfoButTitles(JobInfoType jobInfoType)
+                IEnumerable<MapElement> BuyInfoButtons(JobInfoType jobInfoType)
                 {
                     var nextCost = officeService.GetNextInfoCost(jobInfoType);
                     if (nextCost.HasValue)
