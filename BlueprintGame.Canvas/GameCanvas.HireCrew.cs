@@ -60,23 +60,23 @@ namespace BlueprintGame.Canvas
 
                 MapElement nameFrame = GetNpcPortraitAndName(npc, alreadyHired).Subs(stars);
 
-                MapImage natoImage = isPromotion
+                MapImage notAvailableImage = isPromotion
                     ? new MapImage(new Point(35, 60), Resources.not_available210x191)
                     : null;
 
-                MapElement level = isPromotion == false
+                MapElement skillsLabel = isPromotion == false
                     ? new MapLabel(new Size(200, 50), new Point(40, 300), GetSkillsString(npc), FontStandard.Buxton17, null)
                         .Subs(GetNpcItem(npc, new Point(160, 0)))
                     : null;
 
-                // Any of level, button or natoImage may be null, depending on the flags above.
+                // Any of skillsLabel, button or notAvailableImage may be null, depending on the flags above.
                 return new MapRectangle(new Size(280, 450), offset, Color.White, RectangleStyle.FilledGradient)
                     .Subs(new[]
                     {
                         nameFrame,
-                        level,
+                        skillsLabel,
                         button,
-                        natoImage
+                        notAvailableImage
                     });
             }
 
