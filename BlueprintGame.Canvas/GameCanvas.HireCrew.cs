@@ -16,7 +16,7 @@ namespace BlueprintGame.Canvas
     {
         public static partial class HireCrew
         {
-            public static MapRoot GetHiredCrew(HireCrewService hireCrewService)
+            public static MapRoot GetHireCrewScreen(HireCrewService hireCrewService)
             {
                 return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(hireCrewService),
                     "Hire Crew", GetNpcFrames(hireCrewService, new Point(35, 80)).ToArray(),

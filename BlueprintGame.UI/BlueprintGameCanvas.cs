@@ -102,7 +102,7 @@ namespace BlueprintGame.UI
                 case ScreenCanvas.Background: return GameCanvas.BackgroundStory.GetBackgroundScreen(_backgroundService);
                 case ScreenCanvas.NewCharacter: return GameCanvas.NewCharacter.GetNewCharacterScreen(_newCharacterService);
                 case ScreenCanvas.Safe: return GameCanvas.Safe.GetSafescreen(_safeService);
-                case ScreenCanvas.Hiredcrew: return GameCanvas.HireCrew.GetHiredCrew(_hireCrewService);
+                case ScreenCanvas.Hiredcrew: return GameCanvas.HireCrew.GetHireCrewScreen(_hireCrewService);
                 case ScreenCanvas.CharacterSheet: return GameCanvas.Equipment.GetEquipmentShop(_equipmentService);
                 case ScreenCanvas.Job: return GameCanvas.Job.GetJobScreen(_jobService);
                 case ScreenCanvas.Map: return GameCanvas.Map.GetMapScreen(_mapService);
