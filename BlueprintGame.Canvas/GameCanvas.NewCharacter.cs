@@ -50,10 +50,10 @@ namespace BlueprintGame.Canvas
                 MapLabel nameLabel = new MapLabel(new Size(300, 30), new Point(30, 70), "Character", FontStandard.Sketch14);
                 MapLabel backgroundLabel = new MapLabel(new Size(150, 30), new Point(330, 70), "Profession", FontStandard.Sketch14);
 
-                MapElement[] footSteps = new MapElement[]{title,nameLabel, backgroundLabel}.Concat(backgroudRows).ToArray();
+                MapElement[] headersAndRows = new MapElement[]{title,nameLabel, backgroundLabel}.Concat(backgroudRows).ToArray();
 
                 return new MapRectangle(new Size(505, 450), offset, Color.White, RectangleStyle.FillBorder)
-                    .Subs(footSteps);
+                    .Subs(headersAndRows);
             }
 
             /// <summary>
@@ -117,22 +117,22 @@ namespace BlueprintGame.Canvas
             /// character. Two rows with the same profession but different genders are told apart by
             /// gender.
             /// </summary>
-            static MapElement SingleCharacterSelectionRow((BackgroundType, Gender) selectedRow, NewCharacterService newCharacterService)
+            static MapElement SingleCharacterSelectionRow((BackgroundType, Gender) backgroundAndGender, NewCharacterService newCharacterService)
             {
-                RectangleStyle rowStyle = selectedRow.Item1 == newCharacterService.WorldData.Character.Background && selectedRow.Item2 == newCharacterService.WorldData.Character.Gender
+                RectangleStyle rowStyle = backgroundAndGender.Item1 == newCharacterService.WorldData.Character.Background && backgroundAndGender.Item2 == newCharacterService.WorldData.Character.Gender
                     ? RectangleStyle.Fill : default(RectangleStyle);
 
                 // The vertical position comes from the row number the service assigns to this
                 // pair, at 30 pixels per row starting at 100. Row 2 sits at y = 160.
-                Point offset = new Point(25, 100 + (newCharacterService.GetBackgroundRowNumber(selectedRow) * 30));
+                Point offset = new Point(25, 100 + (newCharacterService.GetBackgroundRowNumber(backgroundAndGender) * 30));
 
                 MapRectangle rect = new MapRectangle(new Size(455, 30), offset, Color.WhiteSmoke, rowStyle);
                 rect.Subs(
-                    new MapLabel(new Size(300, 25), new Point(5, 5), BackgroundConstants.NameAndBackgrounds[selectedRow].Item1, FontStandard.Buxton14),
-                    new MapLabel(new Size(150, 25), new Point(305, 5), selectedRow.Item1.ToString(), FontStandard.Buxton14)
+                    new MapLabel(new Size(300, 25), new Point(5, 5), BackgroundConstants.NameAndBackgrounds[backgroundAndGender].Item1, FontStandard.Buxton14),
+                    new MapLabel(new Size(150, 25), new Point(305, 5), backgroundAndGender.Item1.ToString(), FontStandard.Buxton14)
                 );
                 // Clicking anywhere on the row selects this profession and gender pair.
-                rect.Action = () => newCharacterService.SelectBackground(selectedRow);
+                rect.Action = () => newCharacterService.SelectBackground(backgroundAndGender);
                 return rect;
             }
 
@@ -155,12 +155,12 @@ namespace BlueprintGame.Canvas
                 bool isDecreaseable = addedSkill > 0;
                 // This flag is true only for the currently selected skill. It sets the highlight,
                 // not whether the plus button is enabled.
-                bool isIncreaseable = newCharacterService.SelectedSkill == skill;
+                bool isSelected = newCharacterService.SelectedSkill == skill;
 
                 // The row position uses the skill's underlying enum value, so enum values are
                 // expected to run 0, 1, 2 and so on. Value 3 puts the row at y = 140.
                 Point offset = new Point(25, 50 + ((int)skill * 30));
-                RectangleStyle rowStyle = isIncreaseable ? RectangleStyle.Fill : default(RectangleStyle);
+                RectangleStyle rowStyle = isSelected ? RectangleStyle.Fill : default(RectangleStyle);
 
                 Bitmap decrease = isDecreaseable
                     ? ResLibrary.minus_sign_20x20
