@@ -119,15 +119,15 @@ namespace BlueprintGame.Canvas
 
 			private static MapElement GetPortraits(JobService jobService, Point offset)
 			{
-				var playerCar = jobService.WorldData.ActiveJob.Crew;
+				var crew = jobService.WorldData.ActiveJob.Crew;
 				// The number of portraits follows the crew size. Each one takes its colour from
 				// AvatarColors by index, so that table needs at least as many entries as there are
 				// crew members. At 190 px per portrait, the 800-high panel holds about four before
 				// they overflow.
-				var portraits = new MapElement[playerCar.Count];
+				var portraits = new MapElement[crew.Count];
 				for (var i = 0; i < portraits.Length; i++)
 				{
-					portraits[i] = jobService.GetPortraitElement(new Point(10, 10 + i * 190), playerCar[i], ImageBank.AvatarColors[i]);
+					portraits[i] = jobService.GetPortraitElement(new Point(10, 10 + i * 190), crew[i], ImageBank.AvatarColors[i]);
 				}
 				return new MapRectangle(new Size(120, 800), offset, Color.Azure, RectangleStyle.FillBorder).Subs(portraits);
 			}
