@@ -142,7 +142,7 @@ namespace BlueprintGame.Canvas
                 // The price rises by one point for every 20 already spent: 0–19 costs 1, 20–39
                 // costs 2, and 45 costs 3.
                 var cost = xp / 20 + 1;
-                var enoughMoney = character.SkillPoints >= cost;
+                var enoughSkillPoints = character.SkillPoints >= cost;
                 // Minus is only enabled above the locked amount, so points committed earlier
                 // cannot be taken back here.
                 var enoughXp = xp > character.LockedSkillsPoint[skill];
@@ -155,7 +155,7 @@ namespace BlueprintGame.Canvas
                 // These images only change how the buttons look; the click handlers are still
                 // attached, so the service must enforce the same limits.
                 var minus = enoughXp ? Resources.minus_sign_20x20 : Resources.minus_sign_disabled_20x20;
-                var plus = enoughMoney ? Resources.plus_sign_20x20 : Resources.plus_sign_disable_20x20;
+                var plus = enoughSkillPoints ? Resources.plus_sign_20x20 : Resources.plus_sign_disable_20x20;
 
                 var row = new MapRectangle(new Size(700, 30), position, Color.WhiteSmoke, style);
                 row.Subs(
