@@ -44,10 +44,10 @@ namespace BlueprintGame.Canvas
 				// The loot total adds up every valuable carried by every crew member, not just the
 				// current person's.
 				var valuablesGrabbed = postJobService.WorldData.ActiveJob.Crew.SelectMany(x => x.Valuables).ToArray();
-				var title = new MapLabel(new Size(500, 800), new Point(750, 80), StringConstants.JobDoneSuccess, FontStandard.Buxton20_Italic);
+				var lblDetails = new MapLabel(new Size(500, 800), new Point(750, 80), StringConstants.JobDoneSuccess, FontStandard.Buxton20_Italic);
 				var lootFrame = GetLootFrame(postJobService, new Point(50, 80));
 				var lootValue = new MapLabel(new Size(600, 50), new Point(700, 800), "Total value of Loot: " + StringExtensions.ToCurrency(valuablesGrabbed.Sum(x => x.Value)), FontStandard.Buxton14);
-				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Success), "Job well done!", new MapElement[] { title, lootFrame, lootValue },
+				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.Success), "Job well done!", new MapElement[] { lblDetails, lootFrame, lootValue },
 					postJobService.WorldData.Character.Level, postJobService.WorldData.Character.Money);
 			}
 
