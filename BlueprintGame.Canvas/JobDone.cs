@@ -35,7 +35,7 @@ namespace BlueprintGame.Canvas
 			public static MapRoot GetJobDoneNotEnoughScreen(PostJobService postJobService)
 			{
 				var lblDetails = new MapLabel(new Size(500, 800), new Point(50, 80), StringConstants.JobDoneNotEnough, FontStandard.Buxton20_Italic);
-				// This screen's navigation uses the Fail result, the same as the finished screen.
+				// This screen's navigation uses the NotEnoughLoot result, the same as the finished screen.
 				return BaseCanvas.BaseFrame(Resources.background_hq, GetNavigationBar(postJobService, EndJobResult.NotEnoughLoot), "Job done, but is it enough?", new MapElement[] { lblDetails });
 			}
 
