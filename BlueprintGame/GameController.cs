@@ -167,8 +167,7 @@ namespace BlueprintGame
 
         public void SaveGameOptions()
         {
-            string fileName = SettingsConstants.OptionsFileName;
-            FileStream writerStream = File.Create(fileName);
+            FileStream writerStream = File.Create(SettingsConstants.OptionsFileName);
 
             var binarySerializer = new BinaryFormatter();
             binarySerializer.Serialize(writerStream, GameOptions);

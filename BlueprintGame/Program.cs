@@ -16,8 +16,7 @@ namespace BlueprintGame
         [STAThread]
         private static void Main()
         {
-            CultureInfo cultureInfo = new CultureInfo("en-US");
-            Application.CurrentCulture = cultureInfo;
+            Application.CurrentCulture = new CultureInfo("en-US");
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
