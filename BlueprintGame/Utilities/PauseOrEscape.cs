@@ -19,16 +19,16 @@ namespace BlueprintGame.Utilities
 
             Task.Run(() => Task.Delay(30000)).ContinueWith(_ =>
             {
-                if (!_isFinished) OnTimedEvent();
+                if (!_isFinished) Finish();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void _screen_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Escape) OnTimedEvent();
+            if (e.KeyCode == Keys.Escape) Finish();
         }
 
-        private void OnTimedEvent()
+        private void Finish()
         {
             _isFinished = true;
             _screen.KeyUp -= _screen_KeyUp;
